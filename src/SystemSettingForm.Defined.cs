@@ -1,0 +1,14 @@
+using System.Windows.Forms;
+using System.Xml.Serialization;
+
+namespace SYBELOR
+{
+    public partial class SystemSettingForm : BaseForm
+    {
+        /// <summary>
+        /// Captured once when the type initializes, so settings paths resolve against the program
+        /// folder regardless of the current directory.
+        /// </summary>
+        private static string exePath = Application.StartupPath;
+    }
+}
