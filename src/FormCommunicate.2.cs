@@ -7,7 +7,6 @@ using System.Text;
 using System.Threading;
 using System.Web;
 using System.Windows.Forms;
-using ImageClassLib;
 
 namespace SYBELOR
 {

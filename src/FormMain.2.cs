@@ -14,9 +14,6 @@ using Microsoft.Win32;
 using WMPLib;
 using AxWMPLib;
 using UserStateMonitor;
-using AForge.Video;
-using AForge.Video.DirectShow;
-using VncSharp;
 
 namespace SYBELOR
 {

@@ -9,7 +9,6 @@ using System.Text.RegularExpressions;
 using System.Threading;
 using System.Web;
 using System.Windows.Forms;
-using CSkin;
 using SYBELOR.Properties;
 using Control = System.Windows.Forms.Control;
 using Timer = System.Windows.Forms.Timer;
@@ -507,7 +506,7 @@ namespace SYBELOR
                                         Data.get_format_msg(receivename, receivenickname,
                                                             Convert.ToDateTime(message2[1]),
                                                             messagetid, Data.Ntext2Html(message2[2]),
-                                                            sendfacespan, show_min_table_id, s1[2],
+                                                            sendfacespan, show_min_table_id, message2[3],
                                                             "meeting");
                                 }
                                 catch (Exception ex1)
