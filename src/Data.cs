@@ -18,6 +18,8 @@ namespace SYBELOR
     {
         #region 服务器与登录用户（登录时填写）
         public static string MISIP = "";                  //办公网站服务器地址（含端口）
+        public static string MsgServerIP = "";            //消息服务器地址
+        public static string MsgServerPort = "";          //消息服务器端口
         public static string UserName = "";               //登录账号
         public static string UserPassWord = "";           //登录密码（命令行登录时已是SHA1值）
         public static string MyName = "";                 //真实姓名

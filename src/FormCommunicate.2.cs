@@ -251,7 +251,7 @@ namespace SYBELOR
                     { }
 
                 }
-                btn_show_msg_log_Click(sender, e);
+                if (extend_window_staus == 0) { btn_show_msg_log_Click(sender, e); }
             }
             if (auto_recieve_files == 1)
             {

@@ -240,7 +240,7 @@ namespace SYBELOR
         }
 
         //生成随机字母加数字
-        private static string MakePassword(int pwdLength)
+        internal static string MakePassword(int pwdLength)
         {
             string pwdchar = "";
             string allchar = "abcdefghijklmnopqrstuvwxyz0123456789ABCDEFGHIJKLMNOPQRSTUVWXYZ";

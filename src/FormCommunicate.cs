@@ -108,6 +108,7 @@ namespace SYBELOR
                 Thread ThreRecv = new Thread(() =>
                 {
                     QXin.RecvFile(IPSendTo, lvFiles.CheckedItems, temp_path, new QXinRunner.ProgressBarShow(ProgressRecvShow));
+                    RecvFileEnd(temp_path);
                 });
                 // The reject button becomes the interrupt button until the receive ends.
                 btRecvFile.Enabled = false;
@@ -172,6 +173,7 @@ namespace SYBELOR
                 Thread ThreRecv = new Thread(() =>
                 {
                     QXin.RecvFile(IPSendTo, lvFiles.CheckedItems, temp_path, new QXinRunner.ProgressBarShow(ProgressRecvShow));
+                    RecvFileEnd(temp_path);
                 });
                 btRecvFile.Enabled = false;
                 btRejectFile.Text = "中断接收";

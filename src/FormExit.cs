@@ -29,7 +29,7 @@ namespace SYBELOR
         //直接关闭本窗口等于取消
         private void FormExit_FormClosing(object sender, FormClosingEventArgs e)
         {
-            if (!exit_flag && this.DialogResult == DialogResult.Cancel)
+            if (!exit_flag && this.DialogResult != DialogResult.OK)
             {
                 this.DialogResult = DialogResult.Ignore;
             }

@@ -543,7 +543,7 @@ namespace SYBELOR
                     TimeSpan ts2 = DateTime.Now - Data.LastReportOnlineTime;
                     ts3 = DateTime.Now - Data.LastRecieveOnlineTime;
                     ts4 = DateTime.Now - Data.LastCreateConnectTime;
-                    if (ts2.TotalSeconds > 8 && ts4.TotalSeconds < 35 && textBox_ServerIp.Text.ToString() != "" && textBox_IpAdress_Port.Text.ToString() != "")
+                    if (ts2.TotalSeconds > 8 && ts3.TotalSeconds < 35 && textBox_ServerIp.Text.ToString() != "" && textBox_IpAdress_Port.Text.ToString() != "")
                     {
                         SendString("online|" + Data.MyName + "|" + Data.UserName + "|" + DateTime.Now.ToString("yyyyMMddhhmmss") + "||");
                         Data.LastReportOnlineTime = DateTime.Now;

@@ -354,7 +354,7 @@ namespace SYBELOR
             {
                 ((QXinUserUI)e.Node.Tag).FormCommun = new FormCommunicate(QXin, ((QXinUser)((QXinUserUI)e.Node.Tag)));
                 ((QXinUserUI)e.Node.Tag).FormCommun.empty += this.SendString;
-                ((QXinUserUI)e.Node.Tag).FormCommun.Tag = "Chat|";  //写入表单标志
+                ((QXinUserUI)e.Node.Tag).FormCommun.Tag = "Chat|" + (((QXinUserUI)e.Node.Tag).PCName.IndexOf("|") > -1 ? ((QXinUserUI)e.Node.Tag).PCName.Split('|')[2] : "");  //写入表单标志
 
                 ((QXinUserUI)e.Node.Tag).FormCommun.Show();
             }
