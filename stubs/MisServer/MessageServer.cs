@@ -1,7 +1,7 @@
 // Stand-in for the message server of this messenger: a TCP listener keeping one connection per logged-in user
 // (known from its "online|name|user|time||" line); it answers "online|" lines, relays "sendmsg|from|to|||" to the
 // connections of "to", and "sendmeeting|from|meetingid|user1@user2||" to those users (or the meeting's members).
-// Lines are UTF-8 text ended by "\n", both ways.
+// Lines are UTF-8 text ended by a line break ("\r\n" from the client, "\n" back), as FormMain's SendString and ReadCallback frame them.
 using System;
 using System.Collections.Generic;
 using System.IO;

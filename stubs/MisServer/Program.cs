@@ -1,7 +1,7 @@
 // Stand-in for the office web server (the data URLs under http://MISIP/mis/...) and the message server
 // (the TCP link carrying "online|...", "sendmsg|...", "sendmeeting|..." lines) of this messenger.
 // This file: the start and the stored data (users and meetings read from DATA_DIR, messages kept in memory,
-// uploaded files under DATA_DIR/files).
+// uploaded files under DATA_DIR/files, each user's first login of the day in DATA_DIR/logins.txt).
 // Usage: mono MisServer.exe HTTP_PORT TCP_PORT DATA_DIR [ADDRESS]   (ADDRESS defaults to 127.0.0.1)
 using System;
 using System.Collections.Generic;
@@ -58,6 +58,16 @@ namespace MisServer
                 m.Members.AddRange(f[4].Split(new[] { '@' }, StringSplitOptions.RemoveEmptyEntries));
                 Meetings[m.Id] = m;
             }
+            //logins.txt (written by the server): username|first login time today|, so a restart keeps the trial day
+            if (File.Exists(Path.Combine(Dir, "logins.txt")))
+            {
+                foreach (string[] f in Rows("logins.txt").Where(f => GetUser(f[0]) != null)) GetUser(f[0]).FirstLoginToday = DateTime.Parse(f[1]);
+            }
+        }
+
+        public void SaveLogins()
+        {
+            File.WriteAllLines(Path.Combine(Dir, "logins.txt"), Users.Values.Where(u => u.FirstLoginToday != DateTime.MinValue).Select(u => u.UserName + "|" + u.FirstLoginToday.ToString("yyyy-MM-dd HH:mm:ss") + "|"));
         }
 
         IEnumerable<string[]> Rows(string file)

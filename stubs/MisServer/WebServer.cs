@@ -112,6 +112,7 @@ namespace MisServer
                     if (u.FirstLoginToday.Date != DateTime.Today)
                     {
                         u.FirstLoginToday = DateTime.Now;
+                        db.SaveLogins();
                     }
                     return "login_ok|" + u.Name + "|" + u.Dept + "|" + u.InnerId + "||not_licensed|" + u.FirstLoginToday.ToString("yyyy-MM-dd HH:mm:ss");
                 case "get_user_cpu_sn.aspx": // the machine the user last logged in from
@@ -158,6 +159,9 @@ namespace MisServer
                     return TenRead(db.Msgs.Where(x => x.MeetingId == "" && ((x.From == me && x.To == peer) || (x.From == peer && x.To == me))), me, q["maxid"], ChatRecord);
                 case "get_10read_meeting_content.aspx":
                     return mt == null ? "" : TenRead(db.Msgs.Where(x => x.MeetingId == mt.Id), me, q["maxid"], MeetingRecord);
+                case "get_new_msg_num.aspx": // 有新消息的用户(,分隔)|有新消息的群(,分隔)|新邮件数|新通知数| (no mail or notices are kept)
+                    List<Msg> unread = db.Msgs.Where(x => x.UnreadBy.Contains(me ?? "")).ToList();
+                    return Enc(string.Join(",", unread.Where(x => x.MeetingId == "").Select(x => x.From).Distinct()) + "|" + string.Join(",", unread.Where(x => x.MeetingId != "").Select(x => x.MeetingId).Distinct()) + "|0|0|");
                 case "get_meeting_username.aspx": // 主持人|状态|成员账号(@分隔)|成员姓名(@分隔)|
                     if (mt == null) return "";
                     return Enc(mt.Mainer + "|" + mt.State + "|" + string.Join("@", mt.Members) + "|" + string.Join("@", mt.Members.Select(x => db.GetUser(x) == null ? x : db.GetUser(x).Name)) + "|");
