@@ -1,11 +1,10 @@
 // Stand-in for the message server of this messenger: a TCP listener keeping one connection per logged-in user
 // (known from its "online|name|user|time||" line); it answers "online|" lines, relays "sendmsg|from|to|||" to the
-// connections of "to", and "sendmeeting|from|meetingid|user1@user2||" to those users (or the meeting's members).
+// connection of "to", and "sendmeeting|from|meetingid|user1@user2||" to those users.
 // Lines are UTF-8 text ended by a line break ("\r\n" from the client, "\n" back), as FormMain's SendString and ReadCallback frame them.
 using System;
 using System.Collections.Generic;
 using System.IO;
-using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Text;
@@ -55,8 +54,7 @@ namespace MisServer
                         {
                             if (user != f[2]) Drop(user, stream);
                             user = f[2];
-                            if (!db.Online.ContainsKey(user)) db.Online[user] = new List<NetworkStream>();
-                            if (!db.Online[user].Contains(stream)) db.Online[user].Add(stream);
+                            db.Online[user] = stream;
                             Send(stream, line);
                         }
                         else if (f[0] == "offline")
@@ -68,11 +66,9 @@ namespace MisServer
                         {
                             Relay(new[] { f[2] }, line);
                         }
-                        else if (f[0] == "sendmeeting" && f.Length > 2)
+                        else if (f[0] == "sendmeeting" && f.Length > 3)
                         {
-                            Meeting mt = db.GetMeeting(f[2]);
-                            IEnumerable<string> to = f.Length > 3 && f[3] != "" ? f[3].Split('@') : mt == null ? new string[0] : mt.Members.ToArray();
-                            Relay(to.Where(x => x != f[1]), line);
+                            Relay(f[3].Split('@'), line);
                         }
                     }
                 }
@@ -87,19 +83,14 @@ namespace MisServer
 
         void Drop(string user, NetworkStream stream)
         {
-            if (user == null || !db.Online.ContainsKey(user)) return;
-            db.Online[user].Remove(stream);
-            if (db.Online[user].Count == 0) db.Online.Remove(user);
+            if (user != null && db.Online.ContainsKey(user) && db.Online[user] == stream) db.Online.Remove(user);
         }
 
         void Relay(IEnumerable<string> users, string line)
         {
-            foreach (string u in users.Distinct())
+            foreach (string u in users)
             {
-                if (db.Online.ContainsKey(u))
-                {
-                    foreach (NetworkStream s in db.Online[u].ToList()) Send(s, line);
-                }
+                if (db.Online.ContainsKey(u)) Send(db.Online[u], line);
             }
         }
 

@@ -41,7 +41,7 @@ namespace MisServer
         public Dictionary<string, User> Users = new Dictionary<string, User>();
         public Dictionary<string, Meeting> Meetings = new Dictionary<string, Meeting>();
         public List<Msg> Msgs = new List<Msg>();
-        public Dictionary<string, List<NetworkStream>> Online = new Dictionary<string, List<NetworkStream>>();
+        public Dictionary<string, NetworkStream> Online = new Dictionary<string, NetworkStream>();
         int nextId = 1;
 
         // users.txt: username|password|name|dept|inner_id|qq|   meetings.txt: id|name|mainer|state|user1@user2|

@@ -103,7 +103,7 @@ namespace MisServer
             {
                 case "csharp_user_login.aspx": // login_ok|姓名|部门|人员编号|可上传文件类型|授权|今日首次登录时间
                     u = db.GetUser(q["username"]);
-                    if (u == null || !PasswordOk(u, q["password"]))
+                    if (u == null || Sha1(u.Password) != q["password"])
                     {
                         return "login_error|用户名或密码错误";
                     }
@@ -117,7 +117,7 @@ namespace MisServer
                     return "login_ok|" + u.Name + "|" + u.Dept + "|" + u.InnerId + "||not_licensed|" + u.FirstLoginToday.ToString("yyyy-MM-dd HH:mm:ss");
                 case "get_user_cpu_sn.aspx": // the machine the user last logged in from
                     u = db.GetUser(q["username"]);
-                    return u != null && PasswordOk(u, q["password"]) ? u.CpuSn : "";
+                    return u != null && Sha1(u.Password) == q["password"] ? u.CpuSn : "";
                 case "get_username_sendmsginf.aspx": // sendmsg|姓名|人员编号|部门|IP|提示音文件|
                     u = db.GetUser(q["username"]);
                     return u == null ? "" : Enc("sendmsg|" + u.Name + "|" + u.InnerId + "|" + u.Dept + "|" + u.Ip + "||");
@@ -166,7 +166,7 @@ namespace MisServer
                     if (mt == null) return "";
                     return Enc(mt.Mainer + "|" + mt.State + "|" + string.Join("@", mt.Members) + "|" + string.Join("@", mt.Members.Select(x => db.GetUser(x) == null ? x : db.GetUser(x).Name)) + "|");
                 case "save_meeting_action.aspx":
-                    return MeetingAction(q["act_flag"], mt, me, q["act_username"]);
+                    return MeetingAction(q["act_flag"], mt, me);
                 case "del_msg.aspx":
                     m = db.Msgs.FirstOrDefault(x => x.Id.ToString() == q["msgid"] || (x.UniqueCode != "" && x.UniqueCode == q["msgid"]));
                     if (m == null || (m.From != me && (db.GetMeeting(m.MeetingId) == null || db.GetMeeting(m.MeetingId).Mainer != me))) return "save_error";
@@ -174,11 +174,6 @@ namespace MisServer
                     return "del_sucess";
             }
             return null;
-        }
-
-        static bool PasswordOk(User u, string password)
-        {
-            return password != null && (password == u.Password || password.ToLowerInvariant() == Sha1(u.Password));
         }
 
         static string Sha1(string s)
@@ -231,14 +226,11 @@ namespace MisServer
             return Enc(sb.ToString());
         }
 
-        string MeetingAction(string act, Meeting mt, string me, string who)
+        // act_username is always the caller: del_user takes the caller out of the meeting, the rest are the mainer's
+        string MeetingAction(string act, Meeting mt, string me)
         {
             if (mt == null || db.GetUser(me) == null) return "save_error";
-            if (act == "del_user")
-            {
-                if ((who != me && me != mt.Mainer) || who == mt.Mainer || !mt.Members.Remove(who)) return "save_error";
-                return "save_sucess";
-            }
+            if (act == "del_user") return me != mt.Mainer && mt.Members.Remove(me) ? "save_sucess" : "save_error";
             if (me != mt.Mainer) return "save_error";
             if (act == "stop_meeting") mt.State = "4";
             else if (act == "enable_meeting") mt.State = "0";
@@ -299,8 +291,6 @@ namespace MisServer
                 ctx.Response.Close();
                 return;
             }
-            string ext = Path.GetExtension(file).ToLowerInvariant();
-            ctx.Response.ContentType = ext == ".jpg" || ext == ".jpeg" ? "image/jpeg" : ext == ".png" || ext == ".gif" || ext == ".bmp" ? "image/" + ext.Substring(1) : "application/octet-stream";
             Write(ctx, File.ReadAllBytes(file));
         }
 
