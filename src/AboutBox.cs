@@ -9,14 +9,12 @@ namespace SYBELOR
     public class AboutBox : BaseForm
     {
         private System.Windows.Forms.Label label_product;
-        private System.Windows.Forms.Label label_version;
         private System.Windows.Forms.Label label_info;
         private System.Windows.Forms.Button btn_ok;
 
         public AboutBox()
         {
             InitializeComponent();
-            this.label_version.Text = "版本：" + Application.ProductVersion;
         }
 
         private void btn_ok_Click(object sender, EventArgs e)
@@ -27,7 +25,6 @@ namespace SYBELOR
         private void InitializeComponent()
         {
             this.label_product = new System.Windows.Forms.Label();
-            this.label_version = new System.Windows.Forms.Label();
             this.label_info = new System.Windows.Forms.Label();
             this.btn_ok = new System.Windows.Forms.Button();
             this.SuspendLayout();
@@ -41,17 +38,10 @@ namespace SYBELOR
             this.label_product.Size = new System.Drawing.Size(300, 24);
             this.label_product.Text = Application.ProductName;
             // 
-            // label_version
-            // 
-            this.label_version.BackColor = System.Drawing.Color.Transparent;
-            this.label_version.Location = new System.Drawing.Point(20, 70);
-            this.label_version.Name = "label_version";
-            this.label_version.Size = new System.Drawing.Size(300, 20);
-            // 
             // label_info
             // 
             this.label_info.BackColor = System.Drawing.Color.Transparent;
-            this.label_info.Location = new System.Drawing.Point(20, 95);
+            this.label_info.Location = new System.Drawing.Point(20, 75);
             this.label_info.Name = "label_info";
             this.label_info.Size = new System.Drawing.Size(300, 40);
             this.label_info.Text = "单位内部即时通讯与办公客户端：局域网消息、文件传送、群会议和办公网页。";
@@ -69,7 +59,6 @@ namespace SYBELOR
             // 
             this.ClientSize = new System.Drawing.Size(340, 180);
             this.Controls.Add(this.label_product);
-            this.Controls.Add(this.label_version);
             this.Controls.Add(this.label_info);
             this.Controls.Add(this.btn_ok);
             this.MaximizeBox = false;

@@ -382,14 +382,47 @@ namespace SYBELOR
 
         private void cmd_Click(object sender, HtmlElementEventArgs e)
         {
-            string cmdsort = webBrowser_show_msg.Document.GetElementById("cmdTag").GetAttribute("value").Split('|')[0];
-            if (cmdsort == "recievefile")
+            string[] cmdarr = webBrowser_show_msg.Document.GetElementById("cmdTag").GetAttribute("value").Split('|');
+            if (cmdarr[0] == "recievefile")
             {
                 btRecvFile_Click(null, null);
             }
-            else if (cmdsort == "showhistorymsg" && extend_window_staus == 0)
+            else if (cmdarr[0] == "showhistorymsg" && cmdarr.Length > 1 && cmdarr[1] != "")
             {
-                btn_show_msg_log_Click(null, null);
+                //取 maxid 之前的10条历史对话（新的在前），逐条插到会话最前面
+                string data = "";
+                try
+                {
+                    data = Data.HttpGet("http://" + Data.MISIP + "/mis/pc_desk/get_10read_msg_content.aspx?maxid=" + cmdarr[1] + "&sendname=" + txt_sendto_username.Text.ToString() + "&tokenusername=" + Data.UserName + "&hardware=" + Data.CPUSerialNumber, "");
+                    data = Data.Ntext2Html(HttpUtility.UrlDecode(data, Encoding.UTF8));
+                }
+                catch (Exception err)
+                {
+                    MessageBox.Show("错误：" + err.Message, "系统提示", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                    return;
+                }
+                HtmlElement msg_list = webBrowser_show_msg.Document.GetElementById("msg_list");
+                string min_id = "";
+                int num = 0;
+                foreach (string val in data.Split(new string[] { "$|$" }, StringSplitOptions.None))
+                {
+                    string[] f = val.Split(new string[] { "$:$" }, StringSplitOptions.None);
+                    if (f.Length < 4) continue;
+                    num++;
+                    min_id = f[3];
+                    show_min_table_id--;
+                    bool mine = f[0] == Data.UserName;
+                    msg_list.InnerHtml = Data.get_format_msg(mine ? Data.UserName : txt_sendto_username.Text.ToString(), mine ? Data.MyName : txt_sendto_name.Text.ToString(), Convert.ToDateTime(f[1]), mine ? Data.MyCardID : txt_sendto_inner_id.Text.ToString(), Data.Ntext2Html(f[2]), mine ? "right" : "left", show_min_table_id, f[3], "msg") + msg_list.InnerHtml;
+                }
+                show_min_table_id--;
+                if (num == 10)
+                {
+                    msg_list.InnerHtml = "<table id=\"table_" + show_min_table_id + "\" style=\"margin-top:6px;clear:both;\" border=\"0\" cellpadding=\"0\" cellspacing=\"0\" align=\"center\" width=\"99%\" onclick=\"this.style.display='none';cmd('showhistorymsg|" + min_id + "||||');\"><tr height=\"20\"><td align=\"center\"><div style=\"width:65%;font-size:12px;background-color:#DEDEDE;padding:3px;border-radius:6px;color:blue;cursor:pointer;\" align=\"center\">查看更多历史对话信息</div></td></tr></table>" + msg_list.InnerHtml;
+                }
+                else
+                {
+                    msg_list.InnerHtml = Data.get_alert_msg("无更多历史对话信息") + msg_list.InnerHtml;
+                }
             }
         }
 
@@ -1468,8 +1501,6 @@ namespace SYBELOR
             // FormCommunicate
             // 
             this.AllowDrop = true;
-            this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 12F);
-            this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
             this.CanResize = true;
             this.ClientSize = new System.Drawing.Size(700, 560);
             this.Controls.Add(this.panel_recieve_files);

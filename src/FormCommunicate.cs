@@ -708,7 +708,7 @@ namespace SYBELOR
 
             // Custom faces are uploaded to this user's temp folder on the server and referenced
             // from there. Built-in faces are referenced by their path relative to the Face folder.
-            if (imgName.IndexOf("Custom\\") > -1)
+            if (imgName.IndexOf("Custom" + Path.DirectorySeparatorChar) > -1)
             {
                 if (File.Exists(imgName))
                 {
@@ -721,7 +721,7 @@ namespace SYBELOR
             }
             else
             {
-               picture_path = imgName.Replace(System.Windows.Forms.Application.StartupPath + "\\Face\\", "");
+               picture_path = imgName.Replace(Path.Combine(System.Windows.Forms.Application.StartupPath, "Face") + Path.DirectorySeparatorChar, "");
             }
             try
             {

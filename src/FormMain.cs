@@ -80,6 +80,7 @@ namespace SYBELOR
                                 QXin.SendMsg("系统提醒：对方已经设置禁用窗口抖动，无法接收您发送的抖动！", IPFrom);
                                 return;
                             }
+                            if (MsgPack.sMsg.ToString().IndexOf("系统提示：您被对方震动提醒了一下！") > -1 && User1.PCName.ToString().IndexOf("|") > -1) { Data.NewMsgShakeUserName = Data.NewMsgShakeUserName.Replace("," + User1.PCName.Split('|')[2] + ",", ",") + User1.PCName.Split('|')[2] + ","; }
                         }
                         if ((MsgPack.IPMsgCommand == IPMsgType.IPMSG_SENDMSG || MsgPack.IPMsgCommand == IPMsgType.IPMSG_FILEATTACHOPT) && Data.NewMsgAutoAlertSound == "1")
                         {

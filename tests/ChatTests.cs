@@ -1,0 +1,281 @@
+using System;
+using System.Collections.Concurrent;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Net;
+using System.Windows.Forms;
+using SYBELOR;
+using Xunit;
+
+// The chat window (FormCommunicate) between 张三 on 127.0.0.1 and 李四 on 127.0.0.2, each a real LAN runner,
+// with the office web server of the fixture behind them.
+[Collection("server")]
+public class ChatTests : IDisposable
+{
+    const BindingFlags Any = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
+    const string LisiPc = "127.0.0.2||lisi|技术部", ZhangsanPc = "127.0.0.1||zhangsan|办公室";
+    readonly MisServerFixture server;
+    readonly BlockingCollection<IPMSG> toMe = new BlockingCollection<IPMSG>(), toPeer = new BlockingCollection<IPMSG>();
+    readonly QXinRunner me, peer;
+    readonly string dir = Path.Combine(Path.GetTempPath(), "chattest-" + Guid.NewGuid().ToString("N"));
+    readonly string bindIP = QXinRunner.BindIP, broadcast = QXinRunner.BroadcastIPs;
+    readonly int port = QXinRunner.Port;
+
+    public ChatTests(MisServerFixture server)
+    {
+        this.server = server;
+        Data.MISIP = server.MISIP;
+        Data.UserName = "zhangsan";
+        Data.MyName = "张三";
+        Data.P2PUserListArray = "";
+        Data.NewMsgCloseJITAlert = "0";
+        Data.ChatWindowAutoSendFile = "0";
+        Directory.CreateDirectory(dir);
+        QXinRunner.Port = MisServerFixture.FreePort();
+        QXinRunner.BroadcastIPs = "127.0.0.2";
+        QXinRunner.BindIP = "127.0.0.2";
+        peer = new QXinRunner((ip, m) => toPeer.Add(m), users => { }, "李四", LisiPc);
+        QXinRunner.BindIP = "127.0.0.1";
+        me = new QXinRunner((ip, m) => toMe.Add(m), users => { }, "张三", ZhangsanPc);
+    }
+
+    public void Dispose()
+    {
+        me.Dispose();
+        peer.Dispose();
+        QXinRunner.BindIP = bindIP;
+        QXinRunner.BroadcastIPs = broadcast;
+        QXinRunner.Port = port;
+        try { Directory.Delete(dir, true); } catch (IOException) { }
+    }
+
+    static FormCommunicate Chat(QXinRunner q, string name, string pc, string ip)
+    {
+        return new FormCommunicate(q, new QXinUserUI(name, pc, ip));
+    }
+
+    static T F<T>(object o, string name) { return (T)o.GetType().GetField(name, Any).GetValue(o); }
+
+    static object Call(object o, string name, params object[] args) { return o.GetType().GetMethod(name, Any).Invoke(o, args); }
+
+    static void Click(object o, string name) { Call(o, name, null, EventArgs.Empty); }
+
+    static string[] Rows(object form, string list)
+    {
+        return F<ListView>(form, list).Items.Cast<ListViewItem>().Select(i => string.Join(" ", i.SubItems.Cast<ListViewItem.ListViewSubItem>().Select(s => s.Text))).ToArray();
+    }
+
+    static void Drop(object form, params string[] paths)
+    {
+        Call(form, "FormCommunicate_DragDrop", form, new DragEventArgs(new DataObject(DataFormats.FileDrop, paths), 0, 0, 0, DragDropEffects.All, DragDropEffects.All));
+    }
+
+    // The next packet of the given kind, or null after the wait.
+    static IPMSG Next(BlockingCollection<IPMSG> q, IPMsgType type, int ms = 5000)
+    {
+        IPMSG m;
+        DateTime until = DateTime.Now.AddMilliseconds(ms);
+        while (q.TryTake(out m, Math.Max(0, (int)(until - DateTime.Now).TotalMilliseconds)))
+        {
+            if (m.IPMsgCommand == type) return m;
+        }
+        return null;
+    }
+
+    static void WaitUntil(Func<bool> done)
+    {
+        for (int i = 0; i < 100 && !done(); i++) Thread.Sleep(100);
+        Assert.True(done());
+    }
+
+    string Make(string name, int size)
+    {
+        string path = Path.Combine(dir, name);
+        File.WriteAllBytes(path, Enumerable.Range(0, size).Select(i => (byte)i).ToArray());
+        return path;
+    }
+
+    string Folder()
+    {
+        string path = Path.Combine(dir, "资料");
+        Directory.CreateDirectory(Path.Combine(path, "sub"));
+        File.WriteAllText(Path.Combine(path, "sub", "x.txt"), "x");
+        return path;
+    }
+
+    // What lisi has not yet read from zhangsan, as the chat window reads it.
+    string UnreadByLisi()
+    {
+        string data = Data.HttpGet("http://" + server.MISIP + "/mis/pc_desk/get_unread_msg_content.aspx?sendname=zhangsan&tokenusername=lisi", "");
+        return Data.Ntext2Html(WebUtility.UrlDecode(data));
+    }
+
+    [Fact]
+    public void Send_saves_the_message_then_tells_a_LAN_peer_to_fetch_it_and_gives_an_IP_Messenger_peer_the_text()
+    {
+        using (FormCommunicate chat = Chat(me, "李四", LisiPc, "127.0.0.2"))
+        {
+            List<string> lines = new List<string>();
+            chat.empty += s => lines.Add(s);
+            Assert.Equal(1, Call(chat, "send_msg", "明天<br>开会 <img src=\"http://" + server.MISIP + "/files/a.png\">", "明天开会"));
+            Assert.Equal("sendnewmsg|zhangsan||||", Next(toPeer, IPMsgType.IPMSG_SENDMSG).sMsg.TrimEnd('\0'));
+            Assert.Contains("明天<br>开会 <img src=\"/files/a.png\">", UnreadByLisi());
+            Assert.Empty(lines);
+        }
+        using (FormCommunicate chat = Chat(me, "李四", "lisi-pc", "127.0.0.2"))
+        {
+            Assert.Equal(1, Call(chat, "send_msg", "<b>你好</b>", "你好"));
+            Assert.Equal("你好", Next(toPeer, IPMsgType.IPMSG_SENDMSG).sMsg.TrimEnd('\0'));
+            Assert.DoesNotContain("你好", UnreadByLisi());
+        }
+    }
+
+    [Fact]
+    public void A_peer_off_the_LAN_is_told_by_the_message_server_line_and_a_failed_save_tells_nobody()
+    {
+        List<string> lines = new List<string>();
+        using (FormCommunicate chat = Chat(me, "李四", "127.0.0.1||lisi|技术部", "127.0.0.1"))
+        {
+            chat.empty += s => lines.Add(s);
+            Assert.Equal(1, Call(chat, "send_msg", "在吗", "在吗"));
+            Assert.Equal(new[] { "sendmsg|zhangsan|lisi|||" }, lines);
+            Data.NewMsgCloseJITAlert = "1";
+            Assert.Equal(1, Call(chat, "send_msg", "在吗", "在吗"));
+            Assert.Single(lines);
+        }
+        Data.NewMsgCloseJITAlert = "0";
+        using (FormCommunicate chat = Chat(me, "某人", "127.0.0.2||nobody|无", "127.0.0.2"))
+        {
+            chat.empty += s => lines.Add(s);
+            Assert.Equal(0, Call(chat, "send_msg", "在吗", "在吗"));
+            Assert.Null(Next(toPeer, IPMsgType.IPMSG_SENDMSG, 1000));
+            Assert.Single(lines);
+        }
+    }
+
+    [Fact]
+    public void A_received_message_and_the_typing_notices_reach_the_open_window()
+    {
+        QXinUserUI lisi = new QXinUserUI("李四", LisiPc, "127.0.0.2");
+        using (FormCommunicate chat = new FormCommunicate(me, lisi))
+        {
+            lisi.FormCommun = chat;
+            peer.SendMsg("下午三点\n会议室", "127.0.0.1");
+            lisi.CallShowRecvEvent(Next(toMe, IPMsgType.IPMSG_SENDMSG));
+            string shown = F<RichTextBox>(chat, "rtbRecv").Text;
+            Assert.Contains("下午三点<br>会议室", shown);
+            Assert.Contains("李四", shown);
+            Assert.Contains("align=\"left\"", shown);
+
+            peer.SendCommonMsg(IPMsgType.IPMSG_WRITING, "127.0.0.1");
+            lisi.CallShowRecvEvent(Next(toMe, IPMsgType.IPMSG_WRITING));
+            Assert.Equal("李四 - 对方正在输入...", chat.Text);
+            peer.SendCommonMsg(IPMsgType.IPMSG_UNWRITING, "127.0.0.1");
+            lisi.CallShowRecvEvent(Next(toMe, IPMsgType.IPMSG_UNWRITING));
+            Assert.Equal("李四", chat.Text);
+
+            F<RichTextBox>(chat, "rtbSend").Text = "好";
+            Assert.NotNull(Next(toPeer, IPMsgType.IPMSG_WRITING));
+            F<RichTextBox>(chat, "rtbSend").Text = "";
+            Assert.NotNull(Next(toPeer, IPMsgType.IPMSG_UNWRITING));
+        }
+    }
+
+    [Fact]
+    public void Dropped_files_show_their_sizes_and_the_relay_list_takes_only_allowed_types()
+    {
+        Data.P2PUserListArray = ";李四," + LisiPc + ",127.0.0.2";
+        Data.UploadFileExt = "jpg,gif,png,txt,doc,docx,zip,rar";
+        string[] files = { Make("a.txt", 900), Make("b.doc", 1500), Make("c.zip", 1500000), Make("d.exe", 10), Folder() };
+        using (FormCommunicate chat = Chat(me, "李四", LisiPc, "127.0.0.2"))
+        {
+            Drop(chat, files);
+            Assert.Equal(new[] { "a.txt 900B 待发送", "b.doc 1KB 待发送", "c.zip 1MB 待发送", "d.exe 10B 待发送", "资料  待发送" }, Rows(chat, "lvSendList"));
+            Click(chat, "btn_server_Click");
+            Drop(chat, files);
+            Assert.Equal(new[] { "a.txt 900B 待发送", "b.doc 1KB 待发送", "c.zip 1MB 待发送" }, Rows(chat, "LV_offline_send_file"));
+        }
+    }
+
+    [Fact]
+    public void Direct_sending_is_chosen_only_for_a_peer_listed_on_the_LAN_and_not_on_loopback()
+    {
+        string file = Make("a.txt", 5);
+        foreach (string[] c in new[] { new[] { ";李四," + LisiPc + ",127.0.0.2", "127.0.0.2", "在线直达模式" }, new[] { "", "127.0.0.2", "离线中转模式" }, new[] { ";李四," + LisiPc + ",127.0.0.1", "127.0.0.1", "离线中转模式" } })
+        {
+            Data.P2PUserListArray = c[0];
+            using (FormCommunicate chat = Chat(me, "李四", LisiPc, c[1]))
+            {
+                Drop(chat, file);
+                Assert.Equal(c[2], F<Control>(chat, "label_P2P").Text);
+                Assert.Equal(c[2] == "在线直达模式" ? 1 : 0, Rows(chat, "lvSendList").Length);
+                Assert.Equal(c[2] == "在线直达模式" ? 0 : 1, Rows(chat, "LV_offline_send_file").Length);
+            }
+        }
+    }
+
+    [Fact]
+    public void A_file_and_a_folder_sent_directly_are_received_and_a_cancelled_send_is_withdrawn()
+    {
+        Data.P2PUserListArray = ";李四," + LisiPc + ",127.0.0.2";
+        string zip = Make("c.zip", 300000), folder = Folder(), inbox = Path.Combine(dir, "inbox");
+        QXinUserUI zhangsan = new QXinUserUI("张三", ZhangsanPc, "127.0.0.1");
+        using (FormCommunicate send = Chat(me, "李四", LisiPc, "127.0.0.2"))
+        using (FormCommunicate recv = new FormCommunicate(peer, zhangsan))
+        {
+            zhangsan.FormCommun = recv;
+            Drop(send, zip, folder);
+            Click(send, "btSendFile_Click");
+            zhangsan.CallShowRecvEvent(Next(toPeer, IPMsgType.IPMSG_FILEATTACHOPT));
+            zhangsan.CallShowRecvEvent(Next(toPeer, IPMsgType.IPMSG_FILEATTACHOPT));
+            Assert.Equal(new[] { "c.zip 292KB 待接收", "资料  待接收" }, Rows(recv, "lvFiles"));
+
+            Data.ChatWindowAutoSavePath = Path.Combine(inbox, "in");
+            Call(recv, "btRecvFileFuction", "");
+            WaitUntil(() => Rows(recv, "lvFiles").All(r => r.EndsWith("已接收")) && Rows(send, "lvSendList").Length == 0);
+            Assert.Equal(File.ReadAllBytes(zip), File.ReadAllBytes(Directory.GetFiles(inbox, "c.zip", SearchOption.AllDirectories).Single()));
+            Assert.Single(Directory.GetFiles(inbox, "x.txt", SearchOption.AllDirectories), p => p.Replace('\\', '/').EndsWith("资料/sub/x.txt"));
+
+            Drop(send, Make("late.txt", 10));
+            Click(send, "btSendFile_Click");
+            zhangsan.CallShowRecvEvent(Next(toPeer, IPMsgType.IPMSG_FILEATTACHOPT));
+            Click(send, "btCancelSend_Click");
+            zhangsan.CallShowRecvEvent(Next(toPeer, IPMsgType.IPMSG_CANCELFILE));
+            Assert.Equal(new[] { "c.zip 292KB 已接收", "资料  已接收" }, Rows(recv, "lvFiles"));
+            Assert.Empty(Rows(send, "lvSendList"));
+            CloseMessageBoxes(); // the aborted send thread reports "上传出错"
+        }
+    }
+
+    [Fact]
+    public void An_offline_file_is_uploaded_to_the_server_and_the_peer_is_told()
+    {
+        string file = Make("周 报+1.txt", 3000);
+        using (FormCommunicate chat = Chat(me, "李四", LisiPc, "127.0.0.2"))
+        {
+            Click(chat, "btn_server_Click");
+            Drop(chat, file);
+            Click(chat, "btn_send_server_file_Click");
+            Assert.Equal("sendnewmsg|zhangsan||||", Next(toPeer, IPMsgType.IPMSG_SENDMSG, 10000).sMsg.TrimEnd('\0'));
+            string stored = Path.Combine(server.DataDir, "files", "webfile", "zhangsan", "temp", "周报＋1.txt");
+            Assert.Equal(File.ReadAllBytes(file), File.ReadAllBytes(stored));
+            Assert.Empty(Rows(chat, "LV_offline_send_file"));
+        }
+    }
+
+    static void CloseMessageBoxes()
+    {
+        for (int i = 0; i < 30; i++)
+        {
+            foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "MessageBoxForm").ToList())
+            {
+                box.BeginInvoke(new MethodInvoker(box.Close));
+                return;
+            }
+            Thread.Sleep(100);
+        }
+    }
+}
