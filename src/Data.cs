@@ -203,11 +203,11 @@ namespace SYBELOR
         }
 
         /// <summary>
-        /// 去掉所有HTML标签
+        /// 去掉所有HTML标签及换行（网页源码中的换行不是文字）
         /// </summary>
         public static string ClearHtml(string str)
         {
-            return Regex.Replace(str, "<[^>]*>", "");
+            return Regex.Replace(str, "<[^>]*>|[\r\n]", "");
         }
 
         /// <summary>

@@ -661,6 +661,7 @@ namespace SYBELOR
                         lvSendList.Enabled = true;
                         pbSendFile.Visible = false;
                     }
+                    catch (ThreadAbortException) { }    //取消发送
                     catch (Exception es)
                     {
                         MessageBox.Show("上传出错：" + es.Message, "系统提示", MessageBoxButtons.OK, MessageBoxIcon.Error);

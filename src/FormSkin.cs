@@ -114,7 +114,9 @@ namespace SYBELOR
         private void cs_MouseLeave(object sender, EventArgs e)
         {
             // This mirrors the mouse-enter handler, so the border drawn on entry is always cleared
-            // on leave.
+            // on leave. Mono re-creates the label's window when its border changes and reports a
+            // leave while the pointer is still on it; that one is ignored.
+            if (((Control)sender).ClientRectangle.Contains(((Control)sender).PointToClient(Control.MousePosition))) return;
             string mouse = ((Control)sender).Name.ToString();
             foreach (Control con in this.skinPanel1.Controls)
             {

@@ -134,12 +134,6 @@ namespace SYBELOR
                 Send(ip, (int)IPMsgType.IPMSG_RECVMSG, m.PackNo.ToString(), NewPackNo);
             if (mode == (int)IPMsgType.IPMSG_BR_ENTRY)
                 Send(ip, (int)IPMsgType.IPMSG_ANSENTRY, UserName, NewPackNo);
-            if (mode == (int)IPMsgType.IPMSG_CANCELFILE)
-            {
-                List<FileJob> cancel;
-                lock (Jobs) cancel = Jobs.FindAll(j => j.IP == ip);
-                foreach (FileJob j in cancel) Drop(j);
-            }
             if (mode == (int)IPMsgType.IPMSG_RELEASEFILES)
                 lock (Jobs)
                     foreach (FileJob j in Jobs)
@@ -310,7 +304,7 @@ namespace SYBELOR
             byte[] buf = new byte[65536];
             long done = 0;
             int last = -1;
-            if (size == 0 && show != null) show(100, 100, name);
+            if (size == 0) Show(show, 100, name);
             while (done < size)
             {
                 int n = from.Read(buf, 0, (int)Math.Min(buf.Length, size - done));
@@ -318,8 +312,16 @@ namespace SYBELOR
                 to.Write(buf, 0, n);
                 done += n;
                 int value = (int)(done * 100 / size);
-                if (value != last && show != null) show(100, last = value, name);
+                if (value != last) Show(show, last = value, name);
             }
+        }
+
+        //进度交给对话窗口的界面线程显示（在其他线程中改控件，Mono 绘制时出错）
+        private static void Show(ProgressBarShow show, int value, string name)
+        {
+            Control c = show == null ? null : show.Target as Control;
+            if (c != null && c.InvokeRequired) c.Invoke(show, 100, value, name);
+            else if (show != null) show(100, value, name);
         }
 
         //功能：接收选中的文件（夹）到 folder，收完的一项标为“已接收”

@@ -208,8 +208,8 @@ namespace SYBELOR
             this.Controls.Add(this.txtNote);
             this.Controls.Add(this.textBox1);
             this.Controls.Add(this.btn_new_file);
-            this.Controls.Add(this.tabControl_main);
             this.Controls.Add(this.txt_search_key);
+            this.Controls.Add(this.tabControl_main);
             this.Icon = ((System.Drawing.Icon)(resources.GetObject("$this.Icon")));
             this.MaximizeBox = true;
             this.MinimizeBox = true;

@@ -1,0 +1,333 @@
+using System;
+using System.Collections.Generic;
+using System.Data.OleDb;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using SYBELOR;
+using Xunit;
+
+// Issue 3: Data's helpers as the windows use them; the skin setting, notes and music list in a copy of jalnevik.mdb
+// (temp folder, OleDb stand-in); the alarm; the idle lock's activity monitor. (Settings: DialogTests.)
+public class CoreTests : IDisposable
+{
+    const BindingFlags Any = BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Static;
+    readonly string dir = Path.Combine(Path.GetTempPath(), "core-" + Guid.NewGuid().ToString("N"));
+    int boxes;
+    readonly Dictionary<FieldInfo, object> moved = new Dictionary<FieldInfo, object>();
+    readonly Timer watchdog = new Timer { Interval = 100 };
+
+    public CoreTests()
+    {
+        Directory.CreateDirectory(dir);
+        File.Copy(Path.Combine(MisServerFixture.RepoRoot, "src", "jalnevik.mdb"), Path.Combine(dir, "jalnevik.mdb"));
+        // the windows' private static program folder, and the alarm list's files, go to the temp folder
+        Move(typeof(frmNote), "exePath", dir);
+        Move(typeof(FormSoundPlayList), "exePath", dir);
+        Move(typeof(Constants), "AlertFile", Path.Combine(dir, "TimeAlert.xml"));
+        Move(typeof(Constants), "SwitchFile", Path.Combine(dir, "TimeAlertSwitch.xml"));
+        // an error box would hold a test in its loop: note it and close it
+        watchdog.Tick += delegate
+        {
+            foreach (Form f in Application.OpenForms.Cast<Form>().Where(x => x.Visible && x.Text == "系统提示").ToList()) { boxes++; f.Close(); }
+        };
+        watchdog.Start();
+    }
+
+    void Move(Type type, string field, string value)
+    {
+        FieldInfo f = type.GetField(field, Any);
+        moved[f] = f.GetValue(null);
+        f.SetValue(null, value);
+    }
+
+    public void Dispose()
+    {
+        watchdog.Dispose();
+        foreach (KeyValuePair<FieldInfo, object> m in moved) m.Key.SetValue(null, m.Value);
+        foreach (Form f in Application.OpenForms.Cast<Form>().ToList()) f.Dispose();
+        try { Directory.Delete(dir, true); } catch (IOException) { }
+    }
+
+    OleDbConnection Db() { return new OleDbConnection("provider=Microsoft.Jet.OLEDB.4.0;data source=" + dir + "\\jalnevik.mdb"); }
+
+    static object Call(object target, string method, params object[] args) { return target.GetType().GetMethod(method, Any).Invoke(target, args); }
+
+    static T Find<T>(Control root, string name) where T : Control { return (T)root.Controls.Find(name, true)[0]; }
+
+    // answers the next modal window with this title (input box, message box, file dialog) from inside its loop
+    static void Answer(string title, Action<Form> act)
+    {
+        Timer t = new Timer { Interval = 100 };
+        int ticks = 0;
+        t.Tick += delegate
+        {
+            Form f = Application.OpenForms.Cast<Form>().FirstOrDefault(x => x.Text == title && x.Visible);
+            if (f == null && ++ticks < 100) return;
+            t.Stop();
+            if (f != null) act(f);
+        };
+        t.Start();
+    }
+
+    // the login window's reading of the settings, from the copy (its constructor reads the program folder first,
+    // here the test host's, without a database: the watchdog closes that error box)
+    void Login()
+    {
+        FrmLogin login = new FrmLogin();
+        boxes = 0;
+        typeof(FrmLogin).GetField("conn", Any).SetValue(login, Db());
+        Call(login, "read_settings");
+    }
+
+    [Fact]
+    public void Right_and_Left_give_the_ends_their_callers_cut()
+    {
+        // the alarm's date pads month and day; the notes take a page's slot from its key; the player its folder
+        Assert.Equal("03", Data.Right("0" + 3, 2));
+        Assert.Equal("12", Data.Right("0" + 12, 2));
+        Assert.Equal("7", Data.Right("txtNote7", 1));
+        string path = "/music/a b/one.wav";
+        Assert.Equal("/music/a b", Data.Left(path, path.Length - ("one.wav".Length + 1)));
+        Assert.Equal("abc|abc||", Data.Right("abc", 9) + "|" + Data.Left("abc", 9) + "|" + Data.Right("abc", 0) + "|" + Data.Left("abc", -1));
+    }
+
+    [Fact]
+    public void Html2Ntext_is_undone_by_Ntext2Html_and_leaves_no_quote_for_the_sql()
+    {
+        foreach (string s in new[] { "it's", "a & b", "&#39;", "&amp;#39;", "<b>'x'</b>", "" })
+        {
+            Assert.DoesNotContain("'", Data.Html2Ntext(s));
+            Assert.Equal(s, Data.Ntext2Html(Data.Html2Ntext(s)));
+        }
+    }
+
+    // the chat and meeting windows' test of the input box's HTML before sending or closing
+    static bool HasText(string html)
+    {
+        return Data.ClearHtml(html.ToLower()).Replace(" ", "").Replace("&nbsp;", "").Replace("<br>", "").Replace("　", "") != "";
+    }
+
+    [Fact]
+    public void ClearHtml_leaves_only_the_text_so_blank_input_counts_as_empty()
+    {
+        Assert.Equal("hi you", Data.ClearHtml("<P>hi <B>you</B></P>"));
+        Assert.False(HasText("<P>&nbsp;</P>\r\n<P><BR></P>"));
+        Assert.False(HasText("<DIV>　</DIV>\n<img src=\"x.gif\">"));
+        Assert.True(HasText("<P>&nbsp;ok</P>"));
+    }
+
+    [Fact]
+    public void TokenKey_is_the_same_for_a_typed_password_and_the_command_lines_SHA1()
+    {
+        string sha1 = "7c4a8d09ca3762af61e59520943dc26494f8941b";
+        Assert.Equal(sha1, Data.SHA1_Hash("123456"));
+        Data.UserName = "zhangsan";
+        Data.UserPassWord = "123456";
+        Data.auto_login_username = Data.auto_login_password = "";
+        string typed = Data.TokenKey("");
+        Assert.Equal(Data.SHA1_Hash("zhangsan" + sha1), typed);
+        Data.UserPassWord = Data.auto_login_password = sha1;   // FrmLogin keeps the command line's SHA1 as the password
+        Data.auto_login_username = "zhangsan";
+        Assert.Equal(typed, Data.TokenKey(""));
+        Data.UserName = "lisi";
+        Assert.NotEqual(typed, Data.TokenKey(""));
+        Data.auto_login_username = Data.auto_login_password = "";
+    }
+
+    [Fact]
+    public void Message_blocks_carry_their_table_id_side_and_the_commands_the_windows_parse()
+    {
+        string other = Data.get_format_msg("lisi", "李四", new DateTime(2024, 5, 6, 7, 8, 9), "技术部", "<b>hi</b>", "left", -3, "42", "meeting");
+        foreach (string part in new[] { "id=\"table_-3\"", "msgid=\"42\"", "2024-05-06 07:08:09", "<b>hi</b>", "align=\"left\"" })
+            Assert.Contains(part, other);
+        foreach (string cmd in new[] { "showinfo", "atmsg" })   // FormMeeting's cmd_Click splits at '|' and reads five parts
+        {
+            int at = other.IndexOf("cmd('" + cmd + "|") + 5;
+            string[] parts = other.Substring(at, other.IndexOf("'", at) - at).Split('|');
+            Assert.True(parts.Length >= 5 && parts[1] == "lisi", cmd);
+        }
+        // no @ on one's own message nor in a two-person chat; no command for a LAN user without an account
+        Assert.DoesNotContain("atmsg", Data.get_format_msg("zhangsan", "张三", DateTime.Now, "", "x", "right", 1, "0", "meeting"));
+        Assert.DoesNotContain("atmsg", Data.get_format_msg("lisi", "李四", DateTime.Now, "", "x", "left", 1, "0", "msg"));
+        Assert.DoesNotContain("cmd(", Data.get_format_msg("", "PC-1", DateTime.Now, "", "x", "left", 1, "0", "msg"));
+        Assert.DoesNotContain("id=", Data.get_alert_msg("x"));
+        Assert.Contains("id=\"table_5\"", Data.get_alert_msg("x", 5));
+    }
+
+    [Fact]
+    public void Skin_chosen_from_the_main_window_is_applied_stored_and_shown_on_the_next_start()
+    {
+        Data.Window_Background_Image = "";
+        frmBalloonTip open = new frmBalloonTip();
+        open.Show();
+        Assert.Null(open.BackgroundImage);
+        using (FormMain main = new FormMain())
+        {
+            typeof(FormMain).GetField("conn", Any).SetValue(main, Db());
+            Answer("更改外观", f => Call(f, "clicksun_Click", Find<Label>(f, "skinback03"), EventArgs.Empty));
+            Call(main, "FormMain_SysBottomClick", main, null);
+        }
+        Assert.Equal("system|back03", Data.Window_Background_Image);
+        Assert.NotNull(open.BackgroundImage);
+
+        Data.Window_Background_Image = "";
+        Login();
+        Assert.Equal("system|back03", Data.Window_Background_Image);
+        frmBalloonTip next = new frmBalloonTip();
+        next.Show();
+        Assert.NotNull(next.BackgroundImage);
+        Assert.Equal(0, boxes);
+        Data.Window_Background_Image = "";
+    }
+
+    [Fact]
+    public void Note_pages_are_added_renamed_saved_deleted_and_searched_through_memo_file()
+    {
+        frmNote note = new frmNote();
+        note.Show();
+        TabControl tabs = Find<TabControl>(note, "tabControl_main");
+        Find<Button>(note, "btn_new_file").PerformClick();
+        Assert.Equal("未命名 1", tabs.SelectedTab.Text);
+        string text = "it's <b>a & b</b> then hello and hello";
+        ((TextBox)tabs.SelectedTab.Controls[0]).Text = text;
+        System.Drawing.Rectangle head = tabs.GetTabRect(2);
+        Call(note, "tabControl_main_MouseDown", tabs, new MouseEventArgs(MouseButtons.Right, 1, head.X + 3, head.Y + 3, 0));
+        Answer("请输入新名称", f => { Find<TextBox>(f, "txtInput").Text = "Plan's list"; f.DialogResult = DialogResult.OK; });
+        tabs.ContextMenuStrip.Items["menu_change_page_name"].PerformClick();
+
+        Find<Button>(note, "btn_new_file").PerformClick();
+        Assert.Equal("未命名 2", tabs.SelectedTab.Text);
+        Answer("确认删除", f => f.DialogResult = DialogResult.OK);
+        tabs.ContextMenuStrip.Items["Menu_del_page"].PerformClick();
+        note.Close();   // a user's close saves every changed page and only hides the window
+
+        frmNote again = new frmNote();
+        again.Show();
+        tabs = Find<TabControl>(again, "tabControl_main");
+        Assert.Equal(new[] { "工作备忘录", "未命名 0", "Plan's list" }, tabs.TabPages.Cast<TabPage>().Select(p => p.Text));
+        tabs.SelectedIndex = 2;
+        TextBox box = (TextBox)tabs.SelectedTab.Controls[0];
+        Assert.Equal(text, box.Text);
+        Find<TextBox>(again, "txt_search_key").Text = "hello";
+        Call(again, "btn_Search_Click", null, EventArgs.Empty);
+        Call(again, "btn_Search_Click", null, EventArgs.Empty);
+        Assert.Equal(text.LastIndexOf("hello"), box.SelectionStart);
+        Assert.Equal(5, box.SelectionLength);
+        Assert.Equal(0, boxes);
+    }
+
+    [Fact]
+    public void Music_list_keeps_added_and_removed_files_in_order_through_music_list()
+    {
+        string music = Path.Combine(dir, "music");
+        Directory.CreateDirectory(music);
+        File.WriteAllBytes(Path.Combine(music, "two.wav"), new byte[844]);
+        File.WriteAllBytes(Path.Combine(music, "three it's.mp3"), new byte[3000000]);
+        File.WriteAllBytes(Path.Combine(music, "one.wav"), new byte[1500]);
+        FormSoundPlayList list = new FormSoundPlayList();
+        list.Show();
+        ListView view = Find<ListView>(list, "listViewMusic");
+        Add(list, music, "\"two.wav\" \"one.wav\" \"three it's.mp3\"");
+        view.Items[1].Selected = true;
+        Find<Button>(list, "btn_del_current_line").PerformClick();
+        Add(list, music, "\"one.wav\" \"two.wav\"");   // two.wav is on the list already
+
+        FormSoundPlayList again = new FormSoundPlayList();
+        again.Show();
+        view = Find<ListView>(again, "listViewMusic");
+        Assert.Equal(new[] { "1|two.wav|844B", "2|three it's.mp3|2MB", "3|one.wav|1KB" },
+            view.Items.Cast<ListViewItem>().Select(i => i.Text + "|" + i.SubItems[1].Text + "|" + i.SubItems[2].Text));
+        Assert.Equal(Path.Combine(music, "three it's.mp3"), view.Items[1].Tag);
+        Assert.Equal(0, boxes);
+    }
+
+    // types the folder, then the quoted names, into the player's "add" dialog
+    static void Add(FormSoundPlayList list, string folder, string names)
+    {
+        Answer("请选择音频文件", f =>
+        {
+            ComboBox name = Controls(f).OfType<ComboBox>().First(c => c.DropDownStyle == ComboBoxStyle.DropDown);
+            name.Text = folder + "/";
+            ((Button)f.AcceptButton).PerformClick();
+            name.Text = names;
+            ((Button)f.AcceptButton).PerformClick();
+        });
+        Find<Button>(list, "btn_save_file_path").PerformClick();
+    }
+
+    static IEnumerable<Control> Controls(Control c)
+    {
+        foreach (Control x in c.Controls) { yield return x; foreach (Control y in Controls(x)) yield return y; }
+    }
+
+    [Fact]
+    public void Alarm_added_in_the_alarm_window_is_kept_and_shows_its_balloon_at_its_time()
+    {
+        bool sound = Constants.IsSound;
+        frmAlertMain window = new frmAlertMain();
+        window.Show();
+        Find<CheckBox>(window, "chk_sound").Checked = false;
+        Find<ComboBox>(window, "combo_type").SelectedIndex = 0;   // 仅一次
+        DateTime at = DateTime.Now.AddMinutes(1);
+        Find<DateTimePicker>(window, "dtp_date").Value = Find<DateTimePicker>(window, "dtp_time").Value = at;
+        Find<TextBox>(window, "txt_message").Text = "core test alarm";
+        Find<Button>(window, "btn_add").PerformClick();
+        TimeAlert alert = Constants.AlertList.Last();
+        try
+        {
+            List<TimeAlert> kept = Tools.BinaryDeserialize<List<TimeAlert>>(Path.Combine(dir, "TimeAlert.xml"));
+            Assert.Contains(kept, a => a.Message == "core test alarm" && a.SplitType == TimeAlert.SplitTypeEnum.OnlyOne
+                && a.AlertTime == at.Date.AddHours(at.Hour).AddMinutes(at.Minute));
+
+            // the main window's one-second timer, until the alarm's time (moved to the coming second) has come
+            alert.AlertTime = DateTime.Now.AddSeconds(1);
+            frmBalloonTip tip = null;
+            using (FormMain main = new FormMain())
+                for (int i = 0; i < 30 && tip == null; i++)
+                {
+                    Call(main, "timer_alert_clock_Tick", null, EventArgs.Empty);
+                    Application.DoEvents();
+                    tip = Application.OpenForms.OfType<frmBalloonTip>().FirstOrDefault(f => f.Visible);
+                    System.Threading.Thread.Sleep(100);
+                }
+            Assert.NotNull(tip);
+            Assert.Equal("core test alarm", Find<Label>(tip, "label_msg").Text);
+        }
+        finally
+        {
+            Constants.AlertList.Remove(alert);
+            Constants.IsSound = sound;
+        }
+    }
+
+    [Fact]
+    public void Keyboard_and_mouse_input_reset_the_idle_locks_clock_and_a_paint_does_not()
+    {
+        UserStateMonitor.UserActivityMonitor.Start();
+        foreach (int msg in new[] { 0x200, 0x201, 0x20A, 0x100, 0x104, 0x0F })
+        {
+            Data.UserStateMonitorLastDoTime = DateTime.Now.AddHours(-1);
+            Message m = Message.Create(IntPtr.Zero, msg, IntPtr.Zero, IntPtr.Zero);
+            Application.FilterMessage(ref m);
+            Assert.True((DateTime.Now - Data.UserStateMonitorLastDoTime).TotalMinutes < 1 == (msg != 0x0F), msg.ToString("x"));
+        }
+        Data.UserStateMonitorLastDoTime = DateTime.Now;
+    }
+}
+
+[Collection("server")]
+public class CoreServerTests
+{
+    private readonly MisServerFixture server;
+    public CoreServerTests(MisServerFixture server) { this.server = server; }
+
+    [Fact]
+    public void HttpGet_appends_the_data_and_reads_the_web_servers_answer_as_utf8_text()
+    {
+        Data.MISIP = server.MISIP;
+        string answer = Data.HttpGet("http://" + Data.MISIP + "/mis/pc_desk/csharp_user_login.aspx", "username=lisi&password=" + Data.SHA1_Hash("123456") + "&hardware=x");
+        Assert.StartsWith("login_ok|李四|技术部|1002|", answer);
+    }
+}
