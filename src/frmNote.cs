@@ -131,8 +131,8 @@ namespace SYBELOR
         //保存文件
         private void SaveFile(string SaveFlag)
         {
-            // The web page, when loaded, saves itself through its own script before the local notes are saved.
-            if (webBrowser_memo.Document != null) webBrowser_memo.Document.InvokeScript("save_from");
+            // The web page saves itself through its own script before the local notes are saved.
+            webBrowser_memo.Document.InvokeScript("save_from");
             
             //获得当前页面的索引号
             tab_num = textBox1.Text.ToString();

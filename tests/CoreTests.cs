@@ -186,6 +186,8 @@ public class CoreTests : IDisposable
     public void Note_pages_are_added_renamed_saved_deleted_and_searched_through_memo_file()
     {
         frmNote note = new frmNote();
+        WebBrowser memo = Find<WebBrowser>(note, "webBrowser_memo");
+        BrowserPage.Hook(memo);   // the memo page gets a Document, as on Windows
         note.Show();
         TabControl tabs = Find<TabControl>(note, "tabControl_main");
         Find<Button>(note, "btn_new_file").PerformClick();
@@ -202,6 +204,7 @@ public class CoreTests : IDisposable
         Answer("确认删除", f => f.DialogResult = DialogResult.OK);
         tabs.ContextMenuStrip.Items["Menu_del_page"].PerformClick();
         note.Close();   // a user's close saves every changed page and only hides the window
+        Assert.Equal(new[] { "eval ('save_from()');" }, BrowserPage.Of(memo).Scripts);   // the memo page saved first
 
         frmNote again = new frmNote();
         again.Show();

@@ -5,9 +5,6 @@ using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Reflection;
-using System.Runtime.Remoting;
-using System.Runtime.Remoting.Messaging;
-using System.Runtime.Remoting.Proxies;
 using System.Text;
 using System.Text.RegularExpressions;
 using System.Windows.Forms;
@@ -16,7 +13,7 @@ using Xunit;
 
 /// <summary>
 /// The meeting window (FormMeeting), each test against a fresh stand-in server (they stop, quit and dismiss meeting 1).
-/// Mono's WebBrowser has no engine, so each browser gets a small page in its place (Page): it keeps what the code
+/// Mono's WebBrowser has no engine, so each browser gets a small page in its place (BrowserPage): it keeps what the code
 /// writes into msg_list, hands over what the user typed in msg_input, and records every Navigate.
 /// </summary>
 public class MeetingTests : IDisposable
@@ -45,7 +42,7 @@ public class MeetingTests : IDisposable
 
     static object Get(object o, string field) { return o.GetType().GetField(field, BF).GetValue(o); }
     static void Call(object o, string method) { o.GetType().GetMethod(method, BF).Invoke(o, new object[2]); }
-    static Page Doc(FormMeeting fm, string browser) { return Page.Of((WebBrowser)Get(fm, browser)); }
+    static BrowserPage Doc(FormMeeting fm, string browser) { return BrowserPage.Of((WebBrowser)Get(fm, browser)); }
     static Control C(FormMeeting fm, string control) { return (Control)Get(fm, control); }
 
     /// <summary>Opens meeting 1 as the main window does, for the user logged in; Tick runs its timer once.</summary>
@@ -69,7 +66,7 @@ public class MeetingTests : IDisposable
         }
         FormMeeting fm = new FormMeeting(qxin) { Text = "工作群", Tag = "Meeting|1" };
         ((Timer)Get(fm, "timer_new_msg_disposing")).Enabled = false;
-        foreach (FieldInfo f in typeof(FormMeeting).GetFields(BF).Where(x => x.FieldType == typeof(WebBrowser))) Page.Hook((WebBrowser)f.GetValue(fm));
+        foreach (FieldInfo f in typeof(FormMeeting).GetFields(BF).Where(x => x.FieldType == typeof(WebBrowser))) BrowserPage.Hook((WebBrowser)f.GetValue(fm));
         fm.Show();
         fm.empty += s => lines.Add(s);
         return fm;
@@ -155,7 +152,7 @@ public class MeetingTests : IDisposable
 
         fm = Open("wangwu");
         Tick(fm);
-        Page page = Doc(fm, "webBrowser_show_msg");
+        BrowserPage page = Doc(fm, "webBrowser_show_msg");
         shown = page["msg_list"].Html;
         Assert.DoesNotContain(">第1条<", shown);
         string older = Regex.Match(shown, @"cmd\('showhistorymeeting\|(\d+)\|").Groups[1].Value;
@@ -182,13 +179,13 @@ public class MeetingTests : IDisposable
         Call(fm, "btn_search_msg_Click");
         System.Threading.Thread.Sleep(1100);   // the counts are read from the member page a second after it opens
         Tick(fm);
-        List<string> history = Page.Urls((WebBrowser)Get(fm, "webBrowser_msg_history"));
+        List<string> history = BrowserPage.Urls((WebBrowser)Get(fm, "webBrowser_msg_history"));
         Assert.Contains("/csharp_msgcontrol.asp?pc=yes&lookfor=yes&msg_sort=多人会议&contact_user=1&", history[0]);
         Assert.EndsWith("&sql_content=开会", history[1]);
         Assert.Equal("3", Get(fm, "meeting_total_users"));
         Call(fm, "btn_invite_Click");   // the page reports success: the member list is read again
         Assert.Equal("邀请成员加入本群", boxes.Last());
-        Assert.Equal(2, Page.Urls((WebBrowser)Get(fm, "webBrowser_user_list")).Count(x => x.Contains("/csharp_meeting_user_list.asp?meeting_id=1&")));
+        Assert.Equal(2, BrowserPage.Urls((WebBrowser)Get(fm, "webBrowser_user_list")).Count(x => x.Contains("/csharp_meeting_user_list.asp?meeting_id=1&")));
         fm.Close();
     }
 
@@ -242,76 +239,5 @@ public class MeetingTests : IDisposable
         Assert.Equal("操作成功。", boxes.Last());
         Assert.True(fm.IsDisposed);
         Assert.Equal("", Data.HttpGet("http://" + server.MISIP + "/mis/pc_desk/get_meeting_username.aspx?meeting_id=1", ""));
-    }
-
-    /// <summary>
-    /// Stands in for the missing browser engine behind Mono's HtmlDocument/HtmlElement: elements by id with their HTML
-    /// and attributes, and the URLs navigated (each loads a fresh page; the member page keeps the server's hidden counts).
-    /// </summary>
-    class Page : RealProxy
-    {
-        const string Asm = ", Mono.WebBrowser, Version=4.0.0.0, Culture=neutral, PublicKeyToken=0738eb9f132ed756";
-        const BindingFlags BF = BindingFlags.Instance | BindingFlags.NonPublic;
-        static readonly Type IDocument = Type.GetType("Mono.WebBrowser.DOM.IDocument" + Asm), IElement = Type.GetType("Mono.WebBrowser.DOM.IElement" + Asm);
-        readonly Dictionary<string, Page> byId = new Dictionary<string, Page>();
-        public readonly Dictionary<string, string> Attr = new Dictionary<string, string>();
-        public string Html = "";
-        List<string> urls;
-        WebBrowser owner;
-        Page nav, body;
-
-        Page(Type t) : base(t) { }
-        public Page this[string id] { get { if (!byId.ContainsKey(id)) byId[id] = new Page(IElement); return byId[id]; } }
-
-        public static void Hook(WebBrowser b)
-        {
-            Page host = new Page(Type.GetType("Mono.WebBrowser.IWebBrowser" + Asm)) { urls = new List<string>(), owner = b };
-            host.nav = new Page(Type.GetType("Mono.WebBrowser.DOM.INavigation" + Asm)) { urls = host.urls, owner = b };
-            typeof(WebBrowserBase).GetField("webHost", BF).SetValue(b, host.GetTransparentProxy());
-        }
-        public static List<string> Urls(WebBrowser b) { return ((Page)RemotingServices.GetRealProxy(typeof(WebBrowserBase).GetField("webHost", BF).GetValue(b))).urls; }
-        public static Page Of(WebBrowser b)
-        {
-            object doc = typeof(WebBrowser).GetField("document", BF).GetValue(b);
-            return (Page)RemotingServices.GetRealProxy(typeof(HtmlDocument).GetField("document", BF).GetValue(doc));
-        }
-
-        void Load(string url)
-        {
-            Page doc = new Page(IDocument);
-            typeof(WebBrowser).GetField("document", BF).SetValue(owner, Activator.CreateInstance(typeof(HtmlDocument), BF, null, new object[] { owner, null, doc.GetTransparentProxy() }, null));
-            if (url.Contains("/mis/pc_desk/csharp_meeting_user_list.asp"))
-            {
-                string html = Data.HttpGet(url, "");
-                foreach (Match m in Regex.Matches(html, "id=\"(\\w+)\" value=\"(\\w*)\"")) doc[m.Groups[1].Value].Attr["value"] = m.Groups[2].Value;
-            }
-        }
-
-        public override IMessage Invoke(IMessage msg)
-        {
-            IMethodCallMessage c = (IMethodCallMessage)msg;
-            object[] a = c.Args;
-            object r = null;
-            string s;
-            switch (c.MethodName)
-            {
-                case "get_Navigation": r = nav.GetTransparentProxy(); break;
-                case "Go": urls.Add((string)a[0]); Load((string)a[0]); break;
-                case "GetElementById": r = this[(string)a[0]].GetTransparentProxy(); break;
-                case "CreateElement": r = new Page(IElement).GetTransparentProxy(); break;
-                case "get_Body": r = (body ?? (body = new Page(IElement))).GetTransparentProxy(); break;
-                case "AppendChild": r = a[0]; break;
-                case "get_InnerHTML": r = Html; break;
-                case "set_InnerHTML": Html = (string)a[0]; break;
-                case "get_InnerText": r = Regex.Replace(Html, "<[^>]*>", ""); break;
-                case "GetAttribute": r = Attr.TryGetValue((string)a[0], out s) ? s : ""; break;
-                case "SetAttribute": Attr[(string)a[0]] = (string)a[1]; break;
-                default:
-                    Type t = ((MethodInfo)c.MethodBase).ReturnType;
-                    if (t.IsValueType && t != typeof(void)) r = Activator.CreateInstance(t);
-                    break;
-            }
-            return new ReturnMessage(r, null, 0, c.LogicalCallContext, c);
-        }
     }
 }
