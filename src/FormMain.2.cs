@@ -148,6 +148,7 @@ namespace SYBELOR
                     AcceptRemoteDesk_flag = 0;
 
                     ss = Data.AcceptRemoteDesk.Split('|');
+                    Data.AcceptRemoteDesk = "";
                     UserName = ss[0];
                     IP = ss[1];
                     sMeetingID = ss[2];
@@ -180,6 +181,7 @@ namespace SYBELOR
                     AcceptRemoteDesk_flag = 0;
 
                     ss = Data.RequestAcceptRemoteDeskStr.Split('|');
+                    Data.RequestAcceptRemoteDeskStr = "";
                     UserName = ss[0];
                     IP = ss[1];
                     sMeetingID = ss[2];

@@ -111,6 +111,7 @@ namespace SCREEN_CAPTURE
 
         private void FrmCapture_FormClosed(object sender, FormClosedEventArgs e)
         {
+            this.BackgroundImage = null;        //关闭后可能还有重绘，不能再画已释放的截图
             if (screen_bmp != null) screen_bmp.Dispose();
         }
 

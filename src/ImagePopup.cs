@@ -61,7 +61,7 @@ namespace SYBELOR
             pictureBox_demo.Size = new Size(imageWidth * 3, imageHeight * 3);
             btn_default.Top = btn_custom.Top = btn_add.Top = panel_faces.Bottom + 2;
             btn_add.Left = panel_faces.Width - btn_add.Width - 2;
-            this.ClientSize = new Size(panel_faces.Width, panel_faces.Height + 26);
+            this.ClientSize = new Size(panel_faces.Width, panel_faces.Height + 28);
             LoadFaces();
         }
 
@@ -194,7 +194,7 @@ namespace SYBELOR
             // 
             this.btn_default.Location = new System.Drawing.Point(2, 0);
             this.btn_default.Name = "btn_default";
-            this.btn_default.Size = new System.Drawing.Size(70, 22);
+            this.btn_default.Size = new System.Drawing.Size(70, 24);
             this.btn_default.Text = "默认表情";
             this.btn_default.Click += new System.EventHandler(this.btn_default_Click);
             // 
@@ -202,7 +202,7 @@ namespace SYBELOR
             // 
             this.btn_custom.Location = new System.Drawing.Point(74, 0);
             this.btn_custom.Name = "btn_custom";
-            this.btn_custom.Size = new System.Drawing.Size(70, 22);
+            this.btn_custom.Size = new System.Drawing.Size(70, 24);
             this.btn_custom.Text = "我的表情";
             this.btn_custom.Click += new System.EventHandler(this.btn_custom_Click);
             // 
@@ -210,7 +210,7 @@ namespace SYBELOR
             // 
             this.btn_add.Location = new System.Drawing.Point(0, 0);
             this.btn_add.Name = "btn_add";
-            this.btn_add.Size = new System.Drawing.Size(70, 22);
+            this.btn_add.Size = new System.Drawing.Size(70, 24);
             this.btn_add.Text = "添加表情";
             this.btn_add.Visible = false;
             this.btn_add.Click += new System.EventHandler(this.btn_add_Click);
