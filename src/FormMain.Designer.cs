@@ -563,6 +563,7 @@ namespace SYBELOR
                     return;
                 }
                 Data.LockAPPFlag = "0";
+                Data.MISNoActAutoLocked = "0";
                 foreach (Form form in Application.OpenForms)
                 {
                     if (!form.Visible)

@@ -220,7 +220,7 @@ namespace SYBELOR
 
                                 if (MsgPack.sMsg.ToString().IndexOf("系统提示：") < 0)
                                 {
-                                    this.notifyIcon.ShowBalloonTip(15000, "收到" + User1.Name + "的信息", MsgPack.sMsg, ToolTipIcon.None);
+                                    this.Invoke(new MethodInvoker(delegate { this.notifyIcon.ShowBalloonTip(15000, "收到" + User1.Name + "的信息", MsgPack.sMsg, ToolTipIcon.None); }));
                                     string dep = "";
                                     if (User1.PCName.ToString().IndexOf("|") > -1)
                                     {

@@ -1,0 +1,297 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Net.Sockets;
+using System.Reflection;
+using System.Text;
+using System.Threading;
+using System.Windows.Forms;
+using SYBELOR;
+using Xunit;
+using Timer = System.Windows.Forms.Timer;
+
+/// <summary>
+/// The main window as the program runs it: shown, so that its Load starts the LAN runner (on 127.0.0.1) and the
+/// link to the stand-in message server; a second LAN client is a QXinRunner on 127.0.0.2, a second message-server
+/// link a plain TCP client speaking for lisi.
+/// </summary>
+[Collection("server")]
+public class MainTests : IDisposable
+{
+    private const BindingFlags Any = BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public;
+    private const int UTF8 = 0x00800000;
+    private readonly MisServerFixture server;
+    private readonly List<Form> before;
+    private readonly FormMain main;
+    private QXinRunner peer;
+
+    // FormMain's hotkey goes through the user32 stand-in that the program's build makes next to SYBELOR.exe
+    static MainTests()
+    {
+        string here = AppDomain.CurrentDomain.BaseDirectory, lib = Path.Combine(Path.GetDirectoryName(typeof(FormMain).Assembly.Location), "libuser32.so");
+        string built = Path.Combine(MisServerFixture.RepoRoot, "src", here.Substring(Path.Combine(MisServerFixture.RepoRoot, "tests").Length).TrimStart('/'), "libuser32.so");
+        if (!File.Exists(lib)) File.Copy(built, lib);
+    }
+
+    public MainTests(MisServerFixture server)
+    {
+        this.server = server;
+        Data.MISIP = server.MISIP;
+        Data.MsgServerIP = "127.0.0.1";
+        Data.MsgServerPort = server.MsgPort.ToString();
+        Data.UserName = "zhangsan"; Data.MyName = "张三"; Data.UserDept = "办公室";
+        Data.UserPassWord = Data.auto_login_username = Data.auto_login_password = Data.LockAPPUnlockPassword = "";
+        Data.free_user_flag = 0; Data.ExitConfirm = 0; Data.MISNoActAutoLockFlag = Data.NewMsgAutoAlertSound = "0";
+        Data.LockAPPFlag = Data.NewMsgCloseJITAlert = Data.NewMsgAutoAlertWindow = Data.MISNoActAutoLocked = "0";
+        Data.SendMsgToUser = Data.SendMeetingToID = Data.AcceptRemoteDesk = Data.RequestRemoteDesk = Data.RequestAcceptRemoteDeskStr = "";
+        Data.NewMsgReceiveUserName = Data.NewMeetingReceiveID = Data.NewMsgFlashUserName = ",";
+        Data.LastCreateConnectTime = Data.LastRecieveOnlineTime = DateTime.MinValue;
+        QXinRunner.BindIP = "127.0.0.1";
+        QXinRunner.Port = MisServerFixture.FreePort();
+        QXinRunner.BroadcastIPs = "127.0.0.1,127.0.0.2";
+        before = Application.OpenForms.Cast<Form>().ToList();
+        main = new FormMain();
+        main.Show();
+        Pump(() => Data.LastRecieveOnlineTime != DateTime.MinValue);   // the server has answered our online| line
+    }
+
+    public void Dispose()
+    {
+        foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f != main && !before.Contains(f)).ToList()) f.Dispose();
+        ListBox status = Find<ListBox>(main, "listBox_Status");
+        int n = status.Items.Count;
+        ((TcpClient)Field("client")).Close();
+        Pump(() => status.Items.Count > n, 3);   // ReadCallback has ended
+        ((QXinRunner)Field("QXin")).Dispose();
+        if (peer != null) peer.Dispose();
+        main.Dispose();
+        Data.LockAPPFlag = Data.NewMsgAutoAlertWindow = Data.MISNoActAutoLockFlag = "0";
+        Data.ExitConfirm = 0;
+    }
+
+    private static void Pump(Func<bool> done, double seconds = 10)
+    {
+        DateTime end = DateTime.Now.AddSeconds(seconds);
+        while (!done() && DateTime.Now < end) { Application.DoEvents(); Thread.Sleep(20); }
+    }
+
+    private static T Find<T>(Control parent, string name) where T : Control
+    {
+        return (T)parent.Controls.Find(name, true)[0];
+    }
+
+    private static T Open<T>(string tag) where T : Form
+    {
+        return Application.OpenForms.OfType<T>().FirstOrDefault(f => tag == null || ("" + f.Tag).IndexOf(tag) > -1);
+    }
+
+    private object Field(string name)
+    {
+        return typeof(FormMain).GetField(name, Any).GetValue(main);
+    }
+
+    // lisi's program starting on 127.0.0.2: it announces itself and FormMain's tree takes it in
+    private TreeNode StartPeer()
+    {
+        QXinRunner.BindIP = "127.0.0.2";
+        peer = new QXinRunner(delegate { }, delegate { }, "李四", "127.0.0.2||lisi|技术部");
+        QXinRunner.BindIP = "127.0.0.1";
+        TreeView tree = Find<TreeView>(main, "tvUsersList");
+        Pump(() => tree.Nodes[0].Nodes.Count > 0);
+        return tree.Nodes[0].Nodes.Cast<TreeNode>().FirstOrDefault();
+    }
+
+    private FormCommunicate DoubleClick(TreeNode node)
+    {
+        typeof(TreeView).GetMethod("OnNodeMouseDoubleClick", Any).Invoke(node.TreeView, new object[] { new TreeNodeMouseClickEventArgs(node, MouseButtons.Left, 2, 0, 0) });
+        return Open<FormCommunicate>("Chat|lisi");
+    }
+
+    // a form opened later by the main window's timer, or null after the wait
+    private static T Await<T>(string tag) where T : Form
+    {
+        Pump(() => Open<T>(tag) != null);
+        return Open<T>(tag);
+    }
+
+    [Fact]
+    public void A_second_LAN_client_appears_in_the_tree_and_a_double_click_opens_a_chat_with_it()
+    {
+        TreeNode node = StartPeer();
+        Assert.Equal("李四", node.Text);
+        FormCommunicate chat = DoubleClick(node);
+        Assert.NotNull(chat);
+        Assert.True(chat.Visible);
+        Assert.Same(chat, ((QXinUserUI)node.Tag).FormCommun);
+        Assert.Same(chat, DoubleClick(node));   // a second double-click brings the same chat forward
+    }
+
+    [Fact]
+    public void Entry_and_exit_are_told_in_the_open_chat_and_exit_takes_the_user_off_the_tree()
+    {
+        TreeNode node = StartPeer();
+        RichTextBox recv = Find<RichTextBox>(DoubleClick(node), "rtbRecv");
+        peer.SendCommonMsg(IPMsgType.IPMSG_BR_ENTRY, "127.0.0.1");
+        Pump(() => recv.Text.Contains("对方已上线"));
+        Assert.Contains("对方已上线", recv.Text);
+        peer.SendOffLineMsg();
+        Pump(() => recv.Text.Contains("对方已下线") && node.TreeView == null);
+        Assert.Contains("对方已下线", recv.Text);
+        Assert.Empty(Find<TreeView>(main, "tvUsersList").Nodes[0].Nodes);
+    }
+
+    [Fact]
+    public void A_message_to_an_open_chat_is_shown_there_without_a_balloon()
+    {
+        RichTextBox recv = Find<RichTextBox>(DoubleClick(StartPeer()), "rtbRecv");
+        peer.SendMsg("下午开会", "127.0.0.1");
+        Pump(() => recv.Text.Contains("下午开会"));
+        Assert.Contains("下午开会", recv.Text);
+        Assert.Contains(",lisi,", Data.NewMsgFlashUserName);
+        Assert.Empty((Stack<QXinUserUI>)Field("StaWaitUsers"));
+    }
+
+    [Fact]
+    public void A_message_to_a_closed_chat_waits_at_the_tray_and_a_tray_double_click_opens_the_chat_with_it()
+    {
+        QXinUserUI lisi = (QXinUserUI)StartPeer().Tag;
+        NotifyIcon tray = (NotifyIcon)Field("notifyIcon");
+        bool balloon = false;
+        tray.BalloonTipShown += delegate { balloon = true; };
+        peer.SendMsg("下午开会", "127.0.0.1");
+        Pump(() => balloon && tray.Tag != null && ((Timer)Field("Notifytimer")).Enabled);
+        Assert.True(balloon);
+        Assert.Same(lisi, tray.Tag);
+        Assert.Null(Open<FormCommunicate>("Chat|lisi"));
+        typeof(NotifyIcon).GetMethod("OnMouseDoubleClick", Any).Invoke(tray, new object[] { new MouseEventArgs(MouseButtons.Left, 2, 0, 0, 0) });
+        FormCommunicate chat = Open<FormCommunicate>("Chat|lisi");
+        Assert.NotNull(chat);
+        Assert.Contains("下午开会", Find<RichTextBox>(chat, "rtbRecv").Text);
+        Assert.Empty((Stack<QXinUserUI>)Field("StaWaitUsers"));
+    }
+
+    [Fact]
+    public void Remote_desktop_request_invitation_and_acceptance_each_open_their_own_window()
+    {
+        StartPeer();
+        peer.SendMsg("RequestRemoteDesk|lisi|zhangsan|技术部李四||", "127.0.0.1");
+        AcceptRemoteDesk request = Await<AcceptRemoteDesk>("127.0.0.2|lisi");
+        Assert.NotNull(request);
+        Assert.Equal("技术部李四 - 请求控制您的电脑", request.Text);
+        peer.SendMsg("InviteRemoteDesk|lisi|zhangsan|技术部李四|pw|", "127.0.0.1");
+        InviteMeControlDesk invite = Await<InviteMeControlDesk>("技术部李四|127.0.0.2");
+        Assert.NotNull(invite);
+        invite.Dispose();
+        // lisi accepts a request zhangsan sent: the viewer opens, not the old invitation again
+        peer.SendMsg("AcceptRemoteDesk|lisi|技术部李四|pw|", "127.0.0.1");
+        Assert.NotNull(Await<VncSharpForm>("127.0.0.2"));
+        Pump(() => false, 2);
+        Assert.Null(Open<InviteMeControlDesk>(null));
+    }
+
+    [Fact]
+    public void New_message_commands_open_the_chat_and_the_meeting_when_new_messages_pop_up()
+    {
+        Data.NewMsgAutoAlertWindow = "1";
+        StartPeer();
+        peer.SendMsg("sendnewmsg|lisi||||", "127.0.0.1");
+        Assert.NotNull(Await<FormCommunicate>("Chat|lisi"));
+        peer.SendMsg("sendnewmeeting|lisi|1|||", "127.0.0.1");
+        Assert.NotNull(Await<FormMeeting>("Meeting|1"));
+    }
+
+    // lisi's own link to the message server
+    private void Relay(params string[] lines)
+    {
+        using (TcpClient lisi = new TcpClient("127.0.0.1", server.MsgPort))
+        {
+            byte[] b = Encoding.UTF8.GetBytes("online|李四|lisi|20260101000000||\r\n" + string.Join("\r\n", lines) + "\r\n");
+            lisi.GetStream().Write(b, 0, b.Length);
+            lisi.GetStream().ReadByte();   // the server has answered online|; the lines after it follow
+        }
+    }
+
+    [Fact]
+    public void A_sendmsg_line_from_the_message_server_opens_that_users_chat()
+    {
+        Relay("sendmsg|lisi|zhangsan|||");
+        FormCommunicate chat = Await<FormCommunicate>("Chat|lisi");
+        Assert.NotNull(chat);
+        Assert.Equal("李四", chat.Text);
+    }
+
+    [Fact]
+    public void Relayed_lines_are_each_read_and_wait_while_the_program_is_locked()
+    {
+        Data.LockAPPFlag = "1";
+        Relay("sendmeeting|lisi|1|zhangsan||", "sendmsg|lisi|zhangsan|||");
+        Pump(() => Data.SendMsgToUser != "");
+        Pump(() => false, 1.5);
+        Assert.Equal("1,", Data.SendMeetingToID);
+        Assert.Equal(",1,", Data.NewMeetingReceiveID);
+        Assert.Equal("lisi,", Data.SendMsgToUser);
+        Assert.Null(Open<FormCommunicate>(null));
+        Assert.Null(Open<FormMeeting>(null));
+    }
+
+    // answers the exit dialog, if one opens, with the button of that text
+    private bool Close(string answer)
+    {
+        bool asked = false;
+        Timer t = new Timer { Interval = 100 };
+        t.Tick += delegate
+        {
+            FormExit exit = Open<FormExit>(null);
+            if (exit == null) return;
+            t.Stop();
+            asked = true;
+            exit.Controls.OfType<Button>().First(b => b.Text == answer).PerformClick();
+        };
+        t.Start();
+        main.Close();
+        t.Dispose();
+        return asked;
+    }
+
+    [Fact]
+    public void The_exit_dialog_cancel_keeps_the_window_and_its_tray_answer_hides_it_to_the_tray()
+    {
+        NotifyIcon tray = (NotifyIcon)Field("notifyIcon");
+        Assert.True(Close("取消"));
+        Assert.True(main.Visible);
+        Assert.True(Close("最小化到托盘"));
+        Assert.False(main.Visible);
+        Assert.True(tray.Visible);
+        Assert.False(main.IsDisposed);
+        main.Show();
+        Data.ExitConfirm = 1;   // set to close to the tray: no question asked
+        Assert.False(Close("取消"));
+        Assert.False(main.Visible);
+    }
+
+    [Fact]
+    public void The_idle_lock_locks_again_after_an_unlock_with_the_password()
+    {
+        Data.MISNoActAutoLockFlag = "1";
+        Data.MISNoActAutoLockTime = 0;
+        Pump(() => Data.LockAPPFlag == "1");
+        Assert.False(main.Visible);
+        Timer t = new Timer { Interval = 100 };
+        t.Tick += delegate
+        {
+            Form unlock = Open<FormUnlockWindow>(null);
+            if (unlock == null) return;
+            t.Stop();
+            Find<TextBox>(unlock, "txt_password").Text = Data.UserPassWord;
+            Find<Button>(unlock, "btn_ok").PerformClick();
+        };
+        t.Start();
+        typeof(NotifyIcon).GetMethod("OnMouseDoubleClick", Any).Invoke(Field("notifyIcon"), new object[] { new MouseEventArgs(MouseButtons.Left, 2, 0, 0, 0) });
+        t.Dispose();
+        Assert.Equal("0", Data.LockAPPFlag);
+        Assert.True(main.Visible);
+        Pump(() => Data.LockAPPFlag == "1");
+        Assert.Equal("1", Data.LockAPPFlag);
+    }
+}
