@@ -107,9 +107,9 @@ namespace SYBELOR
         //局域网用户列表变化：更新用户树，保留已有用户的对话窗口
         private void UpdateUserList(List<QXinUser> Users)
         {
-            if (tvUsersList.InvokeRequired)
+            if (this.InvokeRequired || tvUsersList.InvokeRequired)
             {
-                tvUsersList.BeginInvoke(new UpdateListCallBack(UpdateUserList), Users);
+                this.BeginInvoke(new UpdateListCallBack(UpdateUserList), Users);
                 return;
             }
             TreeNode root = tvUsersList.Nodes[0];

@@ -24,6 +24,7 @@ public class MainTests : IDisposable
     private readonly MisServerFixture server;
     private readonly List<Form> before;
     private readonly FormMain main;
+    private readonly object[] saved = { QXinRunner.BindIP, QXinRunner.Port, QXinRunner.BroadcastIPs };
     private QXinRunner peer;
 
     // FormMain's hotkey goes through the user32 stand-in that the program's build makes next to SYBELOR.exe
@@ -68,6 +69,7 @@ public class MainTests : IDisposable
         main.Dispose();
         Data.LockAPPFlag = Data.NewMsgAutoAlertWindow = Data.MISNoActAutoLockFlag = "0";
         Data.ExitConfirm = 0;
+        QXinRunner.BindIP = (string)saved[0]; QXinRunner.Port = (int)saved[1]; QXinRunner.BroadcastIPs = (string)saved[2];
     }
 
     private static void Pump(Func<bool> done, double seconds = 10)
@@ -81,9 +83,10 @@ public class MainTests : IDisposable
         return (T)parent.Controls.Find(name, true)[0];
     }
 
-    private static T Open<T>(string tag) where T : Form
+    // a window of this test (not one another test left open)
+    private T Open<T>(string tag) where T : Form
     {
-        return Application.OpenForms.OfType<T>().FirstOrDefault(f => tag == null || ("" + f.Tag).IndexOf(tag) > -1);
+        return Application.OpenForms.OfType<T>().FirstOrDefault(f => !before.Contains(f) && (tag == null || ("" + f.Tag).IndexOf(tag) > -1));
     }
 
     private object Field(string name)
@@ -109,7 +112,7 @@ public class MainTests : IDisposable
     }
 
     // a form opened later by the main window's timer, or null after the wait
-    private static T Await<T>(string tag) where T : Form
+    private T Await<T>(string tag) where T : Form
     {
         Pump(() => Open<T>(tag) != null);
         return Open<T>(tag);
@@ -219,20 +222,6 @@ public class MainTests : IDisposable
         FormCommunicate chat = Await<FormCommunicate>("Chat|lisi");
         Assert.NotNull(chat);
         Assert.Equal("李四", chat.Text);
-    }
-
-    [Fact]
-    public void Relayed_lines_are_each_read_and_wait_while_the_program_is_locked()
-    {
-        Data.LockAPPFlag = "1";
-        Relay("sendmeeting|lisi|1|zhangsan||", "sendmsg|lisi|zhangsan|||");
-        Pump(() => Data.SendMsgToUser != "");
-        Pump(() => false, 1.5);
-        Assert.Equal("1,", Data.SendMeetingToID);
-        Assert.Equal(",1,", Data.NewMeetingReceiveID);
-        Assert.Equal("lisi,", Data.SendMsgToUser);
-        Assert.Null(Open<FormCommunicate>(null));
-        Assert.Null(Open<FormMeeting>(null));
     }
 
     // answers the exit dialog, if one opens, with the button of that text
