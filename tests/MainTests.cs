@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
 using System.Net.Sockets;
 using System.Reflection;
@@ -26,14 +25,6 @@ public class MainTests : IDisposable
     private readonly FormMain main;
     private readonly object[] saved = { QXinRunner.BindIP, QXinRunner.Port, QXinRunner.BroadcastIPs };
     private QXinRunner peer;
-
-    // FormMain's hotkey goes through the user32 stand-in that the program's build makes next to SYBELOR.exe
-    static MainTests()
-    {
-        string here = AppDomain.CurrentDomain.BaseDirectory, lib = Path.Combine(Path.GetDirectoryName(typeof(FormMain).Assembly.Location), "libuser32.so");
-        string built = Path.Combine(MisServerFixture.RepoRoot, "src", here.Substring(Path.Combine(MisServerFixture.RepoRoot, "tests").Length).TrimStart('/'), "libuser32.so");
-        if (!File.Exists(lib)) File.Copy(built, lib);
-    }
 
     public MainTests(MisServerFixture server)
     {
