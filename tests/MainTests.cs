@@ -207,12 +207,13 @@ public class MainTests : IDisposable
     }
 
     [Fact]
-    public void A_sendmsg_line_from_the_message_server_opens_that_users_chat()
+    public void Sendmsg_and_sendmeeting_lines_from_the_message_server_open_that_users_chat_and_the_meeting()
     {
-        Relay("sendmsg|lisi|zhangsan|||");
+        Relay("sendmsg|lisi|zhangsan|||", "sendmeeting|lisi|1|zhangsan||");
         FormCommunicate chat = Await<FormCommunicate>("Chat|lisi");
         Assert.NotNull(chat);
         Assert.Equal("李四", chat.Text);
+        Assert.NotNull(Await<FormMeeting>("Meeting|1"));
     }
 
     // answers the exit dialog, if one opens, with the button of that text
