@@ -38,6 +38,7 @@ namespace MisServer
         void Serve(TcpClient client)
         {
             NetworkStream stream = client.GetStream();
+            EndPoint from = client.Client.RemoteEndPoint;   // read once: after the peer has reset the link it throws
             string user = null;
             try
             {
@@ -46,7 +47,7 @@ namespace MisServer
                 while ((line = reader.ReadLine()) != null)
                 {
                     if (line.Trim() == "") continue;
-                    Console.WriteLine("tcp {0}: {1}", client.Client.RemoteEndPoint, line);
+                    Console.WriteLine("tcp {0}: {1}", from, line);
                     string[] f = line.Split('|');
                     lock (db)
                     {
