@@ -80,7 +80,11 @@ namespace SYBELOR
                                 QXin.SendMsg("系统提醒：对方已经设置禁用窗口抖动，无法接收您发送的抖动！", IPFrom);
                                 return;
                             }
-                            if (MsgPack.sMsg.ToString().IndexOf("系统提示：您被对方震动提醒了一下！") > -1 && User1.PCName.ToString().IndexOf("|") > -1) { Data.NewMsgShakeUserName = Data.NewMsgShakeUserName.Replace("," + User1.PCName.Split('|')[2] + ",", ",") + User1.PCName.Split('|')[2] + ","; }
+                            if (MsgPack.sMsg.ToString().IndexOf("系统提示：您被对方震动提醒了一下！") > -1 && User1.PCName.ToString().IndexOf("|") > -1)
+                            {
+                                string shakeUser = User1.PCName.Split('|')[2];
+                                Data.NewMsgShakeUserName = Data.NewMsgShakeUserName.Replace("," + shakeUser + ",", ",") + shakeUser + ",";
+                            }
                         }
                         if ((MsgPack.IPMsgCommand == IPMsgType.IPMSG_SENDMSG || MsgPack.IPMsgCommand == IPMsgType.IPMSG_FILEATTACHOPT) && Data.NewMsgAutoAlertSound == "1")
                         {
@@ -355,7 +359,8 @@ namespace SYBELOR
             {
                 ((QXinUserUI)e.Node.Tag).FormCommun = new FormCommunicate(QXin, ((QXinUser)((QXinUserUI)e.Node.Tag)));
                 ((QXinUserUI)e.Node.Tag).FormCommun.empty += this.SendString;
-                ((QXinUserUI)e.Node.Tag).FormCommun.Tag = "Chat|" + (((QXinUserUI)e.Node.Tag).PCName.IndexOf("|") > -1 ? ((QXinUserUI)e.Node.Tag).PCName.Split('|')[2] : "");  //写入表单标志
+                string[] chatParts = ((QXinUserUI)e.Node.Tag).PCName.Split('|');
+                ((QXinUserUI)e.Node.Tag).FormCommun.Tag = "Chat|" + (chatParts.Length > 2 ? chatParts[2] : "");  //写入表单标志
 
                 ((QXinUserUI)e.Node.Tag).FormCommun.Show();
             }

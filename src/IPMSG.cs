@@ -21,15 +21,25 @@ namespace SYBELOR
 
         public IPMSG(long packNo, string user, string host, int command, string msg)
         {
-            PackNo = packNo; UserName = user; HostName = host; Command = command; sMsg = msg;
+            PackNo = packNo;
+            UserName = user;
+            HostName = host;
+            Command = command;
+            sMsg = msg;
             IPMsgCommand = ((command & 0x00200000) != 0 && (command & 0xFF) == (int)IPMsgType.IPMSG_SENDMSG) ? IPMsgType.IPMSG_FILEATTACHOPT : (IPMsgType)(command & 0xFF);
             int pos = msg.IndexOf('\0');
-            if (IPMsgCommand != IPMsgType.IPMSG_FILEATTACHOPT || pos < 0) return;
+            if (IPMsgCommand != IPMsgType.IPMSG_FILEATTACHOPT || pos < 0)
+            {
+                return;
+            }
             //附件：文件ID:文件名:大小:修改时间:属性:\a ...（数字为十六进制，文件名中的“:”写作“::”）
             foreach (string entry in msg.Substring(pos + 1).Split('\a'))
             {
                 string[] f = entry.Replace("::", "\u0001").TrimStart(':', '\0').Split(':');
-                if (f.Length < 5) continue;
+                if (f.Length < 5)
+                {
+                    continue;
+                }
                 SendFileInfo fi = new SendFileInfo("", packNo, f[0]);
                 fi.FileName = f[1].Replace('\u0001', ':');
                 fi.Size = Convert.ToInt64(f[2], 16);
@@ -41,13 +51,29 @@ namespace SYBELOR
         //解析收到的数据包，格式不对返回 null
         public static IPMSG Parse(byte[] data, int len)
         {
-            int[] colon = new int[5]; int n = 0;
-            for (int i = 0; i < len && n < 5; i++) if (data[i] == (byte)':') colon[n++] = i;
-            if (n < 5) return null;
+            int[] colon = new int[5];
+            int n = 0;
+            for (int i = 0; i < len && n < 5; i++)
+            {
+                if (data[i] == (byte)':')
+                {
+                    colon[n++] = i;
+                }
+            }
+            if (n < 5)
+            {
+                return null;
+            }
             string cmd = Encoding.ASCII.GetString(data, colon[3] + 1, colon[4] - colon[3] - 1);
             int command;
-            try { command = cmd.StartsWith("0x") ? Convert.ToInt32(cmd.Substring(2), 16) : Convert.ToInt32(cmd); }
-            catch (FormatException) { return null; }
+            try
+            {
+                command = cmd.StartsWith("0x") ? Convert.ToInt32(cmd.Substring(2), 16) : Convert.ToInt32(cmd);
+            }
+            catch (FormatException)
+            {
+                return null;
+            }
             string[] s = GetEncoding(command).GetString(data, 0, len).Split(new char[] { ':' }, 6);
             long packNo;
             long.TryParse(s[1], out packNo);
@@ -79,10 +105,18 @@ namespace SYBELOR
 
         public SendFileInfo(string path, long packNo, string fileID)
         {
-            FilePath = path; PackNo = packNo; FileID = fileID;
+            FilePath = path;
+            PackNo = packNo;
+            FileID = fileID;
             FileName = Path.GetFileName(path.TrimEnd('\\', '/'));
-            if (Directory.Exists(path)) Attr = IPMsgFileType.IPMSG_FILE_DIR;
-            else if (File.Exists(path)) Size = new FileInfo(path).Length;
+            if (Directory.Exists(path))
+            {
+                Attr = IPMsgFileType.IPMSG_FILE_DIR;
+            }
+            else if (File.Exists(path))
+            {
+                Size = new FileInfo(path).Length;
+            }
         }
 
         //附件列表中的一项

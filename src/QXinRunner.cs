@@ -81,8 +81,13 @@ namespace SYBELOR
             byte[] b = new IPMSG(no, UserName, PCName, command | IPMSG.UTF8OPT, extra).GetBytes();
             foreach (string to in (ip == IPBroadCast ? BroadcastIPs : ip).Split(','))
             {
-                try { udp.Send(b, b.Length, new IPEndPoint(IPAddress.Parse(to.Trim()), Port)); }
-                catch (Exception) { }
+                try
+                {
+                    udp.Send(b, b.Length, new IPEndPoint(IPAddress.Parse(to.Trim()), Port));
+                }
+                catch (Exception)
+                {
+                }
             }
         }
 
@@ -106,8 +111,14 @@ namespace SYBELOR
         {
             closed = true;
             List<FileJob> all;
-            lock (Jobs) all = new List<FileJob>(Jobs);
-            foreach (FileJob j in all) Drop(j);
+            lock (Jobs)
+            {
+                all = new List<FileJob>(Jobs);
+            }
+            foreach (FileJob j in all)
+            {
+                Drop(j);
+            }
             udp.Close();
             tcp.Stop();
         }
@@ -118,32 +129,73 @@ namespace SYBELOR
             while (!closed)
             {
                 byte[] data;
-                try { data = udp.Receive(ref from); }
-                catch (SocketException) { continue; }
-                catch (Exception) { return; }
-                try { Handle(from.Address.ToString(), IPMSG.Parse(data, data.Length)); }
-                catch (Exception) { }
+                try
+                {
+                    data = udp.Receive(ref from);
+                }
+                catch (SocketException)
+                {
+                    continue;
+                }
+                catch (Exception)
+                {
+                    return;
+                }
+                try
+                {
+                    Handle(from.Address.ToString(), IPMSG.Parse(data, data.Length));
+                }
+                catch (Exception)
+                {
+                }
             }
         }
 
         private void Handle(string ip, IPMSG m)
         {
-            if (m == null || (m.UserName == UserName && m.HostName == PCName)) return;   //自己发出的广播
+            //自己发出的广播
+            if (m == null || (m.UserName == UserName && m.HostName == PCName))
+            {
+                return;
+            }
             int mode = m.Command & 0xFF;
             if (mode == (int)IPMsgType.IPMSG_SENDMSG && (m.Command & 0x100) != 0)
+            {
                 Send(ip, (int)IPMsgType.IPMSG_RECVMSG, m.PackNo.ToString(), NewPackNo);
+            }
             if (mode == (int)IPMsgType.IPMSG_BR_ENTRY)
+            {
                 Send(ip, (int)IPMsgType.IPMSG_ANSENTRY, UserName, NewPackNo);
+            }
             if (mode == (int)IPMsgType.IPMSG_RELEASEFILES)
+            {
                 lock (Jobs)
+                {
                     foreach (FileJob j in Jobs)
-                        lock (j) { j.Pending.RemoveAll(f => f.PackNo.ToString() == m.sMsg.TrimEnd('\0')); Monitor.PulseAll(j); }
+                    {
+                        lock (j)
+                        {
+                            j.Pending.RemoveAll(f => f.PackNo.ToString() == m.sMsg.TrimEnd('\0'));
+                            Monitor.PulseAll(j);
+                        }
+                    }
+                }
+            }
             if (mode == (int)IPMsgType.IPMSG_BR_ENTRY || mode == (int)IPMsgType.IPMSG_ANSENTRY || mode == (int)IPMsgType.IPMSG_BR_ABSENCE)
+            {
                 UpdateUser(ip, m);
-            try { RecvCall(ip, m); }
-            catch (Exception) { }
+            }
+            try
+            {
+                RecvCall(ip, m);
+            }
+            catch (Exception)
+            {
+            }
             if (mode == (int)IPMsgType.IPMSG_BR_EXIT)
+            {
                 UpdateUser(ip, null);
+            }
         }
 
         //功能：用户上线（m 为上线包）或下线（m 为 null），列表有变化时交给 UpdateCall
@@ -155,16 +207,32 @@ namespace SYBELOR
                 QXinUser u = Users.Find(x => x.IPAddress == ip);
                 if (m == null)
                 {
-                    if (u == null) return;
+                    if (u == null)
+                    {
+                        return;
+                    }
                     Users.Remove(u);
                 }
                 else
                 {
                     string name = m.sMsg.Split('\0')[0];
-                    if (name == "") name = m.UserName;
-                    if (u == null) Users.Add(new QXinUserUI(name, m.HostName, ip));
-                    else if (u.Name == name && u.PCName == m.HostName) return;
-                    else { u.Name = name; u.PCName = m.HostName; }
+                    if (name == "")
+                    {
+                        name = m.UserName;
+                    }
+                    if (u == null)
+                    {
+                        Users.Add(new QXinUserUI(name, m.HostName, ip));
+                    }
+                    else if (u.Name == name && u.PCName == m.HostName)
+                    {
+                        return;
+                    }
+                    else
+                    {
+                        u.Name = name;
+                        u.PCName = m.HostName;
+                    }
                 }
                 list = new List<QXinUser>(Users);
             }
@@ -177,7 +245,10 @@ namespace SYBELOR
             FileJob job = Offer(ip, files, show, Thread.CurrentThread);
             lock (job)
             {
-                while (job.Pending.Count > 0 && !job.Dropped) Monitor.Wait(job);
+                while (job.Pending.Count > 0 && !job.Dropped)
+                {
+                    Monitor.Wait(job);
+                }
             }
             Drop(job);
         }
@@ -196,19 +267,30 @@ namespace SYBELOR
             job.Show = show;
             job.Files.AddRange(files);
             job.Pending.AddRange(files);
-            lock (Jobs) Jobs.Add(job);
+            lock (Jobs)
+            {
+                Jobs.Add(job);
+            }
             foreach (SendFileInfo f in files)
+            {
                 Send(ip, (int)IPMsgType.IPMSG_SENDMSG | (int)IPMsgType.IPMSG_FILEATTACHOPT, "\0" + f.Entry() + "\a", f.PackNo);
+            }
             return job;
         }
 
         private void Drop(FileJob job)
         {
-            lock (Jobs) Jobs.Remove(job);
+            lock (Jobs)
+            {
+                Jobs.Remove(job);
+            }
             lock (job)
             {
                 job.Dropped = true;
-                foreach (TcpClient c in job.Clients) c.Close();
+                foreach (TcpClient c in job.Clients)
+                {
+                    c.Close();
+                }
                 Monitor.PulseAll(job);
             }
         }
@@ -217,8 +299,14 @@ namespace SYBELOR
         public void Collect()
         {
             List<FileJob> dead;
-            lock (Jobs) dead = Jobs.FindAll(j => j.Owner != null && (!j.Owner.IsAlive || (j.Owner.ThreadState & ThreadState.AbortRequested) != 0));
-            foreach (FileJob j in dead) Drop(j);
+            lock (Jobs)
+            {
+                dead = Jobs.FindAll(j => j.Owner != null && (!j.Owner.IsAlive || (j.Owner.ThreadState & ThreadState.AbortRequested) != 0));
+            }
+            foreach (FileJob j in dead)
+            {
+                Drop(j);
+            }
         }
 
         private void AcceptLoop()
@@ -226,8 +314,14 @@ namespace SYBELOR
             while (true)
             {
                 TcpClient c;
-                try { c = tcp.AcceptTcpClient(); }
-                catch (Exception) { return; }
+                try
+                {
+                    c = tcp.AcceptTcpClient();
+                }
+                catch (Exception)
+                {
+                    return;
+                }
                 StartThread(() => Serve(c));
             }
         }
@@ -242,37 +336,66 @@ namespace SYBELOR
                 byte[] buf = new byte[8192];
                 IPMSG req = IPMSG.Parse(buf, ns.Read(buf, 0, buf.Length));
                 string[] a = req.sMsg.TrimEnd('\0').Split(':');
-                long no = Convert.ToInt64(a[0], 16), id = Convert.ToInt64(a[1], 16);
+                long no = Convert.ToInt64(a[0], 16);
+                long id = Convert.ToInt64(a[1], 16);
                 SendFileInfo file = null;
                 lock (Jobs)
+                {
                     foreach (FileJob j in Jobs)
+                    {
                         foreach (SendFileInfo f in j.Files)
-                            if (f.PackNo == no && Convert.ToInt64(f.FileID, 16) == id) { job = j; file = f; }
-                if (file == null) return;
+                        {
+                            if (f.PackNo == no && Convert.ToInt64(f.FileID, 16) == id)
+                            {
+                                job = j;
+                                file = f;
+                            }
+                        }
+                    }
+                }
+                if (file == null)
+                {
+                    return;
+                }
                 lock (job)
                 {
-                    if (job.Dropped) return;
+                    if (job.Dropped)
+                    {
+                        return;
+                    }
                     job.Clients.Add(c);
                 }
                 if (req.IPMsgCommand == IPMsgType.IPMSG_GETDIRFILES)
+                {
                     SendDir(ns, file.FilePath, IPMSG.GetEncoding(req.Command), job.Show);
+                }
                 else
+                {
                     using (FileStream fs = File.OpenRead(file.FilePath))
                     {
                         fs.Seek(a.Length > 2 && a[2] != "" ? Convert.ToInt64(a[2], 16) : 0, SeekOrigin.Begin);
                         Copy(fs, ns, fs.Length - fs.Position, file.FileName, job.Show);
                     }
+                }
                 lock (job)
                 {
                     job.Pending.Remove(file);
                     Monitor.PulseAll(job);
                 }
             }
-            catch (Exception) { }
+            catch (Exception)
+            {
+            }
             finally
             {
                 c.Close();
-                if (job != null) lock (job) job.Clients.Remove(c);
+                if (job != null)
+                {
+                    lock (job)
+                    {
+                        job.Clients.Remove(c);
+                    }
+                }
             }
         }
 
@@ -281,12 +404,17 @@ namespace SYBELOR
         {
             WriteHead(s, Path.GetFileName(path.TrimEnd('\\', '/')), 0, IPMsgFileType.IPMSG_FILE_DIR, enc);
             foreach (string file in Directory.GetFiles(path))
+            {
                 using (FileStream fs = File.OpenRead(file))
                 {
                     WriteHead(s, Path.GetFileName(file), fs.Length, IPMsgFileType.IPMSG_FILE_REGULAR, enc);
                     Copy(fs, s, fs.Length, Path.GetFileName(file), show);
                 }
-            foreach (string dir in Directory.GetDirectories(path)) SendDir(s, dir, enc, show);
+            }
+            foreach (string dir in Directory.GetDirectories(path))
+            {
+                SendDir(s, dir, enc, show);
+            }
             WriteHead(s, ".", 0, IPMsgFileType.IPMSG_FILE_RETPARENT, enc);
         }
 
@@ -304,15 +432,25 @@ namespace SYBELOR
             byte[] buf = new byte[65536];
             long done = 0;
             int last = -1;
-            if (size == 0) Show(show, 100, name);
+            if (size == 0)
+            {
+                Show(show, 100, name);
+            }
             while (done < size)
             {
                 int n = from.Read(buf, 0, (int)Math.Min(buf.Length, size - done));
-                if (n <= 0) throw new IOException("传输中断");
+                if (n <= 0)
+                {
+                    throw new IOException("传输中断");
+                }
                 to.Write(buf, 0, n);
                 done += n;
                 int value = (int)(done * 100 / size);
-                if (value != last) Show(show, last = value, name);
+                if (value != last)
+                {
+                    last = value;
+                    Show(show, value, name);
+                }
             }
         }
 
@@ -320,26 +458,52 @@ namespace SYBELOR
         private static void Show(ProgressBarShow show, int value, string name)
         {
             Control c = show == null ? null : show.Target as Control;
-            if (c != null && c.InvokeRequired) c.Invoke(show, 100, value, name);
-            else if (show != null) show(100, value, name);
+            if (c != null && c.InvokeRequired)
+            {
+                c.Invoke(show, 100, value, name);
+            }
+            else if (show != null)
+            {
+                show(100, value, name);
+            }
         }
 
         //功能：接收选中的文件（夹）到 folder，收完的一项标为“已接收”
         public void RecvFile(string ip, IEnumerable items, string folder, ProgressBarShow show)
         {
             List<ListViewItem> list = new List<ListViewItem>();
-            foreach (ListViewItem item in items) list.Add(item);
+            foreach (ListViewItem item in items)
+            {
+                list.Add(item);
+            }
             foreach (ListViewItem item in list)
             {
                 try
                 {
                     foreach (SendFileInfo f in (item.Tag is IPMSG ? ((IPMSG)item.Tag).Files : new List<SendFileInfo> { (SendFileInfo)item.Tag }))
+                    {
                         GetFile(ip, f, folder, show);
+                    }
                 }
-                catch (Exception) { return; }
-                MethodInvoker done = delegate { if (item.SubItems.Count > 2) item.SubItems[2].Text = "已接收"; };
-                if (item.ListView != null && item.ListView.InvokeRequired) item.ListView.BeginInvoke(done);
-                else done();
+                catch (Exception)
+                {
+                    return;
+                }
+                MethodInvoker done = delegate
+                {
+                    if (item.SubItems.Count > 2)
+                    {
+                        item.SubItems[2].Text = "已接收";
+                    }
+                };
+                if (item.ListView != null && item.ListView.InvokeRequired)
+                {
+                    item.ListView.BeginInvoke(done);
+                }
+                else
+                {
+                    done();
+                }
             }
         }
 
@@ -357,7 +521,9 @@ namespace SYBELOR
                 if (!dir)
                 {
                     using (FileStream fs = File.Create(Path.Combine(folder, Path.GetFileName(f.FileName))))
+                    {
                         Copy(s, fs, f.Size, f.FileName, show);
+                    }
                     return;
                 }
                 string path = folder;
@@ -368,12 +534,23 @@ namespace SYBELOR
                     int ch;
                     while ((ch = s.ReadByte()) != ':')
                     {
-                        if (ch < 0) throw new IOException("传输中断");
+                        if (ch < 0)
+                        {
+                            throw new IOException("传输中断");
+                        }
                         len += (char)ch;
                     }
                     byte[] head = new byte[Convert.ToInt32(len, 16) - len.Length - 1];
-                    for (int n = 0, r; n < head.Length; n += r)
-                        if ((r = s.Read(head, n, head.Length - n)) <= 0) throw new IOException("传输中断");
+                    int n = 0;
+                    while (n < head.Length)
+                    {
+                        int r = s.Read(head, n, head.Length - n);
+                        if (r <= 0)
+                        {
+                            throw new IOException("传输中断");
+                        }
+                        n += r;
+                    }
                     string[] h = Encoding.UTF8.GetString(head).Replace("::", "\u0001").Split(':');
                     string name = Path.GetFileName(h[0].Replace('\u0001', ':'));
                     int attr = Convert.ToInt32(h[2], 16) & 0xFF;
@@ -389,8 +566,12 @@ namespace SYBELOR
                         depth--;
                     }
                     else
+                    {
                         using (FileStream fs = File.Create(Path.Combine(path, name)))
+                        {
                             Copy(s, fs, Convert.ToInt64(h[1], 16), name, show);
+                        }
+                    }
                 } while (depth > 0);
             }
         }

@@ -14,7 +14,9 @@ namespace SYBELOR
 
         public QXinUser(string name, string pcname, string ip)
         {
-            Name = name; PCName = pcname; IPAddress = ip;
+            Name = name;
+            PCName = pcname;
+            IPAddress = ip;
         }
     }
 
@@ -45,7 +47,6 @@ namespace SYBELOR
             if (FormCommun == null || FormCommun.IsDisposed)
             {
                 FormCommun = new FormCommunicate(QXinRunner.Runner, this);
-                FormCommun.Tag = "Chat|" + (PCName.IndexOf("|") > -1 ? PCName.Split('|')[2] : "");
             }
             FormCommun.Show();
             FormCommun.ShowMsg(this, MsgPack);

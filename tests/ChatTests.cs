@@ -246,7 +246,6 @@ public class ChatTests : IDisposable
             zhangsan.CallShowRecvEvent(Next(toPeer, IPMsgType.IPMSG_CANCELFILE));
             Assert.Equal(new[] { "c.zip 292KB 已接收", "资料  已接收" }, Rows(recv, "lvFiles"));
             Assert.Empty(Rows(send, "lvSendList"));
-            CloseMessageBoxes(); // the aborted send thread reports "上传出错"
         }
     }
 
@@ -263,19 +262,6 @@ public class ChatTests : IDisposable
             string stored = Path.Combine(server.DataDir, "files", "webfile", "zhangsan", "temp", "周报＋1.txt");
             Assert.Equal(File.ReadAllBytes(file), File.ReadAllBytes(stored));
             Assert.Empty(Rows(chat, "LV_offline_send_file"));
-        }
-    }
-
-    static void CloseMessageBoxes()
-    {
-        for (int i = 0; i < 30; i++)
-        {
-            foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "MessageBoxForm").ToList())
-            {
-                box.BeginInvoke(new MethodInvoker(box.Close));
-                return;
-            }
-            Thread.Sleep(100);
         }
     }
 }

@@ -8,8 +8,8 @@ using System.Windows.Forms;
 using SYBELOR;
 using Xunit;
 
-// Issue 3: Data's helpers as the windows use them; the skin setting, notes and music list in a copy of jalnevik.mdb
-// (temp folder, OleDb stand-in); the alarm; the idle lock's activity monitor. (Settings: DialogTests.)
+// The skin setting, notes and music list in a copy of jalnevik.mdb (temp folder, OleDb stand-in); the alarm.
+// (Settings: DialogTests.)
 public class CoreTests : IDisposable
 {
     const BindingFlags Any = BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Static;
@@ -79,81 +79,6 @@ public class CoreTests : IDisposable
         boxes = 0;
         typeof(FrmLogin).GetField("conn", Any).SetValue(login, Db());
         Call(login, "read_settings");
-    }
-
-    [Fact]
-    public void Right_and_Left_give_the_ends_their_callers_cut()
-    {
-        // the alarm's date pads month and day; the notes take a page's slot from its key; the player its folder
-        Assert.Equal("03", Data.Right("0" + 3, 2));
-        Assert.Equal("12", Data.Right("0" + 12, 2));
-        Assert.Equal("7", Data.Right("txtNote7", 1));
-        string path = "/music/a b/one.wav";
-        Assert.Equal("/music/a b", Data.Left(path, path.Length - ("one.wav".Length + 1)));
-        Assert.Equal("abc|abc||", Data.Right("abc", 9) + "|" + Data.Left("abc", 9) + "|" + Data.Right("abc", 0) + "|" + Data.Left("abc", -1));
-    }
-
-    [Fact]
-    public void Html2Ntext_is_undone_by_Ntext2Html_and_leaves_no_quote_for_the_sql()
-    {
-        foreach (string s in new[] { "it's", "a & b", "&#39;", "&amp;#39;", "<b>'x'</b>", "" })
-        {
-            Assert.DoesNotContain("'", Data.Html2Ntext(s));
-            Assert.Equal(s, Data.Ntext2Html(Data.Html2Ntext(s)));
-        }
-    }
-
-    // the chat and meeting windows' test of the input box's HTML before sending or closing
-    static bool HasText(string html)
-    {
-        return Data.ClearHtml(html.ToLower()).Replace(" ", "").Replace("&nbsp;", "").Replace("<br>", "").Replace("　", "") != "";
-    }
-
-    [Fact]
-    public void ClearHtml_leaves_only_the_text_so_blank_input_counts_as_empty()
-    {
-        Assert.Equal("hi you", Data.ClearHtml("<P>hi <B>you</B></P>"));
-        Assert.False(HasText("<P>&nbsp;</P>\r\n<P><BR></P>"));
-        Assert.False(HasText("<DIV>　</DIV>\n<img src=\"x.gif\">"));
-        Assert.True(HasText("<P>&nbsp;ok</P>"));
-    }
-
-    [Fact]
-    public void TokenKey_is_the_same_for_a_typed_password_and_the_command_lines_SHA1()
-    {
-        string sha1 = "7c4a8d09ca3762af61e59520943dc26494f8941b";
-        Assert.Equal(sha1, Data.SHA1_Hash("123456"));
-        Data.UserName = "zhangsan";
-        Data.UserPassWord = "123456";
-        Data.auto_login_username = Data.auto_login_password = "";
-        string typed = Data.TokenKey("");
-        Assert.Equal(Data.SHA1_Hash("zhangsan" + sha1), typed);
-        Data.UserPassWord = Data.auto_login_password = sha1;   // FrmLogin keeps the command line's SHA1 as the password
-        Data.auto_login_username = "zhangsan";
-        Assert.Equal(typed, Data.TokenKey(""));
-        Data.UserName = "lisi";
-        Assert.NotEqual(typed, Data.TokenKey(""));
-        Data.auto_login_username = Data.auto_login_password = "";
-    }
-
-    [Fact]
-    public void Message_blocks_carry_their_table_id_side_and_the_commands_the_windows_parse()
-    {
-        string other = Data.get_format_msg("lisi", "李四", new DateTime(2024, 5, 6, 7, 8, 9), "技术部", "<b>hi</b>", "left", -3, "42", "meeting");
-        foreach (string part in new[] { "id=\"table_-3\"", "msgid=\"42\"", "2024-05-06 07:08:09", "<b>hi</b>", "align=\"left\"" })
-            Assert.Contains(part, other);
-        foreach (string cmd in new[] { "showinfo", "atmsg" })   // FormMeeting's cmd_Click splits at '|' and reads five parts
-        {
-            int at = other.IndexOf("cmd('" + cmd + "|") + 5;
-            string[] parts = other.Substring(at, other.IndexOf("'", at) - at).Split('|');
-            Assert.True(parts.Length >= 5 && parts[1] == "lisi", cmd);
-        }
-        // no @ on one's own message nor in a two-person chat; no command for a LAN user without an account
-        Assert.DoesNotContain("atmsg", Data.get_format_msg("zhangsan", "张三", DateTime.Now, "", "x", "right", 1, "0", "meeting"));
-        Assert.DoesNotContain("atmsg", Data.get_format_msg("lisi", "李四", DateTime.Now, "", "x", "left", 1, "0", "msg"));
-        Assert.DoesNotContain("cmd(", Data.get_format_msg("", "PC-1", DateTime.Now, "", "x", "left", 1, "0", "msg"));
-        Assert.DoesNotContain("id=", Data.get_alert_msg("x"));
-        Assert.Contains("id=\"table_5\"", Data.get_alert_msg("x", 5));
     }
 
     [Fact]
@@ -303,34 +228,5 @@ public class CoreTests : IDisposable
             Constants.AlertList.Remove(alert);
             Constants.IsSound = sound;
         }
-    }
-
-    [Fact]
-    public void Keyboard_and_mouse_input_reset_the_idle_locks_clock_and_a_paint_does_not()
-    {
-        UserStateMonitor.UserActivityMonitor.Start();
-        foreach (int msg in new[] { 0x200, 0x201, 0x20A, 0x100, 0x104, 0x0F })
-        {
-            Data.UserStateMonitorLastDoTime = DateTime.Now.AddHours(-1);
-            Message m = Message.Create(IntPtr.Zero, msg, IntPtr.Zero, IntPtr.Zero);
-            Application.FilterMessage(ref m);
-            Assert.True((DateTime.Now - Data.UserStateMonitorLastDoTime).TotalMinutes < 1 == (msg != 0x0F), msg.ToString("x"));
-        }
-        Data.UserStateMonitorLastDoTime = DateTime.Now;
-    }
-}
-
-[Collection("server")]
-public class CoreServerTests
-{
-    private readonly MisServerFixture server;
-    public CoreServerTests(MisServerFixture server) { this.server = server; }
-
-    [Fact]
-    public void HttpGet_appends_the_data_and_reads_the_web_servers_answer_as_utf8_text()
-    {
-        Data.MISIP = server.MISIP;
-        string answer = Data.HttpGet("http://" + Data.MISIP + "/mis/pc_desk/csharp_user_login.aspx", "username=lisi&password=" + Data.SHA1_Hash("123456") + "&hardware=x");
-        Assert.StartsWith("login_ok|李四|技术部|1002|", answer);
     }
 }

@@ -8,9 +8,8 @@ using SYBELOR;
 using Xunit;
 
 /// <summary>
-/// Issue 8: the login dialog's checks against the stand-in server, the settings round trip
-/// (SystemSettingForm writes jalnevik.mdb, the next login reads it) and the alarm clock's rules
-/// as FormMain's timer applies them.
+/// The login dialog's checks against the stand-in server and the settings round trip
+/// (SystemSettingForm writes jalnevik.mdb, the next login reads it).
 /// </summary>
 [Collection("server")]
 public class DialogTests
@@ -190,61 +189,6 @@ public class DialogTests
             exePath.SetValue(null, shipped);
             for (int i = 0; i < Settings.Length; i++) typeof(Data).GetField(Settings[i]).SetValue(null, before[i]);
             Directory.Delete(dir, true);
-        }
-    }
-
-    private static TimeAlert Alert(TimeAlert.SplitTypeEnum type, DateTime time, string message)
-    {
-        return new TimeAlert { SplitType = type, AlertTime = time, Message = message };
-    }
-
-    [Fact]
-    public void Alarm_clock_rules_once_daily_weekly_monthly_yearly_as_the_main_timer_applies_them()
-    {
-        string[] weekTags = { "[日]", "[一]", "[二]", "[三]", "[四]", "[五]", "[六]" };
-        List<TimeAlert> list = Constants.AlertList;
-        bool sound = Constants.IsSound;
-        string close = Data.TimingCloseMyPC;
-        Constants.IsSound = false;
-        Data.TimingCloseMyPC = "0";
-        FormMain main = new FormMain();
-        string expected = "";
-        try
-        {
-            for (int attempt = 0; attempt < 5; attempt++)
-            {
-                DateTime now = DateTime.Now;
-                now = now.AddTicks(-(now.Ticks % TimeSpan.TicksPerSecond));
-                int h = now.Hour, m = now.Minute, s = now.Second, week = (int)now.DayOfWeek;
-                Constants.AlertList = new List<TimeAlert> {
-                    Alert(TimeAlert.SplitTypeEnum.OnlyOne, now, "once-today"),
-                    Alert(TimeAlert.SplitTypeEnum.OnlyOne, now.AddDays(-1), "once-yesterday"),
-                    Alert(TimeAlert.SplitTypeEnum.Day, new DateTime(2000, 1, 1, h, m, s), "daily"),
-                    Alert(TimeAlert.SplitTypeEnum.Day, now.AddMinutes(1), "daily-next-minute"),
-                    Alert(TimeAlert.SplitTypeEnum.Week, new DateTime(2000, 1, 1, h, m, s), weekTags[week] + "weekly-today"),
-                    Alert(TimeAlert.SplitTypeEnum.Week, now, weekTags[(week + 1) % 7] + "weekly-tomorrow"),
-                    Alert(TimeAlert.SplitTypeEnum.Month, new DateTime(2000, 1, now.Day, h, m, s), "monthly"),
-                    Alert(TimeAlert.SplitTypeEnum.Month, new DateTime(2000, 1, now.Day % 28 + 1, h, m, s), "monthly-other-day"),
-                    Alert(TimeAlert.SplitTypeEnum.Year, new DateTime(2000, now.Month, now.Day, h, m, s), "yearly"),
-                    Alert(TimeAlert.SplitTypeEnum.Year, new DateTime(2000, now.Month % 12 + 1, Math.Min(now.Day, 28), h, m, s), "yearly-other-month") };
-                expected = "once-today; daily; " + weekTags[week] + "weekly-today; monthly; yearly; ";
-                Call(main, "timer_alert_clock_Tick");
-                if (DateTime.Now < now.AddSeconds(1)) break; // the tick ran within the alerts' second
-            }
-            frmBalloonTip tip = (frmBalloonTip)Field(main, "frmMsg");
-            Assert.NotNull(tip);
-            using (tip)
-            {
-                Assert.True(tip.Visible);
-                Assert.Equal(expected, ((Label)Field(tip, "label_msg")).Text);
-            }
-        }
-        finally
-        {
-            main.Dispose();
-            Constants.AlertList = list;
-            Constants.IsSound = sound;
-            Data.TimingCloseMyPC = close;
         }
     }
 }

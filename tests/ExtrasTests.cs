@@ -15,8 +15,8 @@ using SYBELOR;
 using Xunit;
 using Timer = System.Windows.Forms.Timer;
 
-// Issue 9: the face grid (ImagePopup) and the screen capture (FrmCapture).
-// Issue 10: the remote-desktop windows, with FormMain's RecvMsg and timer between them and a LAN peer on 127.0.0.2.
+// The face grid (ImagePopup) and the screen capture (FrmCapture).
+// The remote-desktop windows, with FormMain's RecvMsg and timer between them and a LAN peer on 127.0.0.2.
 public class ExtrasTests
 {
     private const BindingFlags Own = BindingFlags.NonPublic | BindingFlags.Instance;

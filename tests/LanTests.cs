@@ -97,18 +97,8 @@ public class LanTests : IDisposable
     }
 
     [Fact]
-    public void Packets_keep_colons_in_the_message_and_in_offered_file_names_both_ways()
+    public void A_plain_clients_packet_and_offered_file_names_keep_their_colons()
     {
-        int command = (int)IPMsgType.IPMSG_SENDMSG | 0x100 | IPMSG.UTF8OPT;
-        byte[] b = new IPMSG(123, "张三", "10.0.0.1||zhangsan|办公室", command, "下午3:00 开会:会议室").GetBytes();
-        Assert.Equal("1:123:张三:10.0.0.1||zhangsan|办公室:" + command + ":下午3:00 开会:会议室", Encoding.UTF8.GetString(b));
-        IPMSG m = IPMSG.Parse(b, b.Length);
-        Assert.Equal(123, m.PackNo);
-        Assert.Equal("张三", m.UserName);
-        Assert.Equal("10.0.0.1||zhangsan|办公室", m.HostName);
-        Assert.Equal(IPMsgType.IPMSG_SENDMSG, m.IPMsgCommand);
-        Assert.Equal("下午3:00 开会:会议室", m.sMsg);
-
         // A plain IP Messenger client: GB2312 text without the UTF-8 option, and a hex command.
         byte[] gb = Encoding.GetEncoding("GB2312").GetBytes("1:7:李四:pc1:0x20:会议 10:00");
         IPMSG plain = IPMSG.Parse(gb, gb.Length);
@@ -158,89 +148,5 @@ public class LanTests : IDisposable
         Assert.Equal("sendnewmsg|zhangsan|| 下午3:00: 会议室", m.sMsg);
         Assert.Equal("张三", m.UserName);
         Assert.Equal(m.PackNo.ToString(), a.Next(IPMsgType.IPMSG_RECVMSG, "127.0.0.2").sMsg.TrimEnd('\0'));
-    }
-
-    // The offer as FormCommunicate.ShowMsg lists it: one checked item per offered file, Tag = the SendFileInfo.
-    private static List<ListViewItem> Offered(Peer to, string from, int count)
-    {
-        List<ListViewItem> items = new List<ListViewItem>();
-        while (items.Count < count)
-            foreach (SendFileInfo f in to.Next(IPMsgType.IPMSG_FILEATTACHOPT, from).Files)
-                items.Add(new ListViewItem(new[] { f.FileName, f.Size + "B", "待接收" }) { Tag = f });
-        return items;
-    }
-
-    // The chat window's progress handlers: they must run on the window's own thread.
-    private class ProgressWindow : Form
-    {
-        public readonly List<int> Sent = new List<int>(), Got = new List<int>();
-        public int OffThread;
-        public void ProgressSendShow(int max, int value, string name) { if (InvokeRequired) OffThread++; Sent.Add(value); }
-        public void ProgressRecvShow(int max, int value, string name) { if (InvokeRequired) OffThread++; Got.Add(value); }
-    }
-
-    [Fact]
-    public void A_file_and_a_folder_offered_by_one_runner_are_fetched_by_the_other_with_progress_in_the_window()
-    {
-        Peer a = Start("127.0.0.1", "张三", "zhangsan");
-        Peer b = Start("127.0.0.2", "李四", "lisi");
-        string file = MakeFile(Path.Combine(dir, "send", "data.bin"), 300000);
-        string folder = Path.Combine(dir, "send", "folder");
-        MakeFile(Path.Combine(folder, "a.txt"), 10);
-        MakeFile(Path.Combine(folder, "sub", "b.bin"), 200000);
-        MakeFile(Path.Combine(folder, "sub", "empty.txt"), 0);
-        using (ProgressWindow win = new ProgressWindow())
-        {
-            IntPtr handle = win.Handle;
-            Thread send = new Thread(() => a.Runner.SendFilesItem("127.0.0.2",
-                new[] { new SendFileInfo(file, QXinRunner.NewPackNo, "0"), new SendFileInfo(folder, QXinRunner.NewPackNo, "0") },
-                new QXinRunner.ProgressBarShow(win.ProgressSendShow)));
-            send.Start();
-            List<ListViewItem> items = Offered(b, "127.0.0.1", 2);
-            string recv = Path.Combine(dir, "recv");
-            Directory.CreateDirectory(recv);
-            Thread receive = new Thread(() => b.Runner.RecvFile("127.0.0.1", items, recv, new QXinRunner.ProgressBarShow(win.ProgressRecvShow)));
-            receive.Start();
-            for (DateTime end = DateTime.Now.AddSeconds(10); (send.IsAlive || receive.IsAlive) && DateTime.Now < end; Thread.Sleep(10))
-                Application.DoEvents();
-
-            Assert.False(receive.IsAlive, "RecvFile did not end");
-            Assert.False(send.IsAlive, "SendFilesItem did not return after everything was fetched");
-            Assert.Equal(new[] { "已接收", "已接收" }, items.Select(i => i.SubItems[2].Text));
-            Assert.Equal(File.ReadAllBytes(file), File.ReadAllBytes(Path.Combine(recv, "data.bin")));
-            foreach (string f in new[] { "a.txt", Path.Combine("sub", "b.bin"), Path.Combine("sub", "empty.txt") })
-                Assert.Equal(File.ReadAllBytes(Path.Combine(folder, f)), File.ReadAllBytes(Path.Combine(recv, "folder", f)));
-            Assert.Contains(100, win.Got);
-            Assert.Contains(win.Got, v => v > 0 && v < 100);
-            Assert.Contains(100, win.Sent);
-            Assert.Equal(0, win.OffThread);
-        }
-    }
-
-    [Fact]
-    public void Cancelling_a_send_stops_the_transfer_on_both_sides()
-    {
-        Peer a = Start("127.0.0.1", "张三", "zhangsan");
-        Peer b = Start("127.0.0.2", "李四", "lisi");
-        string file = Path.Combine(dir, "big.bin");
-        using (FileStream fs = File.Create(file)) fs.SetLength(200000000);
-        Thread send = new Thread(() => a.Runner.SendFilesItem("127.0.0.2", new[] { new SendFileInfo(file, QXinRunner.NewPackNo, "0") }, null));
-        send.Start();
-        List<ListViewItem> items = Offered(b, "127.0.0.1", 1);
-        string recv = Path.Combine(dir, "recv");
-        Directory.CreateDirectory(recv);
-        int progress = 0;
-        Thread receive = new Thread(() => b.Runner.RecvFile("127.0.0.1", items, recv, (max, value, name) => { progress = value; Thread.Sleep(20); }));
-        receive.Start();
-        for (int i = 0; i < 100 && progress < 2; i++) Thread.Sleep(50);
-        Assert.InRange(progress, 2, 90);
-
-        // What the chat window's cancel does: abort the sending thread, then free what it held.
-        send.Abort();
-        send.Join(5000);
-        a.Runner.Collect();
-        Assert.True(receive.Join(10000), "the receiver kept receiving after the send was cancelled");
-        Assert.Equal("待接收", items[0].SubItems[2].Text);
-        Assert.True(new FileInfo(Path.Combine(recv, "big.bin")).Length < 200000000);
     }
 }

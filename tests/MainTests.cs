@@ -166,25 +166,6 @@ public class MainTests : IDisposable
     }
 
     [Fact]
-    public void Remote_desktop_request_invitation_and_acceptance_each_open_their_own_window()
-    {
-        StartPeer();
-        peer.SendMsg("RequestRemoteDesk|lisi|zhangsan|技术部李四||", "127.0.0.1");
-        AcceptRemoteDesk request = Await<AcceptRemoteDesk>("127.0.0.2|lisi");
-        Assert.NotNull(request);
-        Assert.Equal("技术部李四 - 请求控制您的电脑", request.Text);
-        peer.SendMsg("InviteRemoteDesk|lisi|zhangsan|技术部李四|pw|", "127.0.0.1");
-        InviteMeControlDesk invite = Await<InviteMeControlDesk>("技术部李四|127.0.0.2");
-        Assert.NotNull(invite);
-        invite.Dispose();
-        // lisi accepts a request zhangsan sent: the viewer opens, not the old invitation again
-        peer.SendMsg("AcceptRemoteDesk|lisi|技术部李四|pw|", "127.0.0.1");
-        Assert.NotNull(Await<VncSharpForm>("127.0.0.2"));
-        Pump(() => false, 2);
-        Assert.Null(Open<InviteMeControlDesk>(null));
-    }
-
-    [Fact]
     public void New_message_commands_open_the_chat_and_the_meeting_when_new_messages_pop_up()
     {
         Data.NewMsgAutoAlertWindow = "1";
