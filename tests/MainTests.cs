@@ -1,5 +1,7 @@
 using System;
 using System.Collections.Generic;
+using System.Diagnostics;
+using System.IO;
 using System.Linq;
 using System.Net.Sockets;
 using System.Reflection;
@@ -274,5 +276,30 @@ public class MainTests : IDisposable
         Assert.True(main.Visible);
         Pump(() => Data.LockAPPFlag == "1");
         Assert.Equal("1", Data.LockAPPFlag);
+    }
+
+    // a process whose command line holds this text (Mono names managed processes mono-sgen)
+    private static Process Running(string text)
+    {
+        foreach (Process p in Process.GetProcesses())
+        {
+            try { if (File.ReadAllText("/proc/" + p.Id + "/cmdline").Contains(text)) return p; }
+            catch (IOException) { }   // it has just ended
+        }
+        return null;
+    }
+
+    [Fact]
+    public void Log_off_UserChange_starts_SYBELOR_again_once_the_SYBELOR_that_started_it_has_ended()
+    {
+        string dir = AppDomain.CurrentDomain.BaseDirectory, exe = Path.Combine(dir, "SYBELOR.exe");
+        // a shell named SYBELOR.exe plays the program: it starts UserChange with s, as the log-off does, and ends 2 s later
+        Process old = Process.Start(new ProcessStartInfo("sh", "-c \"mono UserChange.exe s & sleep 2\" SYBELOR.exe") { WorkingDirectory = dir, UseShellExecute = false });
+        old.WaitForExit();
+        Assert.Null(Running(exe));
+        Pump(() => Running(exe) != null);
+        Process again = Running(exe);
+        Assert.NotNull(again);
+        again.Kill();
     }
 }
