@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
 using System.Threading;
@@ -16,13 +17,20 @@ namespace UserChange
             {
                 return;
             }
-            //Mono下托管程序的进程名是mono-sgen，故看父进程（/proc/self/stat的第4项）；父进程已结束时，第4项是收养本程序的进程，不必等待
-            string ppid = File.ReadAllText("/proc/self/stat").Split(' ')[3];
-            if (File.ReadAllText("/proc/" + ppid + "/cmdline").Contains("SYBELOR.exe"))
+            //Windows下按进程名找SYBELOR；Mono下托管程序的进程名是mono-sgen，故看父进程（/proc/self/stat的第4项），父进程已结束时第4项是收养本程序的进程
+            List<Process> old = new List<Process>(Process.GetProcessesByName("SYBELOR"));
+            if (File.Exists("/proc/self/stat"))
             {
-                Process parent = Process.GetProcessById(int.Parse(ppid));
-                //Mono下WaitForExit不等待非子进程，故轮询
-                while (!parent.HasExited)
+                string ppid = File.ReadAllText("/proc/self/stat").Split(' ')[3];
+                if (File.ReadAllText("/proc/" + ppid + "/cmdline").Contains("SYBELOR.exe"))
+                {
+                    old.Add(Process.GetProcessById(int.Parse(ppid)));
+                }
+            }
+            //Mono下WaitForExit不等待非子进程，故轮询
+            foreach (Process p in old)
+            {
+                while (!p.HasExited)
                 {
                     Thread.Sleep(200);
                 }
