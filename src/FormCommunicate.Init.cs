@@ -221,6 +221,24 @@ namespace SYBELOR
             lbRecvTips.Text = "正在接收：" + CurFileName;
         }
 
+        //拒绝接收：通知对方释放未接收的文件并移出列表；接收中为中断接收，关闭连接后接收线程随即结束（RecvFileEnd）
+        private void btRejectFile_Click(object sender, EventArgs e)
+        {
+            if (btRejectFile.Text == "中断接收")
+            {
+                QXin.StopRecv(IPSendTo);
+                return;
+            }
+            for (int i = lvFiles.Items.Count - 1; i >= 0; i--)
+            {
+                if (lvFiles.Items[i].SubItems[2].Text != "已接收")
+                {
+                    QXin.ReleaseFiles(((SendFileInfo)lvFiles.Items[i].Tag).PackNo, IPSendTo);
+                    lvFiles.Items.RemoveAt(i);
+                }
+            }
+        }
+
         //文件接收结束：恢复按钮，记录并显示收到的文件
         private void RecvFileEnd(string temp_path)
         {
@@ -1405,6 +1423,7 @@ namespace SYBELOR
             this.btRejectFile.Size = new System.Drawing.Size(68, 24);
             this.btRejectFile.TabIndex = 2;
             this.btRejectFile.Text = "拒绝接收";
+            this.btRejectFile.Click += new System.EventHandler(this.btRejectFile_Click);
             // 
             // lbRecvTips
             // 

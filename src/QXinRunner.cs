@@ -33,6 +33,7 @@ namespace SYBELOR
         private bool closed;
         private List<QXinUser> Users = new List<QXinUser>();
         private List<FileJob> Jobs = new List<FileJob>();
+        private Dictionary<TcpClient, string> Receiving = new Dictionary<TcpClient, string>();   //正在接收文件的连接及对方IP
 
         //一次文件发送：提供的文件、尚未被取走的文件、正在传送的连接
         private class FileJob
@@ -105,6 +106,27 @@ namespace SYBELOR
         public void SendOffLineMsg()
         {
             Send(IPBroadCast, (int)IPMsgType.IPMSG_BR_EXIT, UserName, NewPackNo);
+        }
+
+        //功能：拒绝接收对方提供的文件，通知对方释放该包编号的文件
+        public void ReleaseFiles(long packNo, string ip)
+        {
+            Send(ip, (int)IPMsgType.IPMSG_RELEASEFILES, packNo.ToString(), NewPackNo);
+        }
+
+        //功能：中断从 ip 接收文件（关闭接收连接，RecvFile 随即结束）
+        public void StopRecv(string ip)
+        {
+            lock (Receiving)
+            {
+                foreach (KeyValuePair<TcpClient, string> r in Receiving)
+                {
+                    if (r.Value == ip)
+                    {
+                        r.Key.Close();
+                    }
+                }
+            }
         }
 
         public void Dispose()
@@ -513,66 +535,80 @@ namespace SYBELOR
             using (TcpClient c = new TcpClient())
             {
                 c.Connect(IPAddress.Parse(ip), Port);
-                Stream s = new BufferedStream(c.GetStream());
-                byte[] b = new IPMSG(NewPackNo, UserName, PCName, (int)(dir ? IPMsgType.IPMSG_GETDIRFILES : IPMsgType.IPMSG_GETFILEDATA) | IPMSG.UTF8OPT,
-                    f.PackNo.ToString("x") + ":" + f.FileID + (dir ? ":" : ":0:")).GetBytes();
-                s.Write(b, 0, b.Length);
-                s.Flush();
-                if (!dir)
+                lock (Receiving)
                 {
-                    using (FileStream fs = File.Create(Path.Combine(folder, Path.GetFileName(f.FileName))))
-                    {
-                        Copy(s, fs, f.Size, f.FileName, show);
-                    }
-                    return;
+                    Receiving[c] = ip;
                 }
-                string path = folder;
-                int depth = 0;
-                do
+                try
                 {
-                    string len = "";
-                    int ch;
-                    while ((ch = s.ReadByte()) != ':')
+                    Stream s = new BufferedStream(c.GetStream());
+                    byte[] b = new IPMSG(NewPackNo, UserName, PCName, (int)(dir ? IPMsgType.IPMSG_GETDIRFILES : IPMsgType.IPMSG_GETFILEDATA) | IPMSG.UTF8OPT,
+                        f.PackNo.ToString("x") + ":" + f.FileID + (dir ? ":" : ":0:")).GetBytes();
+                    s.Write(b, 0, b.Length);
+                    s.Flush();
+                    if (!dir)
                     {
-                        if (ch < 0)
+                        using (FileStream fs = File.Create(Path.Combine(folder, Path.GetFileName(f.FileName))))
                         {
-                            throw new IOException("传输中断");
+                            Copy(s, fs, f.Size, f.FileName, show);
                         }
-                        len += (char)ch;
+                        return;
                     }
-                    byte[] head = new byte[Convert.ToInt32(len, 16) - len.Length - 1];
-                    int n = 0;
-                    while (n < head.Length)
+                    string path = folder;
+                    int depth = 0;
+                    do
                     {
-                        int r = s.Read(head, n, head.Length - n);
-                        if (r <= 0)
+                        string len = "";
+                        int ch;
+                        while ((ch = s.ReadByte()) != ':')
                         {
-                            throw new IOException("传输中断");
+                            if (ch < 0)
+                            {
+                                throw new IOException("传输中断");
+                            }
+                            len += (char)ch;
                         }
-                        n += r;
-                    }
-                    string[] h = Encoding.UTF8.GetString(head).Replace("::", "\u0001").Split(':');
-                    string name = Path.GetFileName(h[0].Replace('\u0001', ':'));
-                    int attr = Convert.ToInt32(h[2], 16) & 0xFF;
-                    if (attr == (int)IPMsgFileType.IPMSG_FILE_DIR)
-                    {
-                        path = Path.Combine(path, name);
-                        Directory.CreateDirectory(path);
-                        depth++;
-                    }
-                    else if (attr == (int)IPMsgFileType.IPMSG_FILE_RETPARENT)
-                    {
-                        path = Path.GetDirectoryName(path);
-                        depth--;
-                    }
-                    else
-                    {
-                        using (FileStream fs = File.Create(Path.Combine(path, name)))
+                        byte[] head = new byte[Convert.ToInt32(len, 16) - len.Length - 1];
+                        int n = 0;
+                        while (n < head.Length)
                         {
-                            Copy(s, fs, Convert.ToInt64(h[1], 16), name, show);
+                            int r = s.Read(head, n, head.Length - n);
+                            if (r <= 0)
+                            {
+                                throw new IOException("传输中断");
+                            }
+                            n += r;
                         }
+                        string[] h = Encoding.UTF8.GetString(head).Replace("::", "\u0001").Split(':');
+                        string name = Path.GetFileName(h[0].Replace('\u0001', ':'));
+                        int attr = Convert.ToInt32(h[2], 16) & 0xFF;
+                        if (attr == (int)IPMsgFileType.IPMSG_FILE_DIR)
+                        {
+                            path = Path.Combine(path, name);
+                            Directory.CreateDirectory(path);
+                            depth++;
+                        }
+                        else if (attr == (int)IPMsgFileType.IPMSG_FILE_RETPARENT)
+                        {
+                            path = Path.GetDirectoryName(path);
+                            depth--;
+                        }
+                        else
+                        {
+                            using (FileStream fs = File.Create(Path.Combine(path, name)))
+                            {
+                                Copy(s, fs, Convert.ToInt64(h[1], 16), name, show);
+                            }
+                        }
+                    } while (depth > 0);
+                }
+                finally
+                {
+                    lock (Receiving)
+                    {
+                        Receiving.Remove(c);
                     }
-                } while (depth > 0);
+                }
             }
         }
     }

@@ -87,7 +87,11 @@ public class ChatTests : IDisposable
 
     static void WaitUntil(Func<bool> done)
     {
-        for (int i = 0; i < 100 && !done(); i++) Thread.Sleep(100);
+        for (int i = 0; i < 100 && !done(); i++)
+        {
+            Application.DoEvents();
+            Thread.Sleep(100);
+        }
         Assert.True(done());
     }
 
@@ -218,7 +222,7 @@ public class ChatTests : IDisposable
     }
 
     [Fact]
-    public void A_file_and_a_folder_sent_directly_are_received_and_a_cancelled_send_is_withdrawn()
+    public void A_file_and_a_folder_sent_directly_are_received_an_interrupted_file_can_be_refused_and_a_cancelled_send_is_withdrawn()
     {
         Data.P2PUserListArray = ";李四," + LisiPc + ",127.0.0.2";
         string zip = Make("c.zip", 300000), folder = Folder(), inbox = Path.Combine(dir, "inbox");
@@ -238,6 +242,23 @@ public class ChatTests : IDisposable
             WaitUntil(() => Rows(recv, "lvFiles").All(r => r.EndsWith("已接收")) && Rows(send, "lvSendList").Length == 0);
             Assert.Equal(File.ReadAllBytes(zip), File.ReadAllBytes(Directory.GetFiles(inbox, "c.zip", SearchOption.AllDirectories).Single()));
             Assert.Single(Directory.GetFiles(inbox, "x.txt", SearchOption.AllDirectories), p => p.Replace('\\', '/').EndsWith("资料/sub/x.txt"));
+
+            // an interrupt stops a large receive, the part written stays and the file waits; a refusal frees the sender
+            string big = Path.Combine(dir, "big.bin");
+            using (FileStream fs = File.Create(big)) fs.SetLength(2000000000);
+            Drop(send, big);
+            Click(send, "btSendFile_Click");
+            zhangsan.CallShowRecvEvent(Next(toPeer, IPMsgType.IPMSG_FILEATTACHOPT));
+            foreach (ListViewItem item in F<ListView>(recv, "lvFiles").Items) item.Checked = item.SubItems[2].Text == "待接收";   // as 接收 leaves them
+            Call(recv, "btRecvFileFuction", "");
+            WaitUntil(() => F<Control>(recv, "lbRecvTips").Text == "正在接收：big.bin");
+            Click(recv, "btRejectFile_Click");
+            WaitUntil(() => F<Control>(recv, "btRejectFile").Text == "拒绝接收");
+            Assert.InRange(new FileInfo(Directory.GetFiles(inbox, "big.bin", SearchOption.AllDirectories).Single()).Length, 1, 1999999999);
+            Assert.Equal("big.bin 1907MB 待接收", Rows(recv, "lvFiles").Last());
+            Click(recv, "btRejectFile_Click");
+            WaitUntil(() => Rows(send, "lvSendList").Length == 0 && F<Control>(send, "lvSendList").Enabled);
+            Assert.Equal(new[] { "c.zip 292KB 已接收", "资料  已接收" }, Rows(recv, "lvFiles"));
 
             Drop(send, Make("late.txt", 10));
             Click(send, "btSendFile_Click");
