@@ -104,33 +104,7 @@ namespace SYBELOR
                  
                 foreach (string filepath in FilePath)
                 {
-                    System.IO.FileInfo mfile = new System.IO.FileInfo(filepath);
-                    // Only the last three characters are compared, so ".jpeg" is checked as "peg"
-                    // and ".docx" as "ocx".
-                    string file_ext = Data.Right(mfile.Name, 3).ToLower();
-                    if (mfile.Attributes != FileAttributes.Directory && Data.UploadFileExt.IndexOf(file_ext) > -1)
-                    {
-                        ListViewItem lvi = this.LV_offline_send_file.Items.Add(mfile.Name);
-
-                        // Integer division gives a whole-unit size that is truncated, not rounded:
-                        // 1,572,864 bytes shows "1MB", 2,048 shows "2KB" and 500 shows "500B".
-                        if (mfile.Length / 1024 / 1024 > 0)
-                        {
-                            lvi.SubItems.Add((mfile.Length / 1024 / 1024).ToString() + "MB");
-                        }
-                        else if (mfile.Length / 1024 > 0)
-                        {
-                            lvi.SubItems.Add((mfile.Length / 1024).ToString() + "KB");
-                        }
-                        else
-                            lvi.SubItems.Add((mfile.Length).ToString() + "B");
-                        // Tag holds the full path for the upload step. The list text is only the
-                        // short name.
-                        lvi.SubItems.Add("待发送");
-                        lvi.Tag = mfile.FullName;
-                        lvi.Checked = true;
-                    }
-
+                    add_offline_file(filepath);
                 }
                  
                 // With auto-send set to "1", the whole checked queue is sent right after the drop,
@@ -142,6 +116,39 @@ namespace SYBELOR
 
 
             }
+        }
+
+        //把允许发送的文件加入发送队列
+        private bool add_offline_file(string filepath)
+        {
+            System.IO.FileInfo mfile = new System.IO.FileInfo(filepath);
+            // Only the last three characters are compared, so ".jpeg" is checked as "peg"
+            // and ".docx" as "ocx".
+            string file_ext = Data.Right(mfile.Name, 3).ToLower();
+            if (mfile.Attributes != FileAttributes.Directory && Data.UploadFileExt.IndexOf(file_ext) > -1)
+            {
+                ListViewItem lvi = this.LV_offline_send_file.Items.Add(mfile.Name);
+
+                // Integer division gives a whole-unit size that is truncated, not rounded:
+                // 1,572,864 bytes shows "1MB", 2,048 shows "2KB" and 500 shows "500B".
+                if (mfile.Length / 1024 / 1024 > 0)
+                {
+                    lvi.SubItems.Add((mfile.Length / 1024 / 1024).ToString() + "MB");
+                }
+                else if (mfile.Length / 1024 > 0)
+                {
+                    lvi.SubItems.Add((mfile.Length / 1024).ToString() + "KB");
+                }
+                else
+                    lvi.SubItems.Add((mfile.Length).ToString() + "B");
+                // Tag holds the full path for the upload step. The list text is only the
+                // short name.
+                lvi.SubItems.Add("待发送");
+                lvi.Tag = mfile.FullName;
+                lvi.Checked = true;
+                return true;
+            }
+            return false;
         }
 
         //拖拽进入前的效果

@@ -147,6 +147,11 @@ namespace SYBELOR
             string success_broad_str = ""; int file_num = 0;
             foreach (ListViewItem item in LV_offline_send_file.CheckedItems)
             {
+                //取消发送已清空队列
+                if (LV_offline_send_file.CheckedItems.Count == 0)
+                {
+                    break;
+                }
                 string s = item.Text.ToString().Replace(" ", "").Replace("+", "＋");
                 item.SubItems[2].Text = "发送中";
                 label_send_server_file.Text = "当前发送文件：" + item.Text.ToString();
@@ -195,6 +200,48 @@ namespace SYBELOR
         }
 
         /// <summary>
+        /// 添加文件到发送队列，不允许的类型提示出来（与交谈窗体相同）
+        /// </summary>
+        private void btn_add_offline_file_Click(object sender, EventArgs e)
+        {
+            OpenFileDialog sfd = new OpenFileDialog();
+            sfd.Multiselect = true;
+            sfd.Title = "请选择文件";
+            sfd.Filter = "所有文件(*.*)|*.*";
+            if (sfd.ShowDialog() == DialogResult.OK)
+            {
+                string temp_s = "";
+                foreach (string file in sfd.FileNames)
+                {
+                    if (!add_offline_file(file))
+                    {
+                        string temp_ff = "、" + Data.Right(Path.GetFileName(file), 4).ToLower();
+                        if (Data.Left(Data.Right(temp_ff, 3), 1) == ".")
+                        {
+                            temp_ff = "、" + Data.Right(Path.GetFileName(file), 3).ToLower();
+                        }
+                        temp_s = temp_s.Replace(temp_ff, "") + temp_ff;
+                    }
+                }
+                if (temp_s != "")
+                {
+                    MessageBox.Show("禁止发送此类型文件：" + Data.Right(temp_s, temp_s.Length - 1) + "\r\n如果需要发送以上类型文件，请联系管理员添加。", "系统提示", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                }
+            }
+        }
+
+        /// <summary>
+        /// 取消发送：移除队列中选中的文件，正在进行的发送随之停止
+        /// </summary>
+        private void btn_cancel_server_file_Click(object sender, EventArgs e)
+        {
+            while (LV_offline_send_file.CheckedItems.Count != 0)
+            {
+                LV_offline_send_file.Items.Remove(LV_offline_send_file.CheckedItems[0]);
+            }
+        }
+
+        /// <summary>
         /// 上传文件到服务器，成功返回1，反之返回0（与交谈窗体相同）
         /// </summary>
         private int Upload_Request(string address, string fileNamePath, string saveName, CCWin.SkinControl.SkinProgressBar progressBar, string TipsFlag, string file_sort)
@@ -234,6 +281,12 @@ namespace SYBELOR
                             lblState.Text = "已完成：" + (lTotalLength * 100.0 / bodylength).ToString("F2") + "%，用时：" + (DateTime.Now - dt).TotalSeconds.ToString("F2") + "秒(" + (lTotalLength / 1048576.0).ToString("F2") + "M/" + (fs.Length / 1048576.0).ToString("F2") + "M)";
                         }
                         Application.DoEvents();
+                        //取消发送已清空队列
+                        if (LV_offline_send_file.CheckedItems.Count == 0)
+                        {
+                            request.Abort();
+                            return Result;
+                        }
                         size = fs.Read(buffer, 0, buffer.Length);
                     }
                     postStream.Write(boundarybytes, 0, boundarybytes.Length);
@@ -553,6 +606,7 @@ namespace SYBELOR
             this.btn_add_offline_file.Name = "btn_add_offline_file";
             this.btn_add_offline_file.Size = new System.Drawing.Size(80, 24);
             this.btn_add_offline_file.Text = "添加文件";
+            this.btn_add_offline_file.Click += new System.EventHandler(this.btn_add_offline_file_Click);
             // 
             // btn_send_server_file
             // 
@@ -568,6 +622,7 @@ namespace SYBELOR
             this.btn_cancel_server_file.Name = "btn_cancel_server_file";
             this.btn_cancel_server_file.Size = new System.Drawing.Size(80, 24);
             this.btn_cancel_server_file.Text = "取消发送";
+            this.btn_cancel_server_file.Click += new System.EventHandler(this.btn_cancel_server_file_Click);
             // 
             // label_send_server_file
             // 

@@ -23,6 +23,7 @@ public class MeetingTests : IDisposable
     readonly List<string> lines = new List<string>();   // lines for the message server, handed to the main window
     readonly List<string> boxes = new List<string>();   // message boxes and dialogs shown, answered with `answer`
     DialogResult answer = DialogResult.OK;
+    string picked;   // what the file dialog is answered with
     Timer answerer;
 
     public MeetingTests()
@@ -60,6 +61,16 @@ public class MeetingTests : IDisposable
                     f.Tag = "answered";
                     boxes.Add(f is FormMeetingInviteUser ? f.Text : (string)Get(f, "msgbox_text"));
                     f.DialogResult = answer;
+                }
+                foreach (Form f in Application.OpenForms.Cast<Form>().Where(x => x.Visible && x.Tag == null && x.GetType().Name == "DialogForm").ToList())
+                {
+                    f.Tag = "answered";
+                    FileDialog d = (FileDialog)Get(f, "owner");
+                    foreach (string typed in new[] { server.DataDir, picked })   // into the folder, then the files
+                    {
+                        ((ComboBox)typeof(FileDialog).GetField("fileNameComboBox", BF).GetValue(d)).Text = typed;
+                        typeof(FileDialog).GetMethod("OnClickOpenSaveButton", BF).Invoke(d, new object[2]);
+                    }
                 }
             };
             answerer.Start();
@@ -131,6 +142,29 @@ public class MeetingTests : IDisposable
         fm = Open("wangwu");
         Tick(fm);
         Assert.Contains("/files/webfile/lisi/temp/纪要.txt\" target=\"_blank\">纪要.txt</a>", Doc(fm, "webBrowser_show_msg")["msg_list"].Html);
+        fm.Close();
+    }
+
+    [Fact]
+    public void Added_files_are_queued_a_refused_type_is_named_and_cancel_stops_the_send_and_empties_the_queue()
+    {
+        string[] files = new[] { "录像.zip", "名单.doc", "工具.exe" }.Select(x => Path.Combine(server.DataDir, x)).ToArray();
+        using (FileStream fs = File.Create(files[0])) fs.SetLength(20 << 20);
+        File.WriteAllText(files[1], "名单");
+        File.WriteAllText(files[2], "");
+        picked = "\"" + string.Join("\" \"", files) + "\"";
+        FormMeeting fm = Open("lisi");
+        Call(fm, "btn_add_offline_file_Click");
+        ListView queue = (ListView)Get(fm, "LV_offline_send_file");
+        Assert.Equal(new[] { "录像.zip", "名单.doc" }, queue.Items.Cast<ListViewItem>().Select(x => x.Text));
+        Assert.Equal(new[] { "禁止发送此类型文件：.exe\r\n如果需要发送以上类型文件，请联系管理员添加。" }, boxes);
+        Timer cancel = new Timer { Interval = 1 };
+        cancel.Tick += delegate { cancel.Dispose(); Call(fm, "btn_cancel_server_file_Click"); };
+        cancel.Start();
+        Call(fm, "btn_send_server_file_Click");   // the upload lets the click in
+        Assert.Empty(queue.Items);
+        Assert.Empty(lines);
+        Assert.False(Directory.Exists(Path.Combine(server.DataDir, "files", "webfile", "lisi")));
         fm.Close();
     }
 
