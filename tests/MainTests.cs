@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
@@ -87,11 +88,16 @@ public class MainTests : IDisposable
         return typeof(FormMain).GetField(name, Any).GetValue(main);
     }
 
+    private static void Click(object form, string handler)
+    {
+        form.GetType().GetMethod(handler, Any).Invoke(form, new object[] { null, EventArgs.Empty });
+    }
+
     // lisi's program starting on 127.0.0.2: it announces itself and FormMain's tree takes it in
-    private TreeNode StartPeer()
+    private TreeNode StartPeer(RecvCallBack recv = null)
     {
         QXinRunner.BindIP = "127.0.0.2";
-        peer = new QXinRunner(delegate { }, delegate { }, "李四", "127.0.0.2||lisi|技术部");
+        peer = new QXinRunner(recv ?? delegate { }, delegate { }, "李四", "127.0.0.2||lisi|技术部");
         QXinRunner.BindIP = "127.0.0.1";
         TreeView tree = Find<TreeView>(main, "tvUsersList");
         Pump(() => tree.Nodes[0].Nodes.Count > 0);
@@ -176,6 +182,86 @@ public class MainTests : IDisposable
         Assert.NotNull(Await<FormCommunicate>("Chat|lisi"));
         peer.SendMsg("sendnewmeeting|lisi|1|||", "127.0.0.1");
         Assert.NotNull(Await<FormMeeting>("Meeting|1"));
+    }
+
+    [Fact]
+    public void Broadcast_opens_one_window_whose_files_reach_a_LAN_peer_and_opens_again_once_closed()
+    {
+        BlockingCollection<IPMSG> got = new BlockingCollection<IPMSG>();
+        StartPeer((ip, m) => got.Add(m));
+        QXinRunner.BroadcastIPs = "127.0.0.2";
+        string file = Path.GetTempFileName(), inbox = file + ".in";
+        File.WriteAllText(file, "通知");
+        Directory.CreateDirectory(inbox);
+        Click(main, "btBroadCast_Click");
+        Click(main, "btBroadCast_Click");
+        FormCommunicate[] casts = Application.OpenForms.OfType<FormCommunicate>().Where(f => !before.Contains(f)).ToArray();
+        Assert.Single(casts);
+        Assert.Equal("广播消息", casts[0].Text);
+        // 发送文件's dialog: the file is chosen and the dialog answered OK
+        Timer t = new Timer { Interval = 100 };
+        t.Tick += delegate
+        {
+            Form dialog = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == "DialogForm");
+            if (dialog == null) return;
+            t.Stop();
+            object owner = dialog.GetType().GetField("owner", Any).GetValue(dialog);
+            ((ComboBox)typeof(FileDialog).GetField("fileNameComboBox", Any).GetValue(owner)).Text = file;
+            ((Button)typeof(FileDialog).GetField("openSaveButton", Any).GetValue(owner)).PerformClick();
+        };
+        t.Start();
+        Click(casts[0], "button_send_file_Click");
+        t.Dispose();
+        Click(casts[0], "btSendFile_Click");
+        IPMSG offer;
+        do { Assert.True(got.TryTake(out offer, 5000)); } while (offer.IPMsgCommand != IPMsgType.IPMSG_FILEATTACHOPT);
+        peer.RecvFile("127.0.0.1", new[] { new ListViewItem { Tag = offer } }, inbox, null);
+        Assert.Equal("通知", File.ReadAllText(Path.Combine(inbox, Path.GetFileName(file))));
+        casts[0].Close();
+        Click(main, "btBroadCast_Click");
+        Assert.NotNull(Application.OpenForms.OfType<FormCommunicate>().FirstOrDefault(f => !before.Contains(f) && f != casts[0]));
+        File.Delete(file);
+        Directory.Delete(inbox, true);
+    }
+
+    [Fact]
+    public void The_address_books_share_one_office_window_that_each_navigates_to_its_own_page()
+    {
+        Click(main, "个人通讯录ToolStripMenuItem_Click");
+        FormCompanyInfo book = Open<FormCompanyInfo>(null);
+        Assert.Equal("通讯录", book.Text);
+        Assert.True(book.Visible);
+        // Mono's browser has no engine: a stand-in records where the open window is sent
+        BrowserPage.Hook(book.webBrowser1);
+        Click(main, "单位通讯录ToolStripMenuItem_Click");
+        Click(main, "个人通讯录ToolStripMenuItem_Click");
+        string page = "http://" + server.MISIP + "/mis/address_book/{0}_look.asp?tokenusername=zhangsan&tokenkey=" + Data.TokenKey("");
+        Assert.Equal(new[] { string.Format(page, "company"), string.Format(page, "person") }, BrowserPage.Urls(book.webBrowser1));
+        Assert.Single(Application.OpenForms.OfType<FormCompanyInfo>(), f => !before.Contains(f));
+    }
+
+    [Fact]
+    public void The_timed_shutdown_opens_its_countdown_once_and_shutting_down_now_runs_the_shutdown_command()
+    {
+        // the test host's folder stands for the program's: it gets the shutdown stand-in for this test
+        string log = Path.GetTempFileName(), dir = Path.Combine(Application.StartupPath, "shutdown");
+        bool madeDir = !Directory.Exists(dir);
+        Directory.CreateDirectory(dir);
+        File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "shutdown", "shutdown.sh"), Path.Combine(dir, "shutdown.sh"), true);
+        Environment.SetEnvironmentVariable("SHUTDOWN_LOG", log);
+        Data.TimingCloseMyPC = "1";
+        Data.TimingCloseMyPCTime = "00:00";
+        Click(main, "timer_alert_clock_Tick");
+        Click(main, "timer_alert_clock_Tick");
+        Assert.Equal("0", Data.TimingCloseMyPC);
+        FormAutoClosePC countdown = Open<FormAutoClosePC>(null);
+        Assert.Single(Application.OpenForms.OfType<FormAutoClosePC>(), f => !before.Contains(f));
+        Click(countdown, "btn_close_now_Click");
+        Assert.True(countdown.IsDisposed);
+        Pump(() => File.ReadAllText(log) != "");
+        Assert.EndsWith(" shutdown -s -t 0\n", File.ReadAllText(log));
+        File.Delete(log);
+        if (madeDir) Directory.Delete(dir, true);
     }
 
     // lisi's own link to the message server
