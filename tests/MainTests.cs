@@ -198,16 +198,19 @@ public class MainTests : IDisposable
         FormCommunicate[] casts = Application.OpenForms.OfType<FormCommunicate>().Where(f => !before.Contains(f)).ToArray();
         Assert.Single(casts);
         Assert.Equal("广播消息", casts[0].Text);
-        // 发送文件's dialog: the file is chosen and the dialog answered OK
+        // 发送文件's dialog: a notice it shows (a new machine has no Desktop folder) is closed, then the file is typed and opened
         Timer t = new Timer { Interval = 100 };
         t.Tick += delegate
         {
+            Form box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == "MessageBoxForm");
             Form dialog = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == "DialogForm");
-            if (dialog == null) return;
-            t.Stop();
-            object owner = dialog.GetType().GetField("owner", Any).GetValue(dialog);
-            ((ComboBox)typeof(FileDialog).GetField("fileNameComboBox", Any).GetValue(owner)).Text = file;
-            ((Button)typeof(FileDialog).GetField("openSaveButton", Any).GetValue(owner)).PerformClick();
+            if (box != null) box.Close();
+            else if (dialog != null)
+            {
+                object owner = dialog.GetType().GetField("owner", Any).GetValue(dialog);
+                ((ComboBox)typeof(FileDialog).GetField("fileNameComboBox", Any).GetValue(owner)).Text = file;
+                ((Button)typeof(FileDialog).GetField("openSaveButton", Any).GetValue(owner)).PerformClick();
+            }
         };
         t.Start();
         Click(casts[0], "button_send_file_Click");
