@@ -198,18 +198,21 @@ public class MainTests : IDisposable
         FormCommunicate[] casts = Application.OpenForms.OfType<FormCommunicate>().Where(f => !before.Contains(f)).ToArray();
         Assert.Single(casts);
         Assert.Equal("广播消息", casts[0].Text);
-        // 发送文件's dialog: a notice it shows (a new machine has no Desktop folder) is closed, then the file is typed and opened
+        // 发送文件's dialog: a notice it shows (its last folder may be gone) is closed; it goes into the file's folder, then opens the file
         Timer t = new Timer { Interval = 100 };
         t.Tick += delegate
         {
-            Form box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == "MessageBoxForm");
-            Form dialog = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == "DialogForm");
-            if (box != null) box.Close();
-            else if (dialog != null)
+            foreach (Form f in Application.OpenForms.Cast<Form>().Where(x => x.Visible && x.Tag == null).ToList())
             {
-                object owner = dialog.GetType().GetField("owner", Any).GetValue(dialog);
-                ((ComboBox)typeof(FileDialog).GetField("fileNameComboBox", Any).GetValue(owner)).Text = file;
-                ((Button)typeof(FileDialog).GetField("openSaveButton", Any).GetValue(owner)).PerformClick();
+                if (f.GetType().Name == "MessageBoxForm") f.Close();
+                if (f.GetType().Name != "DialogForm") continue;
+                f.Tag = "answered";
+                object d = f.GetType().GetField("owner", Any).GetValue(f);
+                foreach (string typed in new[] { Path.GetDirectoryName(file), file })
+                {
+                    ((ComboBox)typeof(FileDialog).GetField("fileNameComboBox", Any).GetValue(d)).Text = typed;
+                    ((Button)typeof(FileDialog).GetField("openSaveButton", Any).GetValue(d)).PerformClick();
+                }
             }
         };
         t.Start();
