@@ -190,29 +190,28 @@ public class MainTests : IDisposable
         BlockingCollection<IPMSG> got = new BlockingCollection<IPMSG>();
         StartPeer((ip, m) => got.Add(m));
         QXinRunner.BroadcastIPs = "127.0.0.2";
-        string file = Path.GetTempFileName(), inbox = file + ".in";
-        File.WriteAllText(file, "通知");
+        string dir = Path.Combine(Path.GetTempPath(), "cast-" + Guid.NewGuid().ToString("N")), file = Path.Combine(dir, "通知.txt"), inbox = Path.Combine(dir, "in");
         Directory.CreateDirectory(inbox);
+        File.WriteAllText(file, "通知");
         Click(main, "btBroadCast_Click");
         Click(main, "btBroadCast_Click");
         FormCommunicate[] casts = Application.OpenForms.OfType<FormCommunicate>().Where(f => !before.Contains(f)).ToArray();
         Assert.Single(casts);
         Assert.Equal("广播消息", casts[0].Text);
-        // 发送文件's dialog: a notice it shows (its last folder may be gone) is closed; it goes into the file's folder, then opens the file
+        // 发送文件's dialog: a notice it shows (a new machine has no Desktop folder) is closed, then the file is chosen and OK given
         Timer t = new Timer { Interval = 100 };
         t.Tick += delegate
         {
-            foreach (Form f in Application.OpenForms.Cast<Form>().Where(x => x.Visible && x.Tag == null).ToList())
+            Form box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == "MessageBoxForm");
+            Form dialog = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == "DialogForm");
+            if (box != null) box.Close();
+            else if (dialog != null)
             {
-                if (f.GetType().Name == "MessageBoxForm") f.Close();
-                if (f.GetType().Name != "DialogForm") continue;
-                f.Tag = "answered";
-                object d = f.GetType().GetField("owner", Any).GetValue(f);
-                foreach (string typed in new[] { Path.GetDirectoryName(file), file })
-                {
-                    ((ComboBox)typeof(FileDialog).GetField("fileNameComboBox", Any).GetValue(d)).Text = typed;
-                    ((Button)typeof(FileDialog).GetField("openSaveButton", Any).GetValue(d)).PerformClick();
-                }
+                t.Stop();
+                object d = dialog.GetType().GetField("owner", Any).GetValue(dialog);
+                typeof(FileDialog).GetField("fileNames", Any).SetValue(d, new[] { file });
+                typeof(FileDialog).GetField("disable_form_closed_event", Any).SetValue(d, true);   // else closing it counts as cancel
+                dialog.DialogResult = DialogResult.OK;
             }
         };
         t.Start();
@@ -221,13 +220,15 @@ public class MainTests : IDisposable
         Click(casts[0], "btSendFile_Click");
         IPMSG offer;
         do { Assert.True(got.TryTake(out offer, 5000)); } while (offer.IPMsgCommand != IPMsgType.IPMSG_FILEATTACHOPT);
-        peer.RecvFile("127.0.0.1", new[] { new ListViewItem { Tag = offer } }, inbox, null);
-        Assert.Equal("通知", File.ReadAllText(Path.Combine(inbox, Path.GetFileName(file))));
+        // taken on another thread: the sending window shows its progress on this one
+        Thread take = new Thread(() => peer.RecvFile("127.0.0.1", new[] { new ListViewItem { Tag = offer } }, inbox, null));
+        take.Start();
+        Pump(() => !take.IsAlive);
+        Assert.Equal("通知", File.ReadAllText(Path.Combine(inbox, "通知.txt")));
         casts[0].Close();
         Click(main, "btBroadCast_Click");
         Assert.NotNull(Application.OpenForms.OfType<FormCommunicate>().FirstOrDefault(f => !before.Contains(f) && f != casts[0]));
-        File.Delete(file);
-        Directory.Delete(inbox, true);
+        Directory.Delete(dir, true);
     }
 
     [Fact]
