@@ -131,6 +131,7 @@ namespace SYBELOR
                 FormCreateNewMeeting meetingForm = new FormCreateNewMeeting();
                 meetingForm.webBrowser1.Navigate("http://" + Data.MISIP + "/mis/pc_desk/csharp_onlinemeeting_creat.asp?tokenusername=" + Data.UserName + "&TokenKey=" + Data.TokenKey(""));
                 meetingForm.ShowDialog();
+                meetingForm.Dispose();
             }
             if (action == "sendmeeting")
             {
@@ -339,7 +340,10 @@ namespace SYBELOR
                 {
                     continue;
                 }
-                if (alert.SplitType == TimeAlert.SplitTypeEnum.Week && alert.Message.IndexOf(weekTag) == -1)
+                if (alert.SplitType == TimeAlert.SplitTypeEnum.Week && alert.Message.IndexOf(weekTag) == -1
+                    || alert.SplitType == TimeAlert.SplitTypeEnum.OnlyOne && now.Date != alert.AlertTime.Date
+                    || alert.SplitType == TimeAlert.SplitTypeEnum.Month && now.Day != alert.AlertTime.Day
+                    || alert.SplitType == TimeAlert.SplitTypeEnum.Year && (now.Month != alert.AlertTime.Month || now.Day != alert.AlertTime.Day))
                 {
                     continue;
                 }
@@ -667,6 +671,7 @@ namespace SYBELOR
                         Data.no_ping_action_flag = 1;
                     }
                 }
+                ping.Dispose();
                 if (status == "offline")
                 {
                     notifyIcon.Icon = Properties.Resources.cs_16_gray;

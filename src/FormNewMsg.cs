@@ -275,6 +275,10 @@ namespace SYBELOR
                 this.timerClose.Interval = Data.TimingAlertWindowAutoCloseTime * 100;
                 this.isClose = true;
             }
+            else
+            {
+                this.timerClose.Interval = 6000;
+            }
             this.timerClose.Start();
         }
         
@@ -301,8 +305,8 @@ namespace SYBELOR
                 // every tick fades.
                 if (!this.isClose)
                 {
-                    // This overwrites the designer's 6000 ms, and Init sets a new interval again
-                    // only in auto-close mode.
+                    // This overwrites the designer's 6000 ms, and Init sets the wait again on the
+                    // next showing.
                     this.timerClose.Interval = 200;
                     this.timerClose.Start();
                     this.isClose = true;
@@ -511,6 +515,11 @@ namespace SYBELOR
                 }
                 Current_Tag = "notice";
             }
+            // Nothing from here to the last item: go round again from the first while any is left.
+            if (isOpen == 0 && Data.NewMsg_Chat + Data.NewMsg_meeting + Data.NewMsg_Email + Data.NewMsg_Notice != "")
+            {
+                btn_next_Click(sender, e);
+            }
         }
 
         #endregion
@@ -671,10 +680,13 @@ namespace SYBELOR
             this.timerClose.Stop();
             this.Location = new Point(this.Size.Width * -1, this.Location.Y);
             this.Visible = false;
-            // Closing is turned into hiding, so the same instance stays alive for the next Init.
-            // Init recomputes Location, so parking the form off-screen here does not affect the
-            // next showing.
-            e.Cancel = true;
+            // The user's close is turned into hiding, so the same instance stays alive for the next
+            // Init. Init recomputes Location, so parking the form off-screen here does not affect
+            // the next showing.
+            if (e.CloseReason == CloseReason.UserClosing)
+            {
+                e.Cancel = true;
+            }
         }
 
         #endregion

@@ -209,9 +209,18 @@ public class CoreTests : IDisposable
             Assert.Contains(kept, a => a.Message == "core test alarm" && a.SplitType == TimeAlert.SplitTypeEnum.OnlyOne
                 && a.AlertTime == at.Date.AddHours(at.Hour).AddMinutes(at.Minute));
 
+            // yesterday's one-time alarm does not ring at its time of day
+            Data.TimingAlertSound = "1";
+            alert.AlertTime = DateTime.Now.AddDays(-1).AddSeconds(1);
+            frmBalloonTip tip = null;
+            using (FormMain main = new FormMain())
+            {
+                for (int i = 0; i < 20; i++) { Call(main, "timer_alert_clock_Tick", null, EventArgs.Empty); Application.DoEvents(); System.Threading.Thread.Sleep(100); }
+                Assert.True(string.IsNullOrEmpty(Find<AxWMPLib.AxWindowsMediaPlayer>(main, "axWindowsMediaPlayer1").URL));
+            }
+
             // the main window's one-second timer, until the alarm's time (moved to the coming second) has come
             alert.AlertTime = DateTime.Now.AddSeconds(1);
-            frmBalloonTip tip = null;
             using (FormMain main = new FormMain())
                 for (int i = 0; i < 30 && tip == null; i++)
                 {

@@ -185,6 +185,53 @@ public class MainTests : IDisposable
     }
 
     [Fact]
+    public void The_tray_click_pops_up_the_new_messages_steps_on_from_the_one_handled_and_lets_the_program_end()
+    {
+        string autoClose = Data.TimingAlertWindowAutoClose;
+        Data.TimingAlertWindowAutoClose = "0";
+        Data.NewMsg_Chat = "您有新的即时消息"; Data.NewMsg_meeting = "您有新的群会议消息"; Data.NewMsg_Email = Data.NewMsg_Notice = "";
+        typeof(FormMain).GetField("LastMouseDoubleClickTime", Any).SetValue(main, DateTime.MinValue);
+        object[] left = { null, new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0) };
+        MethodInfo trayClick = typeof(FormMain).GetMethod("notifyIcon_MouseClick", Any);
+        try
+        {
+            trayClick.Invoke(main, left);
+            FormNewMsg popup = Open<FormNewMsg>(null);
+            LinkLabel text = Find<LinkLabel>(popup, "linkLabel_newmsg");
+            Assert.Equal("您有新的即时消息", text.Text);
+            Click(popup, "btn_next_Click");
+            Assert.Equal("您有新的群会议消息", text.Text);
+            // the meeting opened from the popup: the chat left is shown in its place
+            typeof(FormNewMsg).GetMethod("linkLabel_newmsg_LinkClicked", Any).Invoke(popup, new object[] { text, new LinkLabelLinkClickedEventArgs(text.Links[0]) });
+            Assert.True(popup.Visible);
+            Assert.Equal("您有新的即时消息", text.Text);
+            Assert.Equal("chat", text.Links[0].LinkData);
+
+            // once it has begun to fade, a new tray click shows it for its 6 seconds again
+            Timer fade = (Timer)typeof(FormNewMsg).GetField("timerClose", Any).GetValue(popup);
+            Click(popup, "timerClose_Tick");
+            Assert.Equal(200, fade.Interval);
+            trayClick.Invoke(main, left);
+            Assert.Equal(6000, fade.Interval);
+
+            // the user's close only hides it; the program's end and Windows' shutdown are not held up
+            MethodInfo closing = typeof(FormNewMsg).GetMethod("FormNewMsg_FormClosing", Any);
+            foreach (CloseReason reason in new[] { CloseReason.UserClosing, CloseReason.ApplicationExitCall, CloseReason.WindowsShutDown })
+            {
+                FormClosingEventArgs e = new FormClosingEventArgs(reason, false);
+                closing.Invoke(popup, new object[] { popup, e });
+                Assert.Equal(reason == CloseReason.UserClosing, e.Cancel);
+            }
+        }
+        finally
+        {
+            Data.TimingAlertWindowAutoClose = autoClose;
+            Data.NewMsg_Chat = Data.NewMsg_meeting = "";
+            Data.NewMsg_meeting_Alert = "0";
+        }
+    }
+
+    [Fact]
     public void Broadcast_opens_one_window_whose_files_reach_a_LAN_peer_and_opens_again_once_closed()
     {
         BlockingCollection<IPMSG> got = new BlockingCollection<IPMSG>();
