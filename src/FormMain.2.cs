@@ -83,7 +83,7 @@ namespace SYBELOR
                             {
                                 try
                                 {
-                                    SendString("offline|" + Data.MyName + "|" + Data.UserName + "|" + DateTime.Now.ToString("yyyyMMddhhmmss") + "||");
+                                    SendString("offline|" + Data.MyName + "|" + Data.UserName + "|" + DateTime.Now.ToString("yyyyMMddHHmmss") + "||");
                                     networkStream.Close();
                                     client.Close();
                                 }
@@ -547,7 +547,7 @@ namespace SYBELOR
                     ts4 = DateTime.Now - Data.LastCreateConnectTime;
                     if (ts2.TotalSeconds > 8 && ts3.TotalSeconds < 35 && textBox_ServerIp.Text.ToString() != "" && textBox_IpAdress_Port.Text.ToString() != "")
                     {
-                        SendString("online|" + Data.MyName + "|" + Data.UserName + "|" + DateTime.Now.ToString("yyyyMMddhhmmss") + "||");
+                        SendString("online|" + Data.MyName + "|" + Data.UserName + "|" + DateTime.Now.ToString("yyyyMMddHHmmss") + "||");
                         Data.LastReportOnlineTime = DateTime.Now;
                     }
                     

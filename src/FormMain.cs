@@ -169,7 +169,7 @@ namespace SYBELOR
                             {
                                 string recvmsg = MsgPack.sMsg.ToString();
                                 string from_name = recvmsg.Split('|')[2] + ",";
-                                Data.NewMeetingReceiveID = Data.NewMeetingReceiveID.Replace(from_name, "") + from_name;
+                                Data.NewMeetingReceiveID = Data.NewMeetingReceiveID.Replace("," + from_name, ",") + from_name;
                                 string userF = "Meeting|" + recvmsg.Split('|')[2];
                                 foreach (Form form_modify in Application.OpenForms)
                                 {
@@ -562,7 +562,7 @@ namespace SYBELOR
                     {
                         listBox_Status.Invoke(setListBoxCallback, new object[] { string.Format("连接[{0}]失败", textBox_ServerIp.Text) });
                     }
-                    SendString("online|" + Data.MyName + "|" + Data.UserName + "|" + DateTime.Now.ToString("yyyyMMddhhmmss")+"||");
+                    SendString("online|" + Data.MyName + "|" + Data.UserName + "|" + DateTime.Now.ToString("yyyyMMddHHmmss")+"||");
                     Data.LastReportOnlineTime = DateTime.Now;
                 }
             }

@@ -30,6 +30,7 @@ namespace SYBELOR
             FormHeadPictrue pictrue1 = new FormHeadPictrue();
             pictrue1.Tag = "";
             DialogResult result1 = pictrue1.ShowDialog();
+            pictrue1.Dispose();
             // Any result but Retry closes this form; on Retry it stays open but hidden.
             if (result1 != DialogResult.Retry)
             {
