@@ -282,7 +282,7 @@ namespace SYBELOR
                         }
                         Application.DoEvents();
                         //取消发送已清空队列
-                        if (LV_offline_send_file.CheckedItems.Count == 0)
+                        if (TipsFlag == "1" && LV_offline_send_file.CheckedItems.Count == 0)
                         {
                             request.Abort();
                             return Result;
