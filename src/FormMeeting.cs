@@ -124,7 +124,6 @@ namespace SYBELOR
                 string serverfilepath;
                 int i = 0; 
 
-                HtmlElement script = webBrowser_send_msg.Document.CreateElement("script");
                 foreach (string fileLocalPath in localFilePath) //遍历选中的文件名，并添加到列表中去
                 {
                     i++;
@@ -136,6 +135,7 @@ namespace SYBELOR
                         {
                             serverfilepath = "captrue" + DateTime.Now.ToString("yyyyMMddhhmmss") + i.ToString() + Data.Right(filepath, 4);
                             this.Upload_Request("http://" + Data.MISIP + "/mis/app_callback/receive_file.aspx", filepath, Data.UrlEncode(@"\webfile\" + Data.UserName + @"\temp\" + serverfilepath), progressBar_send_server_file, "0","picture");
+                            HtmlElement script = webBrowser_send_msg.Document.CreateElement("script");
                             script.SetAttribute("type", "text/javascript");
                             script.SetAttribute("text", "insertHtml('<img src=\"/files/webfile/" + Data.UserName + "/temp/" + serverfilepath + "\" style=\"max-width:400px;cursor:pointer;border:1px #DEDEDE solid;border-radius:3px;\" border=\"0\">');");
                             webBrowser_send_msg.Document.Body.AppendChild(script);

@@ -11,7 +11,8 @@ using SYBELOR;
 /// <summary>
 /// Stands in for the missing browser engine behind Mono's HtmlDocument/HtmlElement: elements by id with their HTML
 /// and attributes, the URLs navigated (each loads a fresh page, as a reload does; the member page keeps the server's
-/// hidden counts), and the scripts run on the page (HtmlDocument.InvokeScript(name) sends "eval ('name()');").
+/// hidden counts), and the scripts run on the page (HtmlDocument.InvokeScript(name) sends "eval ('name()');"; a script
+/// element appended to the body runs its text once, the first time it is inserted, as a browser's does).
 /// </summary>
 class BrowserPage : RealProxy
 {
@@ -25,6 +26,7 @@ class BrowserPage : RealProxy
     List<string> urls;
     WebBrowser owner;
     BrowserPage nav, body;
+    bool inserted;
 
     BrowserPage(Type t) : base(t) { }
     public BrowserPage this[string id] { get { if (!byId.ContainsKey(id)) byId[id] = new BrowserPage(IElement); return byId[id]; } }
@@ -67,7 +69,12 @@ class BrowserPage : RealProxy
             case "GetElementById": r = this[(string)a[0]].GetTransparentProxy(); break;
             case "CreateElement": r = new BrowserPage(IElement).GetTransparentProxy(); break;
             case "get_Body": r = (body ?? (body = new BrowserPage(IElement))).GetTransparentProxy(); break;
-            case "AppendChild": r = a[0]; break;
+            case "AppendChild":
+                BrowserPage child = (BrowserPage)RemotingServices.GetRealProxy(a[0]);
+                if (!child.inserted && child.Attr.TryGetValue("text", out s)) Scripts.Add(s);
+                child.inserted = true;
+                r = a[0];
+                break;
             case "get_InnerHTML": r = Html; break;
             case "set_InnerHTML": Html = (string)a[0]; break;
             case "get_InnerText": r = Regex.Replace(Html, "<[^>]*>", ""); break;

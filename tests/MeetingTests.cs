@@ -169,6 +169,26 @@ public class MeetingTests : IDisposable
     }
 
     [Fact]
+    public void Pictures_chosen_together_are_each_uploaded_and_inserted_into_the_message()
+    {
+        string dir = Path.Combine(server.DataDir, "pics");   // not the folder the dialog lists: Mono draws thumbnails there
+        Directory.CreateDirectory(dir);
+        string[] files = new[] { "甲.png", "乙.jpg" }.Select(x => Path.Combine(dir, x)).ToArray();
+        foreach (string f in files) File.WriteAllText(f, Path.GetFileName(f));
+        picked = "\"" + string.Join("\" \"", files) + "\"";
+        FormMeeting fm = Open("lisi");
+        Call(fm, "btn_upload_pictrue_Click");
+        List<string> run = ((BrowserPage)Get(Doc(fm, "webBrowser_send_msg"), "body")).Scripts;
+        Assert.Equal(2, run.Count);
+        for (int i = 0; i < 2; i++)
+        {
+            string name = Regex.Match(run[i], @"insertHtml\('<img src=""/files/webfile/lisi/temp/(captrue\d+" + (i + 1) + Path.GetExtension(files[i]) + ")\"").Groups[1].Value;
+            Assert.Equal(Path.GetFileName(files[i]), File.ReadAllText(Path.Combine(server.DataDir, "files", "webfile", "lisi", "temp", name)));
+        }
+        fm.Close();
+    }
+
+    [Fact]
     public void Records_are_read_ten_unread_at_a_time_then_as_the_last_ten_and_older_on_demand()
     {
         FormMeeting fm = Open("zhangsan");
