@@ -78,7 +78,7 @@ namespace SYBELOR
                             Data.P2PUserListArray.Split(';'))
                         {
                             string tempstr = EachUser;
-                            if (tempstr.IndexOf(MyNameArray[i] + ",") > -1)
+                            if (tempstr.IndexOf(MyNameArray[i] + ",") == 0)
                             {
                                 string[] Arraystr = tempstr.Split(',');
                                 //发给服务器信息
@@ -114,7 +114,7 @@ namespace SYBELOR
                 //监测是否存在图片上传
                 if (sendContent.IndexOf("file:///") > -1)
                 {
-                    string strPicLongName = "captrue" + DateTime.Now.ToString("yyyyMMddhhmmss");
+                    string strPicLongName = "captrue" + DateTime.Now.ToString("yyyyMMddHHmmss");
                     int strPicIndexName = 0;
                     //文件到网站上的文件名
                     string strPicPostName = "";
@@ -177,7 +177,7 @@ namespace SYBELOR
                 //进一步规划图片地址
                 sendContent = sendContent.Replace("http://" + Data.MISIP, "");
                 string sendContentCode = "code_" + Data.UserName +
-                                         DateTime.Now.ToString("yyyyMMddHHmmssms");
+                                         DateTime.Now.ToString("yyyyMMddHHmmssfff");
 
                 //将自己所发的信息保存进去
                 //------现在发送信息先存数据库，后发送，防止图片信息丢失
@@ -419,6 +419,7 @@ namespace SYBELOR
                         meeting_total_users =
                             webBrowser_user_list.Document.GetElementById("total_users").
                                                  GetAttribute("value");
+                        linkLabel_meeting_user.Paint -= linkLabel_meeting_user_Paint;
                         linkLabel_meeting_user.Paint += linkLabel_meeting_user_Paint;
                     }
                     catch (Exception ex4)
@@ -854,6 +855,7 @@ namespace SYBELOR
             MyForm.Width = 400;
             MyForm.Height = 300;
             DialogResult dr = MyForm.ShowDialog();
+            MyForm.Dispose();
             if (txt_meeting_mainer.Text.ToString() == Data.UserName)
             {
                 get_meeting_username(null);

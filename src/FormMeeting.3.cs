@@ -81,6 +81,7 @@ namespace SYBELOR
             f.Text = "群会议信息维护";
             f.Width = 400; f.Height = 300;
             DialogResult result1 = f.ShowDialog();
+            f.Dispose();
 
             // Only the creator can change membership there, so only the creator reloads members
             // and forces the messages to be read again.
@@ -125,7 +126,7 @@ namespace SYBELOR
             // Only the last three characters are compared, so ".jpeg" is checked as "peg"
             // and ".docx" as "ocx".
             string file_ext = Data.Right(mfile.Name, 3).ToLower();
-            if (mfile.Attributes != FileAttributes.Directory && Data.UploadFileExt.IndexOf(file_ext) > -1)
+            if ((mfile.Attributes & FileAttributes.Directory) == 0 && Data.UploadFileExt.IndexOf(file_ext) > -1)
             {
                 ListViewItem lvi = this.LV_offline_send_file.Items.Add(mfile.Name);
 
@@ -189,7 +190,7 @@ namespace SYBELOR
                     f.Icon = SYBELOR.Properties.Resources.company_report;
                     // The picture is shown through the server's viewer page, and
                     // Data.WebDownlaodURL keeps the raw link for the save button.
-                    string url = "http://" + Data.MISIP + "/mis/pc_desk/picview.asp?pic_url=" + old_url;
+                    string url = "http://" + Data.MISIP + "/mis/pc_desk/picview.asp?pic_url=" + Data.UrlEncode(old_url);
                     f.webBrowser1.ScrollBarsEnabled = true;
                     f.webBrowser1.Navigate(url);
                     f.Width = 640; f.Height = 480;
@@ -297,7 +298,7 @@ namespace SYBELOR
             // run twice.
             if (getFlag == "1" && meg_text != "")
             {
-                webBrowser_user_list.Document.GetElementById("cmdGetTag").InnerText = "0";
+                webBrowser_user_list.Document.GetElementById("cmdGetTag").SetAttribute("value", "0");
                 string[] meg_arr = meg_text.Split(new char[] { '|' });
                 string meg_cmd = meg_arr[0];
                 string show_user = meg_arr[1];
@@ -313,9 +314,9 @@ namespace SYBELOR
                 {
                     FormPersonInf f = new FormPersonInf();
                     f.webBrowser_Person_Info.Navigate("http://" + Data.MISIP + "/mis/address_book/show_person_inf_mini.asp?username=" + show_user + "&tokenusername=" + Data.UserName + "&tokenkey=" + Data.TokenKey(""));
-                    // ShowDialog blocks, so the location is set only after the dialog has closed.
-                    f.ShowDialog();
+                    // ShowDialog blocks, so the location is set before the dialog is shown.
                     f.Location = new System.Drawing.Point((System.Windows.Forms.Screen.PrimaryScreen.WorkingArea.Width - f.Width) / 2, (System.Windows.Forms.Screen.PrimaryScreen.WorkingArea.Height - f.Height) / 2);//窗口居中显示
+                    f.ShowDialog();
                 }
 
                 else if (meg_cmd == "atmsg")

@@ -167,7 +167,7 @@ namespace SYBELOR
                 string sendName = ("@" + txt_sendto_username.Text.ToString() + "@").Replace("@" + Data.UserName + "@", "@").Trim('@');
                 string sendContent = "发送文件：" + success_broad_str;
                 string PostData = "tokenusername=" + Data.UserName + "&hardware=" + Data.CPUSerialNumber +
-                                  "&unique_code=code_" + Data.UserName + DateTime.Now.ToString("yyyyMMddHHmmssms") +
+                                  "&unique_code=code_" + Data.UserName + DateTime.Now.ToString("yyyyMMddHHmmssfff") +
                                   "&meeting_id=" + txt_meeting_id.Text.ToString() +
                                   "&meeting_name=" + HttpUtility.UrlEncode(Text.ToString(), Encoding.GetEncoding("GB2312")) +
                                   "&user_name=" + HttpUtility.UrlEncode(Data.MyName, Encoding.GetEncoding("GB2312")) +

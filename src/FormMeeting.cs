@@ -128,12 +128,12 @@ namespace SYBELOR
                 {
                     i++;
                     FileInfo fileInfo = new FileInfo(fileLocalPath);
-                    if (fileInfo.Attributes != FileAttributes.Directory)
+                    if ((fileInfo.Attributes & FileAttributes.Directory) == 0)
                     {
                         filepath = fileInfo.FullName;
                         if (System.IO.File.Exists(filepath))
                         {
-                            serverfilepath = "captrue" + DateTime.Now.ToString("yyyyMMddhhmmss") + i.ToString() + Data.Right(filepath, 4);
+                            serverfilepath = "captrue" + DateTime.Now.ToString("yyyyMMddHHmmss") + i.ToString() + Data.Right(filepath, 4);
                             this.Upload_Request("http://" + Data.MISIP + "/mis/app_callback/receive_file.aspx", filepath, Data.UrlEncode(@"\webfile\" + Data.UserName + @"\temp\" + serverfilepath), progressBar_send_server_file, "0","picture");
                             HtmlElement script = webBrowser_send_msg.Document.CreateElement("script");
                             script.SetAttribute("type", "text/javascript");
@@ -174,7 +174,7 @@ namespace SYBELOR
                 if (System.IO.File.Exists(imgName))
                 {
                     serverflag = 1;
-                    filename = "captrue" + DateTime.Now.ToString("yyyyMMddhhmmss") + Data.Right(imgName, 4);
+                    filename = "captrue" + DateTime.Now.ToString("yyyyMMddHHmmss") + Data.Right(imgName, 4);
                     Upload_Request("http://" + Data.MISIP + "/mis/app_callback/receive_file.aspx", imgName, Data.UrlEncode(@"\webfile\" + Data.UserName + @"\temp\" + filename), progressBar_send_server_file, "0", "picture");
                 }
             }
@@ -227,6 +227,7 @@ namespace SYBELOR
             }
             FrmCapture fc = new FrmCapture();
             DialogResult dr = fc.ShowDialog();
+            fc.Dispose();
             if (Data.CutPictureFlag != "1" && dr != DialogResult.Retry)
             {
                 this.Top = tmptop;
@@ -235,7 +236,7 @@ namespace SYBELOR
             if (System.IO.File.Exists(picfile))
             {
                 //上传文件到服务器
-                string serverfilename = "captrue" + DateTime.Now.ToString("yyyyMMddhhmmss") + ".png";
+                string serverfilename = "captrue" + DateTime.Now.ToString("yyyyMMddHHmmss") + ".png";
                 this.Upload_Request("http://" + Data.MISIP + "/mis/app_callback/receive_file.aspx", picfile, Data.UrlEncode(@"\webfile\" + Data.UserName +@"\temp\"+serverfilename), progressBar_send_server_file, "0","picture");
                 HtmlElement script = webBrowser_send_msg.Document.CreateElement("script");
                 script.SetAttribute("type", "text/javascript");
@@ -263,7 +264,7 @@ namespace SYBELOR
         {
             if (txt_search_msg.Text.ToString() != "")
             {
-                this.webBrowser_msg_history.Navigate("http://" + Data.MISIP + "/mis/pc_desk/csharp_msgcontrol.asp?pc=yes&lookfor=yes&msg_sort=多人会议&contact_user=" + txt_meeting_id.Text.ToString() + "&username=" + Data.UserName + "&tokenusername=" + Data.UserName + "&TokenKey=" + Data.TokenKey("") + "&sql_content=" + txt_search_msg.Text.ToString());
+                this.webBrowser_msg_history.Navigate("http://" + Data.MISIP + "/mis/pc_desk/csharp_msgcontrol.asp?pc=yes&lookfor=yes&msg_sort=多人会议&contact_user=" + txt_meeting_id.Text.ToString() + "&username=" + Data.UserName + "&tokenusername=" + Data.UserName + "&TokenKey=" + Data.TokenKey("") + "&sql_content=" + Data.UrlEncode(txt_search_msg.Text.ToString()));
             }
         }
         #endregion
@@ -343,7 +344,7 @@ namespace SYBELOR
             string cmdGetTag = webBrowser_show_msg.Document.GetElementById("cmdGetTag").GetAttribute("value");
             if (cmdGetTag.ToString() == "1" && cmdTag.ToString() != "")
             {
-                webBrowser_show_msg.Document.GetElementById("cmdGetTag").InnerText = "0";
+                webBrowser_show_msg.Document.GetElementById("cmdGetTag").SetAttribute("value", "0");
                 string[] arr = cmdTag.Split('|');
                 string cmdsort = arr[0];
                 string strcmd1 = arr[1];
@@ -400,7 +401,7 @@ namespace SYBELOR
                 {
                     HtmlElement script = webBrowser_send_msg.Document.CreateElement("script");
                     script.SetAttribute("type", "text/javascript");
-                    script.SetAttribute("text", "insertHtml('<span style=\"color:#0080ff;\">@" + GetName(strcmd1) + "</span> ');");
+                    script.SetAttribute("text", "insertHtml('<span style=\"color:#0080ff;\">@" + ToScriptHtmlText(GetName(strcmd1)) + "</span> ');");
                     webBrowser_send_msg.Document.Body.AppendChild(script);
                 }
                 else if (cmdsort == "sendmsg")

@@ -235,7 +235,7 @@ public class MeetingTests : IDisposable
         Tick(fm);
         List<string> history = BrowserPage.Urls((WebBrowser)Get(fm, "webBrowser_msg_history"));
         Assert.Contains("/csharp_msgcontrol.asp?pc=yes&lookfor=yes&msg_sort=多人会议&contact_user=1&", history[0]);
-        Assert.EndsWith("&sql_content=开会", history[1]);
+        Assert.EndsWith("&sql_content=%e5%bc%80%e4%bc%9a", history[1]);   // 开会, encoded
         Assert.Equal("3", Get(fm, "meeting_total_users"));
         Call(fm, "btn_invite_Click");   // the page reports success: the member list is read again
         Assert.Equal("邀请成员加入本群", boxes.Last());
