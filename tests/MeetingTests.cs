@@ -169,6 +169,26 @@ public class MeetingTests : IDisposable
     }
 
     [Fact]
+    public void Pictures_chosen_together_are_each_uploaded_and_inserted_into_the_message()
+    {
+        string dir = Path.Combine(server.DataDir, "pics");   // not the folder the dialog lists: Mono draws thumbnails there
+        Directory.CreateDirectory(dir);
+        string[] files = new[] { "甲.png", "乙.jpg" }.Select(x => Path.Combine(dir, x)).ToArray();
+        foreach (string f in files) File.WriteAllText(f, Path.GetFileName(f));
+        picked = "\"" + string.Join("\" \"", files) + "\"";
+        FormMeeting fm = Open("lisi");
+        Call(fm, "btn_upload_pictrue_Click");
+        List<string> run = ((BrowserPage)Get(Doc(fm, "webBrowser_send_msg"), "body")).Scripts;
+        Assert.Equal(2, run.Count);
+        for (int i = 0; i < 2; i++)
+        {
+            string name = Regex.Match(run[i], @"insertHtml\('<img src=""/files/webfile/lisi/temp/(captrue\d+" + (i + 1) + Path.GetExtension(files[i]) + ")\"").Groups[1].Value;
+            Assert.Equal(Path.GetFileName(files[i]), File.ReadAllText(Path.Combine(server.DataDir, "files", "webfile", "lisi", "temp", name)));
+        }
+        fm.Close();
+    }
+
+    [Fact]
     public void Records_are_read_ten_unread_at_a_time_then_as_the_last_ten_and_older_on_demand()
     {
         FormMeeting fm = Open("zhangsan");
@@ -215,7 +235,7 @@ public class MeetingTests : IDisposable
         Tick(fm);
         List<string> history = BrowserPage.Urls((WebBrowser)Get(fm, "webBrowser_msg_history"));
         Assert.Contains("/csharp_msgcontrol.asp?pc=yes&lookfor=yes&msg_sort=多人会议&contact_user=1&", history[0]);
-        Assert.EndsWith("&sql_content=开会", history[1]);
+        Assert.EndsWith("&sql_content=%e5%bc%80%e4%bc%9a", history[1]);   // 开会, encoded
         Assert.Equal("3", Get(fm, "meeting_total_users"));
         Call(fm, "btn_invite_Click");   // the page reports success: the member list is read again
         Assert.Equal("邀请成员加入本群", boxes.Last());
