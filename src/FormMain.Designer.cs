@@ -93,19 +93,19 @@ namespace SYBELOR
             {
                 cmdText = webBrowser_desk.Document.GetElementById("cmdTag").GetAttribute("value");
                 cmdFlag = webBrowser_desk.Document.GetElementById("cmdGetTag").GetAttribute("value");
-                webBrowser_desk.Document.GetElementById("cmdGetTag").InnerText = "0";
+                webBrowser_desk.Document.GetElementById("cmdGetTag").SetAttribute("value", "0");
             }
             if (tabText.IndexOf("群会议") > -1)
             {
                 cmdText = webBrowser_meeting_list.Document.GetElementById("cmdTag").GetAttribute("value");
                 cmdFlag = webBrowser_meeting_list.Document.GetElementById("cmdGetTag").GetAttribute("value");
-                webBrowser_meeting_list.Document.GetElementById("cmdGetTag").InnerText = "0";
+                webBrowser_meeting_list.Document.GetElementById("cmdGetTag").SetAttribute("value", "0");
             }
             if (tabText.IndexOf("新消息") > -1)
             {
                 cmdText = webBrowser_new_msg.Document.GetElementById("cmdTag").GetAttribute("value");
                 cmdFlag = webBrowser_new_msg.Document.GetElementById("cmdGetTag").GetAttribute("value");
-                webBrowser_new_msg.Document.GetElementById("cmdGetTag").InnerText = "0";
+                webBrowser_new_msg.Document.GetElementById("cmdGetTag").SetAttribute("value", "0");
             }
             if (cmdFlag != "1" || cmdText == "")
             {
