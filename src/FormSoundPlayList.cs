@@ -79,7 +79,10 @@ namespace SYBELOR
             }
             catch (Exception ex)
             {
- 
+                // A list read only in part is not the saved list, and the next edit would rewrite
+                // music_list from it, so the window is dropped and the next open reads it again.
+                MessageBox.Show("读取歌曲列表出错：" + ex.Message + "！", "系统提示", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                this.BeginInvoke(new MethodInvoker(this.Dispose));
             }
             finally
             {
@@ -243,11 +246,15 @@ namespace SYBELOR
 
 
 
-                // All rows are deleted before reinserting. Ids then grow in list order, and the
-                // load query's "order by id" brings the rows back in the same order.
-                sql = "delete from music_list";
+                // The old rows are deleted only after every row of the list is inserted, so a
+                // failed insert leaves the saved list in place. Ids then grow in list order, and
+                // the load query's "order by id" brings the rows back in the same order.
+                sql = "select max(id) from music_list";
                 OleDbCommand comm = new OleDbCommand(sql, conn);
-                comm.ExecuteNonQuery();
+                OleDbDataReader sdr = comm.ExecuteReader();
+                sdr.Read();
+                object last_id = sdr.GetValue(0);
+                sdr.Close();
 
 
                 int j = 0;
@@ -270,12 +277,15 @@ namespace SYBELOR
 
                 }
 
- 
+                sql = "delete from music_list where id <= ?";
+                comm = new OleDbCommand(sql, conn);
+                comm.Parameters.AddWithValue("@id", last_id);
+                comm.ExecuteNonQuery();
 
             }
             catch (Exception ex)
             {
- 
+                MessageBox.Show("保存出错：" + ex.Message + "！", "系统提示", MessageBoxButtons.OK, MessageBoxIcon.Warning);
             }
             finally
             {
@@ -395,7 +405,7 @@ namespace SYBELOR
             }
             catch (Exception ex)
             {
- 
+                MessageBox.Show("删除出错：" + ex.Message + "！", "系统提示", MessageBoxButtons.OK, MessageBoxIcon.Warning);
             }
             finally
             {
@@ -455,8 +465,9 @@ namespace SYBELOR
                 //更改播放状态
 
                 flag = 0;  //用于判断选中的行是否与当前播放项一致，若相同则播放所选中的行  0=不相同，1=相同
-                // If the selected row is already the playing file, the highlight is left as it is.
-                // Otherwise it moves to the row whose path matches the player's sourceURL.
+                // The playing mark always moves to the row whose path matches the player's
+                // sourceURL. If the selected row is already the playing file, the highlight is left
+                // as it is; otherwise it moves to that row too.
                 if (listViewMusic.SelectedItems.Count > 0)
                 {
                     index = listViewMusic.SelectedItems[0].Index;
@@ -467,7 +478,6 @@ namespace SYBELOR
                 }
 
 
-                if (flag == 0)
                 {
 
                     foreach (ListViewItem myiitem in listViewMusic.Items)
@@ -477,8 +487,7 @@ namespace SYBELOR
                             myiitem.SubItems[3].Text = "播放中";
                             myiitem.ForeColor = Color.Blue;
 
-                            myiitem.Selected = true;
-                            listViewMusic.Select();
+                            if (flag == 0) { myiitem.Selected = true; listViewMusic.Select(); }
 
                         }
                         else
@@ -486,7 +495,7 @@ namespace SYBELOR
                             myiitem.SubItems[3].Text = "";
                             myiitem.ForeColor = Color.Black;
 
-                            myiitem.Selected = false;
+                            if (flag == 0) myiitem.Selected = false;
                         }
 
 

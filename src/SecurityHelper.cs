@@ -44,9 +44,9 @@ namespace SYBELOR
             }
             catch (Exception ex)
             {
-                // Any failure, such as a missing or locked file, returns the exception text
-                // instead of a 32-character hash.
-                return ex.ToString();
+                // Any failure, such as a missing or locked file, goes to the caller: no text
+                // stands in for the 32-character hash.
+                throw;
             }
         }
 

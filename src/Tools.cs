@@ -18,23 +18,29 @@ namespace SYBELOR
         /// <param name="filename">文件路径</param>
         public static void BinarySerializer<T>(T obj, string filename)
         {
-            // FileMode.Create truncates any existing file before writing, so a failure inside
-            // WriteObject leaves an empty or partial file behind.
-            using (FileStream stream = new FileStream(filename, FileMode.Create,
-                                                      FileAccess.Write))
+            // The object is written to memory first, and the file (which FileMode.Create
+            // truncates) is opened only after that succeeded, so a failure inside WriteObject
+            // leaves the file as it was.
+            using (MemoryStream buffer = new MemoryStream())
             {
                 // The file holds DataContractSerializer XML, so BinaryDeserialize must be called
                 // with the same T to read it back.
                 DataContractSerializer serializer = new DataContractSerializer(typeof(T));
                 try
                 {
-                    serializer.WriteObject(stream, obj);
+                    serializer.WriteObject(buffer, obj);
                 }
                 catch (System.Runtime.Serialization.SerializationException sE)
                 {
-                    // Only SerializationException is caught and traced; I/O errors propagate to
-                    // the caller.
+                    // Only SerializationException is caught and traced, and the file is not
+                    // touched; I/O errors propagate to the caller.
                     Trace.WriteLine(sE);
+                    return;
+                }
+                using (FileStream stream = new FileStream(filename, FileMode.Create,
+                                                          FileAccess.Write))
+                {
+                    buffer.WriteTo(stream);
                 }
             }
         }

@@ -22,7 +22,8 @@ namespace SYBELOR
         private OleDbConnection conn = new OleDbConnection("provider=Microsoft.Jet.OLEDB.4.0;data source=" + exePath + "\\jalnevik.mdb");
         static string exePath = Application.StartupPath;//程序启动目录
         /// <summary>
-        /// Start offset of the next search. It is shared by all tabs and kept between clicks.
+        /// Start offset of the next search. It is kept between clicks and starts again at 0 when
+        /// another tab is selected.
         /// </summary>
         int index = 0;
         /// <summary>
@@ -82,6 +83,7 @@ namespace SYBELOR
                     tx1.ScrollBars = ScrollBars.Vertical;
                     tx1.Size = new System.Drawing.Size(728, 436);
                     tx1.KeyUp += new System.Windows.Forms.KeyEventHandler(txtNote_KeyUp);   //文本框响应事件
+                    tx1.KeyDown += new System.Windows.Forms.KeyEventHandler(frmNote_KeyDown);   //文本框响应事件
                     // k lets a row fill at most one slot. A row whose tab_num is none of txtNote0
                     // to txtNote9 still gets a tab, but no slot holds its box.
                     if ((tab_num == "txtNote0") && (k == 0)) { tab_num0 = "txtNote0"; oldString0 = oldString; txt_obj0 = tx1; k = 1; }
@@ -267,8 +269,9 @@ namespace SYBELOR
             {
                 // The search starts at index. After a hit, index moves one past the match start,
                 // so overlapping hits are found. For example, key "aa" in "aaaa" hits at 0, 1,
-                // then 2.
-                index = ((TextBox)txt_obj).Text.IndexOf(txt_search_key.Text, index);
+                // then 2. An offset past the end of a text since shortened by editing searches
+                // from the end, so it misses and starts over.
+                index = ((TextBox)txt_obj).Text.IndexOf(txt_search_key.Text, Math.Min(index, ((TextBox)txt_obj).Text.Length));
                 if (index < 0)
                 {
                     // A miss resets to the top, so the next click starts over.
@@ -465,6 +468,7 @@ namespace SYBELOR
             // The memo tab cannot be deleted, so some tab is always selected here.
             this.Text = "快捷记事本 - " + this.tabControl_main.SelectedTab.Text;
             textBox1.Text = this.tabControl_main.SelectedTab.Tag.ToString();
+            index = 0;   // the search offset belongs to the page it was found on
             if (textBox1.Text.ToString() == "MemoNote") { txt_search_key.Visible = false; pic_search.Visible = false; }
             else { txt_search_key.Visible = true; pic_search.Visible = true; }
             if (tab_num0 == textBox1.Text.ToString()) txt_obj = txt_obj0;

@@ -143,6 +143,14 @@ public class CoreTests : IDisposable
         Call(again, "btn_Search_Click", null, EventArgs.Empty);
         Assert.Equal(text.LastIndexOf("hello"), box.SelectionStart);
         Assert.Equal(5, box.SelectionLength);
+        tabs.SelectedIndex = 1;   // a shorter page is searched from its top
+        box = (TextBox)tabs.SelectedTab.Controls[0];
+        box.Text = "say hello";
+        Call(again, "btn_Search_Click", null, EventArgs.Empty);
+        Assert.Equal(4, box.SelectionStart);
+        box.Text = "hi";   // and so is a page shortened since
+        Answer("搜索结束", f => f.Close());
+        Call(again, "btn_Search_Click", null, EventArgs.Empty);
         Assert.Equal(0, boxes);
     }
 
@@ -169,6 +177,36 @@ public class CoreTests : IDisposable
             view.Items.Cast<ListViewItem>().Select(i => i.Text + "|" + i.SubItems[1].Text + "|" + i.SubItems[2].Text));
         Assert.Equal(Path.Combine(music, "three it's.mp3"), view.Items[1].Tag);
         Assert.Equal(0, boxes);
+
+        // a save that fails (the disk full at the first row) is told and keeps the saved list
+        Sql("create trigger disk_full before insert on music_list begin select raise(abort, 'disk full'); end");
+        view.Items[0].Selected = true;
+        Find<Button>(again, "btn_del_current_line").PerformClick();
+        Sql("drop trigger disk_full");
+        Assert.Equal(1, boxes);
+        foreach (Form f in Application.OpenForms.OfType<FormSoundPlayList>().ToList()) f.Dispose();
+        // a list that can't be read is told, and the player opened again reads it all
+        string db = Path.Combine(dir, "jalnevik.mdb");
+        File.Move(db, db + ".away");
+        Player();
+        File.Move(db + ".away", db);
+        Assert.Equal(3, Find<ListView>(Player(), "listViewMusic").Items.Count);
+        Assert.Equal(2, boxes);
+    }
+
+    void Sql(string sql)
+    {
+        OleDbConnection c = Db();
+        c.Open();
+        try { new OleDbCommand(sql, c).ExecuteNonQuery(); } finally { c.Close(); }
+    }
+
+    // the main window's 音乐 button: shows the open player or opens one
+    static FormSoundPlayList Player()
+    {
+        using (FormMain main = new FormMain()) Call(main, "btn_music_play_Click", null, EventArgs.Empty);
+        Application.DoEvents();
+        return Application.OpenForms.OfType<FormSoundPlayList>().FirstOrDefault();
     }
 
     // types the folder, then the quoted names, into the player's "add" dialog
@@ -208,6 +246,8 @@ public class CoreTests : IDisposable
             List<TimeAlert> kept = Tools.BinaryDeserialize<List<TimeAlert>>(Path.Combine(dir, "TimeAlert.xml"));
             Assert.Contains(kept, a => a.Message == "core test alarm" && a.SplitType == TimeAlert.SplitTypeEnum.OnlyOne
                 && a.AlertTime == at.Date.AddHours(at.Hour).AddMinutes(at.Minute));
+            Tools.BinarySerializer<object>(alert, Path.Combine(dir, "TimeAlert.xml"));   // fails to serialize: the file is kept
+            Assert.Equal(kept.Count, Tools.BinaryDeserialize<List<TimeAlert>>(Path.Combine(dir, "TimeAlert.xml")).Count);
 
             // the main window's one-second timer, until the alarm's time (moved to the coming second) has come
             alert.AlertTime = DateTime.Now.AddSeconds(1);
