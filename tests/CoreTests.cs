@@ -146,10 +146,10 @@ public class CoreTests : IDisposable
         tabs.SelectedIndex = 1;   // a shorter page is searched from its top
         box = (TextBox)tabs.SelectedTab.Controls[0];
         box.Text = "say hello";
+        Answer("搜索结束", f => f.Close());   // for the search of "hi" below
         Call(again, "btn_Search_Click", null, EventArgs.Empty);
         Assert.Equal(4, box.SelectionStart);
         box.Text = "hi";   // and so is a page shortened since
-        Answer("搜索结束", f => f.Close());
         Call(again, "btn_Search_Click", null, EventArgs.Empty);
         Assert.Equal(0, boxes);
     }
