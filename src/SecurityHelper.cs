@@ -42,7 +42,7 @@ namespace SYBELOR
                     return GetMD5(sr);
                 }
             }
-            catch (Exception ex)
+            catch (Exception)
             {
                 // Any failure, such as a missing or locked file, goes to the caller: no text
                 // stands in for the 32-character hash.
