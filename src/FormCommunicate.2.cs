@@ -415,68 +415,82 @@ namespace SYBELOR
                 //向服务器发送
                 string success_broad_str = ""; int Result = 0; int oneSuccess = 0; int file_num = 0;
                 string s = "";
-                foreach (ListViewItem item in LV_offline_send_file.CheckedItems)
+                // The queue is read and every control is changed on the window's thread.
+                ListViewItem[] items = null;
+                this.Invoke(new MethodInvoker(delegate { items = new ListViewItem[LV_offline_send_file.CheckedItems.Count]; LV_offline_send_file.CheckedItems.CopyTo(items, 0); }));
+                foreach (ListViewItem item in items)
                 {
-                    file_num++;
                     s = item.Text.ToString();
                     s = s.Replace(" ", "");
                     s = s.Replace("+", "＋");
 
-                    success_broad_str += "<br>" + file_num.ToString() + "、<a href=\"http://" + Data.MISIP + "/files/webfile/" + Data.UserName + "/temp/" + s + "\" target=\"_blank\">" + s + "</a>";
-                    item.SubItems[2].Text = "发送中";
-                    label_send_server_file.Text = "当前发送文件：" + item.Text.ToString();
+                    this.Invoke(new MethodInvoker(delegate
+                    {
+                        item.SubItems[2].Text = "发送中";
+                        label_send_server_file.Text = "当前发送文件：" + item.Text.ToString();
+                    }));
                     Result = Upload_Request("http://" + Data.MISIP + "/mis/app_callback/receive_file.aspx", item.Tag.ToString(), Data.UrlEncode("\\webfile\\" + Data.UserName + "\\temp\\" + s), progressBar_send_server_file, "1", "msg");
-                    item.SubItems[2].Text = "已发送";
                     if (Result == 1)
                     {
+                        file_num++;
+                        success_broad_str += "<br>" + file_num.ToString() + "、<a href=\"http://" + Data.MISIP + "/files/webfile/" + Data.UserName + "/temp/" + s + "\" target=\"_blank\">" + s + "</a>";
                         oneSuccess = 1;
                     }
+                    // A file that failed waits again, unchecked, so it stays in the queue.
+                    this.Invoke(new MethodInvoker(delegate
+                    {
+                        item.SubItems[2].Text = Result == 1 ? "已发送" : "待发送";
+                        item.Checked = Result == 1;
+                    }));
                 }   
 
-                //发送成功后在当前窗口插入本次信息
-                //判断是否成功一个文件
-                if (success_broad_str != "" && oneSuccess == 1)
+                this.Invoke(new MethodInvoker(delegate
                 {
-                    show_max_table_id++;
-                    txt_send_file_msg.Text = Data.get_format_msg(Data.UserName, Data.MyName, DateTime.Now, Data.MyCardID, "发送文件：" + success_broad_str, "right", show_max_table_id, "0", "msg");
-                }
-
-                //重置发送按钮
-                label_send_server_file.Text = "文件发送列表";
-                btn_send_server_file.Enabled = true;
-                progressBar_send_server_file.Visible = false;
-                lblState.Visible = false;
-
-                //删除队列中选中的项
-                foreach (ListViewItem item in LV_offline_send_file.CheckedItems)
-                {
-                    LV_offline_send_file.Items.Remove(item);
-                }
-                //刷新消息日志
-                webBrowser_meeting_file_list.Navigate("http://" + Data.MISIP + "/mis/pc_desk/csharp_msgcontrol.asp?pc=yes&lookfor=yes&msg_sort=私人对话&" + "contact_user="+txt_sendto_username.Text.ToString()+ "&sql_content=发送文件：&username=" + Data.UserName + "&TokenKey=" + Data.TokenKey(""));
-                //向对方终端发送刷新消息
-                int hadSend = 0;
-                if (UserSendTo.IPAddress.ToString() != "127.0.0.1")
-                {
-                    if (UserSendTo.PCName.IndexOf("|") > -1)
+                    //发送成功后在当前窗口插入本次信息
+                    //判断是否成功一个文件
+                    if (success_broad_str != "" && oneSuccess == 1)
                     {
-                        hadSend = 1;
-                        QXin.SendMsg("sendnewmsg|" + Data.UserName + "||||", IPSendTo);
+                        show_max_table_id++;
+                        txt_send_file_msg.Text = Data.get_format_msg(Data.UserName, Data.MyName, DateTime.Now, Data.MyCardID, "发送文件：" + success_broad_str, "right", show_max_table_id, "0", "msg");
                     }
 
-                }
+                    //重置发送按钮
+                    label_send_server_file.Text = "文件发送列表";
+                    btn_send_server_file.Enabled = true;
+                    progressBar_send_server_file.Visible = false;
+                    lblState.Visible = false;
 
-                //自动弹消息提示
-                if (UserSendTo.PCName.IndexOf("|") > -1 && hadSend == 0 && Data.NewMsgCloseJITAlert == "0")
-                {
-                    bu("sendmsg|" + Data.UserName + "|" + txt_sendto_username.Text.ToString() + "|||");
-                }
+                    //删除队列中选中的项
+                    foreach (ListViewItem item in LV_offline_send_file.CheckedItems)
+                    {
+                        LV_offline_send_file.Items.Remove(item);
+                    }
+                    //刷新消息日志
+                    webBrowser_meeting_file_list.Navigate("http://" + Data.MISIP + "/mis/pc_desk/csharp_msgcontrol.asp?pc=yes&lookfor=yes&msg_sort=私人对话&" + "contact_user="+txt_sendto_username.Text.ToString()+ "&sql_content=发送文件：&username=" + Data.UserName + "&TokenKey=" + Data.TokenKey(""));
+                    //向对方终端发送刷新消息
+                    int hadSend = 0;
+                    if (UserSendTo.IPAddress.ToString() != "127.0.0.1")
+                    {
+                        if (UserSendTo.PCName.IndexOf("|") > -1)
+                        {
+                            hadSend = 1;
+                            QXin.SendMsg("sendnewmsg|" + Data.UserName + "||||", IPSendTo);
+                        }
+
+                    }
+
+                    //自动弹消息提示
+                    if (UserSendTo.PCName.IndexOf("|") > -1 && hadSend == 0 && Data.NewMsgCloseJITAlert == "0")
+                    {
+                        bu("sendmsg|" + Data.UserName + "|" + txt_sendto_username.Text.ToString() + "|||");
+                    }
 
 
 
-                //重新允许
-                btn_add_offline_file.Enabled = true;
-                btn_send_server_file.Enabled = true;
+                    //重新允许
+                    btn_add_offline_file.Enabled = true;
+                    btn_send_server_file.Enabled = true;
+                }));
             });
             //启动线程               
             ThreSend.IsBackground = true;
@@ -499,9 +513,11 @@ namespace SYBELOR
         private int Upload_Request(string address, string fileNamePath, string saveName, CCWin.SkinControl.SkinProgressBar progressBar, string TipsFlag,string file_sort)
         {
             int Result = 0;
+            // Closed in finally too, so a failed upload does not leave the file open.
+            FileStream fs = null;
             try
             {
-                FileStream fs = new FileStream(fileNamePath, FileMode.Open, FileAccess.Read);
+                fs = new FileStream(fileNamePath, FileMode.Open, FileAccess.Read);
                 BinaryReader _BinaryReader = new BinaryReader(fs);
 
                 //分隔符
@@ -515,7 +531,9 @@ namespace SYBELOR
                 sb.Append("Content-Disposition: form-data; name=\"");
                 sb.Append("file");
                 sb.Append("\"; filename=\"");
-                sb.Append(saveName + "|" + Data.UserName + "|" + Data.CPUSerialNumber + "|" + file_sort + "|" + txt_sendto_username.Text.ToString() + "|||");
+                // The controls are read and changed on the window's thread, as this also runs on
+                // the relay worker.
+                this.Invoke(new MethodInvoker(delegate { sb.Append(saveName + "|" + Data.UserName + "|" + Data.CPUSerialNumber + "|" + file_sort + "|" + txt_sendto_username.Text.ToString() + "|||"); }));
                 sb.Append("\"");
                 sb.Append("\r\n");
 
@@ -539,9 +557,12 @@ namespace SYBELOR
                 long bodylength = fs.Length + postHeaderBytes.Length + boundarybytes.Length;
                 long datalength = fs.Length;
                 request.ContentLength = bodylength;
-                ((ProgressBar)progressBar).Maximum = int.MaxValue;
-                ((ProgressBar)progressBar).Minimum = 0;
-                ((ProgressBar)progressBar).Value = 0;
+                this.Invoke(new MethodInvoker(delegate
+                {
+                    ((ProgressBar)progressBar).Maximum = int.MaxValue;
+                    ((ProgressBar)progressBar).Minimum = 0;
+                    ((ProgressBar)progressBar).Value = 0;
+                }));
 
 
                 int bufferLength = 4096;
@@ -559,25 +580,28 @@ namespace SYBELOR
                 {
                     postStream.Write(buffer, 0, size);
                     lTotalLength += size;
-                    ((ProgressBar)progressBar).Value = (int)(lTotalLength * (int.MaxValue / bodylength));
-                    ts = DateTime.Now - dt;
+                    this.Invoke(new MethodInvoker(delegate
+                    {
+                        ((ProgressBar)progressBar).Value = (int)(lTotalLength * (int.MaxValue / bodylength));
+                        ts = DateTime.Now - dt;
 
-                    if (ts.TotalSeconds > 0.001)
-                    {
-                        speed = lTotalLength / 1024 / ts.TotalSeconds;
-                        str_during = "速度：" + speed.ToString("0.00") + "KB/秒";
-                    }
-                    else
-                    {
-                        str_during = "正在连接…";
-                    }
-                    //这里控制上传状态提示
-                    //TipsFlag=1为显示，0位不显示
-                    if (TipsFlag == "1")
-                    {
-                        double dspeed = ts.TotalSeconds;
-                        lblState.Text = "已完成：" + (lTotalLength * 100.0 / bodylength).ToString("F2") + "%，用时：" + dspeed.ToString("F2") + "秒(" + ((double)lTotalLength / 1048576.0).ToString("F2") + "M/" + ((double)datalength / 1048576.0).ToString("F2") + "M)，" + str_during;
-                    }
+                        if (ts.TotalSeconds > 0.001)
+                        {
+                            speed = lTotalLength / 1024 / ts.TotalSeconds;
+                            str_during = "速度：" + speed.ToString("0.00") + "KB/秒";
+                        }
+                        else
+                        {
+                            str_during = "正在连接…";
+                        }
+                        //这里控制上传状态提示
+                        //TipsFlag=1为显示，0位不显示
+                        if (TipsFlag == "1")
+                        {
+                            double dspeed = ts.TotalSeconds;
+                            lblState.Text = "已完成：" + (lTotalLength * 100.0 / bodylength).ToString("F2") + "%，用时：" + dspeed.ToString("F2") + "秒(" + ((double)lTotalLength / 1048576.0).ToString("F2") + "M/" + ((double)datalength / 1048576.0).ToString("F2") + "M)，" + str_during;
+                        }
+                    }));
                     Application.DoEvents();
                     size = _BinaryReader.Read(buffer, 0, bufferLength);
                 }
@@ -605,6 +629,10 @@ namespace SYBELOR
             {
                 Result = 0;
                 MessageBox.Show("上传失败：" + EX.Message, "系统提示", MessageBoxButtons.OK, MessageBoxIcon.Error);
+            }
+            finally
+            {
+                if (fs != null) { fs.Close(); }
             }
             return Result;
         }

@@ -16,12 +16,12 @@ namespace SYBELOR
         // 在聊天记录中搜索
         private void btn_search_msg_Click(object sender, EventArgs e)
         {
-            // An empty box sends nothing. The search text and user names go into the URL as typed,
-            // without encoding.
+            // An empty box sends nothing. The search text is URL-encoded; the user names go into the
+            // URL as they are.
             if (txt_search_msg.Text.ToString() != "")
             {
                 // 显示聊天记录
-                webBrowser_msg_history.Navigate("http://" + Data.MISIP + "/mis/pc_desk/csharp_msgcontrol.asp?pc=yes&lookfor=yes&msg_sort=私人对话&contact_user=" + txt_sendto_username.Text.ToString() + "&username=" + Data.UserName + "&TokenKey=" + Data.TokenKey("") + "&sql_content=" + txt_search_msg.Text.ToString());
+                webBrowser_msg_history.Navigate("http://" + Data.MISIP + "/mis/pc_desk/csharp_msgcontrol.asp?pc=yes&lookfor=yes&msg_sort=私人对话&contact_user=" + txt_sendto_username.Text.ToString() + "&username=" + Data.UserName + "&TokenKey=" + Data.TokenKey("") + "&sql_content=" + Data.UrlEncode(txt_search_msg.Text.ToString()));
             }
         }
         // 发送远程协助请求
@@ -63,7 +63,7 @@ namespace SYBELOR
                 }
             }
             // 如果对方与自己不在同一局域网内
-            if (f == 0 && txt_sendto_IP.Text.ToString() == "127.0.0.1")
+            if (f == 0)
             {
                 MessageBox.Show("对方与您不在同一个局域网内或未使用本客户端，无法启用远程桌面功能！", "系统提示",
                              MessageBoxButtons.OK, MessageBoxIcon.Warning);
@@ -228,11 +228,16 @@ namespace SYBELOR
                     for (int i = 0; i < myproc.Length; i++)
                     {
                         // CloseMainWindow returns false when the process has no main window or
-                        // cannot take the close message. Only then is the process killed.
-                        if (!myproc[i].CloseMainWindow())
+                        // cannot take the close message. Only then is the process killed. One that
+                        // cannot be ended does not stop the others.
+                        try
                         {
-                            myproc[i].Kill();
+                            if (!myproc[i].CloseMainWindow())
+                            {
+                                myproc[i].Kill();
+                            }
                         }
+                        catch { }
                     }
                 }
             }
@@ -470,7 +475,7 @@ namespace SYBELOR
                 frmPic.Name = "SYBELOR";
                 frmPic.Text = "SYBELOR - 图片查看";
                 frmPic.Icon = SYBELOR.Properties.Resources.company_report;
-                string showUrl = "http://" + Data.MISIP + "/mis/pc_desk/picview.asp?pic_url=" + sUrl;
+                string showUrl = "http://" + Data.MISIP + "/mis/pc_desk/picview.asp?pic_url=" + Data.UrlEncode(sUrl);
                 frmPic.webBrowser1.ScrollBarsEnabled = true;// 允许滚动条
                 frmPic.webBrowser1.Navigate(showUrl);
                 frmPic.Width = 640;

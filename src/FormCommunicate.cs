@@ -103,11 +103,12 @@ namespace SYBELOR
                 }
 
                 temp_path = dlg.SelectedPath;
-                // The worker reads lvFiles.CheckedItems when it runs, not when the button is
-                // clicked.
+                // The worker gets the items checked when the folder is chosen.
+                ListViewItem[] items = new ListViewItem[lvFiles.CheckedItems.Count];
+                lvFiles.CheckedItems.CopyTo(items, 0);
                 Thread ThreRecv = new Thread(() =>
                 {
-                    QXin.RecvFile(IPSendTo, lvFiles.CheckedItems, temp_path, new QXinRunner.ProgressBarShow(ProgressRecvShow));
+                    QXin.RecvFile(IPSendTo, items, temp_path, new QXinRunner.ProgressBarShow(ProgressRecvShow));
                     RecvFileEnd(temp_path);
                 });
                 // The reject button becomes the interrupt button until the receive ends.
@@ -164,15 +165,17 @@ namespace SYBELOR
                 }
                 string temp_path = "";
                 // Each auto-receive goes into its own timestamped subfolder under the save path.
-                temp_path = Data.ChatWindowAutoSavePath + "\\" + DateTime.Now.ToString("yyyyMMddhhmmss");
+                temp_path = Data.ChatWindowAutoSavePath + "\\" + DateTime.Now.ToString("yyyyMMddHHmmss");
                 if (!Directory.Exists(temp_path))
                 {
                     Directory.CreateDirectory(temp_path);
                 }
+                ListViewItem[] items = new ListViewItem[lvFiles.CheckedItems.Count];
+                lvFiles.CheckedItems.CopyTo(items, 0);
 
                 Thread ThreRecv = new Thread(() =>
                 {
-                    QXin.RecvFile(IPSendTo, lvFiles.CheckedItems, temp_path, new QXinRunner.ProgressBarShow(ProgressRecvShow));
+                    QXin.RecvFile(IPSendTo, items, temp_path, new QXinRunner.ProgressBarShow(ProgressRecvShow));
                     RecvFileEnd(temp_path);
                 });
                 btRecvFile.Enabled = false;
@@ -224,9 +227,8 @@ namespace SYBELOR
                     {
                         tabControl_main.SelectedTab = tabControl_main.TabPages[2];//切换到在线P2P直达频道框
                         ListViewItem lvi = lvSendList.Items.Add(fi.Name);
-                        // Only an entry whose attributes are exactly Directory gets an empty size
-                        // column.
-                        if (fi.Attributes != System.IO.FileAttributes.Directory)
+                        // Only an entry with the Directory attribute gets an empty size column.
+                        if ((fi.Attributes & System.IO.FileAttributes.Directory) != System.IO.FileAttributes.Directory)
                         {
                             // Integer division picks the largest whole unit. For example,
                             // 1,500,000 bytes gives 1464 KB and then 1 MB, so it shows "1MB". 900
@@ -250,12 +252,12 @@ namespace SYBELOR
                     else/*离线中转文件块*/
                     {
                         tabControl_main.SelectedTab = tabControl_main.TabPages[1];//切换到离线中转文件框
-                        // Only the last three characters of the name are lowercased and searched
-                        // for in UploadFileExt. For example, "report.docx" is checked as "ocx".
-                        string ff = Data.Right(fi.Name, 3).ToLower();
+                        // The lowercased extension must be one of the comma-separated entries of
+                        // UploadFileExt. For example, "report.docx" is checked as "docx".
+                        string ff = fi.Extension.TrimStart('.').ToLower();
                         // Files whose ending is not found are silently left out of the relay queue
                         // here.
-                        if (fi.Attributes != System.IO.FileAttributes.Directory && (Data.UploadFileExt).IndexOf(ff) > -1)
+                        if ((fi.Attributes & System.IO.FileAttributes.Directory) != System.IO.FileAttributes.Directory && ("," + Data.UploadFileExt + ",").IndexOf("," + ff + ",") > -1)
                         {/*如果携带文件是可以发送的，则加入队列*/
                             ListViewItem lvi = LV_offline_send_file.Items.Add(fi.Name);
                             if (fi.Length / 1024 / 1024 > 0)        //文件以MB为单位
@@ -366,7 +368,7 @@ namespace SYBELOR
                 {
                     FileInfo fi = new FileInfo(file);
                     ListViewItem lvi = lvSendList.Items.Add(fi.Name);
-                    if (fi.Attributes != System.IO.FileAttributes.Directory)
+                    if ((fi.Attributes & System.IO.FileAttributes.Directory) != System.IO.FileAttributes.Directory)
                     {
                         if (fi.Length / 1024 / 1024 > 0)        //文件以MB为单位
                         {
@@ -508,9 +510,9 @@ namespace SYBELOR
                 foreach (string file in files)
                 {
                     FileInfo fi = new FileInfo(file);
-                    // Same three-character ending check as in drag and drop.
-                    string ff = Data.Right(fi.Name, 3).ToLower();
-                    if (fi.Attributes != System.IO.FileAttributes.Directory && (Data.UploadFileExt).IndexOf(ff) > -1)
+                    // Same extension check as in drag and drop.
+                    string ff = fi.Extension.TrimStart('.').ToLower();
+                    if ((fi.Attributes & System.IO.FileAttributes.Directory) != System.IO.FileAttributes.Directory && ("," + Data.UploadFileExt + ",").IndexOf("," + ff + ",") > -1)
                     {/*如果携带文件是可以发送的，则加入队列*/
                         ListViewItem lvi = LV_offline_send_file.Items.Add(fi.Name);
                         if (fi.Length / 1024 / 1024 > 0)        //文件以MB为单位
@@ -619,7 +621,8 @@ namespace SYBELOR
         {
             if (lvSendList.CheckedItems.Count != 0 && lvSendList.Enabled == true)
             {
-                // The list is filled on the worker thread from the items checked at that moment.
+                // The list is filled on the window's thread, from the items checked when the worker
+                // starts.
                 List<SendFileInfo> fileList = new List<SendFileInfo>();
                 button_send_file.Enabled = false;
                 button_send_folder.Enabled = false;
@@ -629,21 +632,24 @@ namespace SYBELOR
                     string temp_send_file_text = "", temp_send_file_text_show = "";
                     try
                     {
-                        int a = 0;
-                        foreach (ListViewItem item in lvSendList.CheckedItems)
+                        this.Invoke(new MethodInvoker(delegate
                         {
-                            a++;
-                            temp_send_file_text = temp_send_file_text + "<br>" + a + "、" + item.Text.ToString();
-                            temp_send_file_text_show = temp_send_file_text_show + item.Text.ToString() + "、";
-                            fileList.Add((SendFileInfo)item.Tag);
-                        }
-                        // Each sent notice takes the next table id for the conversation display.
-                        show_max_table_id = show_max_table_id + 1;
-                        // The HTML version numbers each file on its own line. The plain version
-                        // joins the names with "、".
-                        send_p2p_file_str = "发送P2P文件：" + temp_send_file_text + "<br><br>等待对方接收中...";/*加分行*/
-                        send_p2p_file_clear_str = "发送P2P文件：" + temp_send_file_text_show + "等待对方接收中...";
-                        txt_send_file_msg.Text = Data.get_format_msg(Data.UserName, Data.MyName, DateTime.Now, Data.MyCardID, send_p2p_file_str, "right", show_max_table_id, "0", "msg");
+                            int a = 0;
+                            foreach (ListViewItem item in lvSendList.CheckedItems)
+                            {
+                                a++;
+                                temp_send_file_text = temp_send_file_text + "<br>" + a + "、" + item.Text.ToString();
+                                temp_send_file_text_show = temp_send_file_text_show + item.Text.ToString() + "、";
+                                fileList.Add((SendFileInfo)item.Tag);
+                            }
+                            // Each sent notice takes the next table id for the conversation display.
+                            show_max_table_id = show_max_table_id + 1;
+                            // The HTML version numbers each file on its own line. The plain version
+                            // joins the names with "、".
+                            send_p2p_file_str = "发送P2P文件：" + temp_send_file_text + "<br><br>等待对方接收中...";/*加分行*/
+                            send_p2p_file_clear_str = "发送P2P文件：" + temp_send_file_text_show + "等待对方接收中...";
+                            txt_send_file_msg.Text = Data.get_format_msg(Data.UserName, Data.MyName, DateTime.Now, Data.MyCardID, send_p2p_file_str, "right", show_max_table_id, "0", "msg");
+                        }));
                         // The broadcast address goes through the broadcast path, which sends to
                         // every listener. Any other address gets a direct send.
                         if (IPSendTo == QXin.IPBroadCast)
@@ -653,13 +659,16 @@ namespace SYBELOR
                         else
                         { QXin.SendFilesItem(IPSendTo, fileList.ToArray(), new QXinRunner.ProgressBarShow(ProgressSendShow)); }
                         // Sent items are taken out of the list only after the send call returns.
-                        foreach (ListViewItem item in lvSendList.CheckedItems)
+                        this.Invoke(new MethodInvoker(delegate
                         {
-                            lvSendList.Items.Remove(item);
-                        }
-                        tbSendTips.Text = "文件发送列表";
-                        lvSendList.Enabled = true;
-                        pbSendFile.Visible = false;
+                            foreach (ListViewItem item in lvSendList.CheckedItems)
+                            {
+                                lvSendList.Items.Remove(item);
+                            }
+                            tbSendTips.Text = "文件发送列表";
+                            lvSendList.Enabled = true;
+                            pbSendFile.Visible = false;
+                        }));
                     }
                     catch (ThreadAbortException) { }    //取消发送
                     catch (Exception es)
@@ -716,7 +725,7 @@ namespace SYBELOR
                     temp_flag = 1;
                     // The uploaded name is a timestamp plus the last four characters of the source
                     // name, which is its extension, such as ".gif".
-                    picture_path = "captrue" + DateTime.Now.ToString("yyyyMMddhhmmss") + Data.Right(imgName, 4);
+                    picture_path = "captrue" + DateTime.Now.ToString("yyyyMMddHHmmss") + Data.Right(imgName, 4);
                     Upload_Request("http://" + Data.MISIP + "/mis/app_callback/receive_file.aspx", imgName, Data.UrlEncode("\\webfile\\" + Data.UserName + "\\temp\\" + picture_path), progressBar_send_server_file, "0", "picture");
                 }
             }
@@ -774,7 +783,7 @@ namespace SYBELOR
             string file_path = System.Windows.Forms.Application.StartupPath + "\\jalnevik.png";
             if (File.Exists(file_path))
             {
-                String filename = "captrue" + DateTime.Now.ToString("yyyyMMddhhmmss") + ".png";
+                String filename = "captrue" + DateTime.Now.ToString("yyyyMMddHHmmss") + ".png";
                 Upload_Request("http://" + Data.MISIP + "/mis/app_callback/receive_file.aspx", file_path, Data.UrlEncode("\\webfile\\" + Data.UserName + "\\temp\\" + filename), progressBar_send_server_file, "0", "picture");
                 HtmlElement script = webBrowser_send_msg.Document.CreateElement("script");
                 script.SetAttribute("type", "text/javascript");

@@ -54,7 +54,9 @@ public class ChatTests : IDisposable
 
     static FormCommunicate Chat(QXinRunner q, string name, string pc, string ip)
     {
-        return new FormCommunicate(q, new QXinUserUI(name, pc, ip));
+        FormCommunicate chat = new FormCommunicate(q, new QXinUserUI(name, pc, ip));
+        IntPtr shown = chat.Handle;   // as when shown: its workers reach its controls through it
+        return chat;
     }
 
     static T F<T>(object o, string name) { return (T)o.GetType().GetField(name, Any).GetValue(o); }
@@ -73,16 +75,36 @@ public class ChatTests : IDisposable
         Call(form, "FormCommunicate_DragDrop", form, new DragEventArgs(new DataObject(DataFormats.FileDrop, paths), 0, 0, 0, DragDropEffects.All, DragDropEffects.All));
     }
 
-    // The next packet of the given kind, or null after the wait.
-    static IPMSG Next(BlockingCollection<IPMSG> q, IPMsgType type, int ms = 5000)
+    // The next packet of the given kind, or null after the wait; meanwhile the windows' messages are handled (their
+    // workers show progress through them) and message boxes, shown on any thread, are closed, their texts kept.
+    readonly ConcurrentQueue<string> boxes = new ConcurrentQueue<string>();
+    IPMSG Next(BlockingCollection<IPMSG> q, IPMsgType type, int ms = 5000)
     {
         IPMSG m;
-        DateTime until = DateTime.Now.AddMilliseconds(ms);
-        while (q.TryTake(out m, Math.Max(0, (int)(until - DateTime.Now).TotalMilliseconds)))
+        for (DateTime until = DateTime.Now.AddMilliseconds(ms); DateTime.Now < until; Application.DoEvents())
         {
-            if (m.IPMsgCommand == type) return m;
+            if (q.TryTake(out m, 50) && m.IPMsgCommand == type) return m;
+            Form box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == "MessageBoxForm" && f.Tag == null);
+            if (box != null)
+            {
+                box.Tag = "";
+                boxes.Enqueue((string)box.GetType().GetField("msgbox_text", Any).GetValue(box));
+                box.BeginInvoke(new MethodInvoker(box.Close));
+            }
         }
         return null;
+    }
+
+    // Records the thread each named control of the window is changed on.
+    static ConcurrentQueue<int> Threads(object form, params string[] names)
+    {
+        ConcurrentQueue<int> on = new ConcurrentQueue<int>();
+        foreach (string name in names)
+        {
+            F<Control>(form, name).TextChanged += delegate { on.Enqueue(Thread.CurrentThread.ManagedThreadId); };
+            F<Control>(form, name).EnabledChanged += delegate { on.Enqueue(Thread.CurrentThread.ManagedThreadId); };
+        }
+        return on;
     }
 
     static void WaitUntil(Func<bool> done)
@@ -193,14 +215,17 @@ public class ChatTests : IDisposable
     {
         Data.P2PUserListArray = ";李四," + LisiPc + ",127.0.0.2";
         Data.UploadFileExt = "jpg,gif,png,txt,doc,docx,zip,rar";
-        string[] files = { Make("a.txt", 900), Make("b.doc", 1500), Make("c.zip", 1500000), Make("d.exe", 10), Folder() };
+        string ro = Path.Combine(dir, "只读.txt");
+        File.SetAttributes(Directory.CreateDirectory(ro).FullName, FileAttributes.Directory | FileAttributes.ReadOnly);
+        string[] files = { Make("a.txt", 900), Make("b.doc", 1500), Make("c.zip", 1500000), Make("d.exe", 10), Folder(), ro };
         using (FormCommunicate chat = Chat(me, "李四", LisiPc, "127.0.0.2"))
         {
             Drop(chat, files);
-            Assert.Equal(new[] { "a.txt 900B 待发送", "b.doc 1KB 待发送", "c.zip 1MB 待发送", "d.exe 10B 待发送", "资料  待发送" }, Rows(chat, "lvSendList"));
+            Assert.Equal(new[] { "a.txt 900B 待发送", "b.doc 1KB 待发送", "c.zip 1MB 待发送", "d.exe 10B 待发送", "资料  待发送", "只读.txt  待发送" }, Rows(chat, "lvSendList"));
             Click(chat, "btn_server_Click");
             Drop(chat, files);
             Assert.Equal(new[] { "a.txt 900B 待发送", "b.doc 1KB 待发送", "c.zip 1MB 待发送" }, Rows(chat, "LV_offline_send_file"));
+            File.SetAttributes(ro, FileAttributes.Directory);
         }
     }
 
@@ -231,6 +256,7 @@ public class ChatTests : IDisposable
         using (FormCommunicate recv = new FormCommunicate(peer, zhangsan))
         {
             zhangsan.FormCommun = recv;
+            ConcurrentQueue<int> on = Threads(send, "lvSendList", "txt_send_file_msg", "tbSendTips", "btSendFile");
             Drop(send, zip, folder);
             Click(send, "btSendFile_Click");
             zhangsan.CallShowRecvEvent(Next(toPeer, IPMsgType.IPMSG_FILEATTACHOPT));
@@ -242,6 +268,8 @@ public class ChatTests : IDisposable
             WaitUntil(() => Rows(recv, "lvFiles").All(r => r.EndsWith("已接收")) && Rows(send, "lvSendList").Length == 0);
             Assert.Equal(File.ReadAllBytes(zip), File.ReadAllBytes(Directory.GetFiles(inbox, "c.zip", SearchOption.AllDirectories).Single()));
             Assert.Single(Directory.GetFiles(inbox, "x.txt", SearchOption.AllDirectories), p => p.Replace('\\', '/').EndsWith("资料/sub/x.txt"));
+            Assert.All(on, t => Assert.Equal(Thread.CurrentThread.ManagedThreadId, t));
+            Assert.True(on.Count > 3);
 
             // an interrupt stops a large receive, the part written stays and the file waits; a refusal frees the sender
             string big = Path.Combine(dir, "big.bin");
@@ -273,16 +301,33 @@ public class ChatTests : IDisposable
     [Fact]
     public void An_offline_file_is_uploaded_to_the_server_and_the_peer_is_told()
     {
-        string file = Make("周 报+1.txt", 3000);
+        string file = Make("周 报+1.txt", 3000), gone = Make("gone.txt", 10);
         using (FormCommunicate chat = Chat(me, "李四", LisiPc, "127.0.0.2"))
         {
+            ConcurrentQueue<int> on = Threads(chat, "label_send_server_file", "lblState", "txt_send_file_msg", "btn_send_server_file", "btn_add_offline_file");
+            List<string> shown = new List<string>();
+            F<Control>(chat, "txt_send_file_msg").TextChanged += (o, e) => shown.Add(((Control)o).Text);
             Click(chat, "btn_server_Click");
-            Drop(chat, file);
+            Drop(chat, file, gone);
+            File.Delete(gone);   // a file gone by the time it is sent fails alone: it stays queued, unlinked
             Click(chat, "btn_send_server_file_Click");
             Assert.Equal("sendnewmsg|zhangsan||||", Next(toPeer, IPMsgType.IPMSG_SENDMSG, 10000).sMsg.TrimEnd('\0'));
             string stored = Path.Combine(server.DataDir, "files", "webfile", "zhangsan", "temp", "周报＋1.txt");
             Assert.Equal(File.ReadAllBytes(file), File.ReadAllBytes(stored));
-            Assert.Empty(Rows(chat, "LV_offline_send_file"));
+            Assert.Equal(new[] { "gone.txt 10B 待发送" }, Rows(chat, "LV_offline_send_file"));
+            Assert.Contains(shown, t => t.Contains("1、<a href=") && t.Contains("周报＋1.txt"));
+            Assert.DoesNotContain(shown, t => t.Contains("gone.txt"));
+            Assert.Single(boxes, b => b.StartsWith("上传失败："));
+            Assert.All(on, t => Assert.Equal(Thread.CurrentThread.ManagedThreadId, t));
+            Assert.True(on.Count > 5);
+
+            // an upload the server never takes leaves the file free
+            Data.MISIP = "127.0.0.1:" + MisServerFixture.FreePort();
+            Drop(chat, file);
+            Click(chat, "btn_send_server_file_Click");
+            Assert.NotNull(Next(toPeer, IPMsgType.IPMSG_SENDMSG, 10000));
+            Assert.Equal(new[] { "gone.txt 10B 待发送", "周 报+1.txt 2KB 待发送" }, Rows(chat, "LV_offline_send_file"));
+            using (File.Open(file, FileMode.Open, FileAccess.ReadWrite, FileShare.None)) { }
         }
     }
 }

@@ -218,8 +218,10 @@ public class MainTests : IDisposable
         Click(casts[0], "button_send_file_Click");
         t.Dispose();
         Click(casts[0], "btSendFile_Click");
-        IPMSG offer;
-        do { Assert.True(got.TryTake(out offer, 5000)); } while (offer.IPMsgCommand != IPMsgType.IPMSG_FILEATTACHOPT);
+        IPMSG offer = null;
+        // the sending worker lists the files through this thread, so it is pumped meanwhile
+        Pump(() => got.TryTake(out offer) && offer.IPMsgCommand == IPMsgType.IPMSG_FILEATTACHOPT);
+        Assert.Equal(IPMsgType.IPMSG_FILEATTACHOPT, offer.IPMsgCommand);
         // taken on another thread: the sending window shows its progress on this one
         Thread take = new Thread(() => peer.RecvFile("127.0.0.1", new[] { new ListViewItem { Tag = offer } }, inbox, null));
         take.Start();
