@@ -22,7 +22,7 @@ public class ChatTests : IDisposable
     readonly QXinRunner me, peer;
     readonly string dir = Path.Combine(Path.GetTempPath(), "chattest-" + Guid.NewGuid().ToString("N"));
     readonly string bindIP = QXinRunner.BindIP, broadcast = QXinRunner.BroadcastIPs;
-    readonly int port = QXinRunner.Port;
+    readonly int port = QXinRunner.Port, showHistory = Data.ChatWindowShowMsgHistory;   // a window that gets files opens its history panel
 
     public ChatTests(MisServerFixture server)
     {
@@ -49,6 +49,7 @@ public class ChatTests : IDisposable
         QXinRunner.BindIP = bindIP;
         QXinRunner.BroadcastIPs = broadcast;
         QXinRunner.Port = port;
+        Data.ChatWindowShowMsgHistory = showHistory;
         try { Directory.Delete(dir, true); } catch (IOException) { }
     }
 
