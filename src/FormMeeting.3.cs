@@ -123,10 +123,10 @@ namespace SYBELOR
         private bool add_offline_file(string filepath)
         {
             System.IO.FileInfo mfile = new System.IO.FileInfo(filepath);
-            // Only the last three characters are compared, so ".jpeg" is checked as "peg"
-            // and ".docx" as "ocx".
-            string file_ext = Data.Right(mfile.Name, 3).ToLower();
-            if ((mfile.Attributes & FileAttributes.Directory) == 0 && Data.UploadFileExt.IndexOf(file_ext) > -1)
+            // The lowercased extension must be one of the comma-separated entries of
+            // UploadFileExt, as in the chat window.
+            string file_ext = mfile.Extension.TrimStart('.').ToLower();
+            if ((mfile.Attributes & FileAttributes.Directory) == 0 && ("," + Data.UploadFileExt + ",").IndexOf("," + file_ext + ",") > -1)
             {
                 ListViewItem lvi = this.LV_offline_send_file.Items.Add(mfile.Name);
 
