@@ -1,5 +1,4 @@
 using System;
-using System.Windows.Forms;
 
 /// <summary>
 /// Values combine with |, e.g. MOD_CONTROL | MOD_ALT gives 0x3.

@@ -1,6 +1,5 @@
 using System;
 using System.Windows.Forms;
-using System.IO.Compression;
 
 namespace SYBELOR
 {
@@ -51,7 +50,7 @@ namespace SYBELOR
                         catch (Exception ex)
                         {
                             //发生错误
-                            MessageBox.Show("加载错误：" + ex.Message.ToString(), " 系统提示", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                            MessageBox.Show("加载错误：" + ex.Message, " 系统提示", MessageBoxButtons.OK, MessageBoxIcon.Error);
                         }
                     }
                     // Released only by the owning first instance, after the main window closes or

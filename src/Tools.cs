@@ -30,11 +30,11 @@ namespace SYBELOR
                 {
                     serializer.WriteObject(buffer, obj);
                 }
-                catch (System.Runtime.Serialization.SerializationException sE)
+                catch (SerializationException ex)
                 {
                     // Only SerializationException is caught and traced, and the file is not
                     // touched; I/O errors propagate to the caller.
-                    Trace.WriteLine(sE);
+                    Trace.WriteLine(ex);
                     return;
                 }
                 using (FileStream stream = new FileStream(filename, FileMode.Create,
@@ -68,11 +68,11 @@ namespace SYBELOR
                 {
                     obj = (T)serializer.ReadObject(stream);
                 }
-                catch (System.Runtime.Serialization.SerializationException sE)
+                catch (SerializationException ex)
                 {
                     // A file that fails to deserialize also yields default(T), so the caller
                     // cannot tell it apart from a missing file.
-                    Trace.WriteLine(sE);
+                    Trace.WriteLine(ex);
                 }
             }
             return obj;
@@ -82,16 +82,16 @@ namespace SYBELOR
         {
             // Each prefix is built in turn. For example, "C:\a\b" checks or creates "C:\", then
             // "C:\a\", then "C:\a\b\". Only backslashes split the path.
-            string[] array = path.Split(char.Parse("\\"));
+            string[] array = path.Split('\\');
             string chkpath = "";
-            if (!System.IO.Directory.Exists(path))
+            if (!Directory.Exists(path))
             {
                 foreach (string item in array)
                 {
                     chkpath = chkpath + item + "\\";
-                    if (!System.IO.Directory.Exists(chkpath))
+                    if (!Directory.Exists(chkpath))
                     {
-                        System.IO.Directory.CreateDirectory(chkpath);
+                        Directory.CreateDirectory(chkpath);
                     }
                 }
             }
