@@ -38,9 +38,9 @@ namespace SYBELOR
                     reg.SetValue(names[i], values[i], RegistryValueKind.DWord);
                 }
             }
-            catch (Exception cge)
+            catch (Exception ex)
             {
-                MessageBox.Show("错误：" + cge.Message, "系统提示", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                MessageBox.Show("错误：" + ex.Message, "系统提示", MessageBoxButtons.OK, MessageBoxIcon.Error);
                 return;
             }
             // 运行WinVNC.exe

@@ -45,12 +45,12 @@ namespace SYBELOR
         /// </summary>
         public static void UnRegist(IntPtr hWnd, HotKeyCallBackHanlder callBack)
         {
-            foreach (KeyValuePair<int, HotKeyCallBackHanlder> var in new List<KeyValuePair<int, HotKeyCallBackHanlder>>(keymap))
+            foreach (KeyValuePair<int, HotKeyCallBackHanlder> entry in new List<KeyValuePair<int, HotKeyCallBackHanlder>>(keymap))
             {
-                if (var.Value == callBack)
+                if (entry.Value == callBack)
                 {
-                    UnregisterHotKey(hWnd, var.Key);
-                    keymap.Remove(var.Key);
+                    UnregisterHotKey(hWnd, entry.Key);
+                    keymap.Remove(entry.Key);
                 }
             }
         }

@@ -16,14 +16,14 @@ namespace SYBELOR
             MD5 md5 = new MD5CryptoServiceProvider();
             // Encoding.Default is the machine's ANSI code page, so non-ASCII text hashes
             // differently on machines with different code pages.
-            byte[] t = md5.ComputeHash(Encoding.Default.GetBytes(text));
+            byte[] hash = md5.ComputeHash(Encoding.Default.GetBytes(text));
             StringBuilder sb = new StringBuilder();
-            for (int i = 0; i < t.Length; i++)
+            for (int i = 0; i < hash.Length; i++)
             {
                 // This gives 32 lower-case hex characters, e.g. byte 0xAB becomes "ab". The stream
                 // and byte-array overloads return upper case, so compare across them
                 // case-insensitively.
-                sb.AppendFormat("{0:x2}", t[i]);
+                sb.AppendFormat("{0:x2}", hash[i]);
             }
             return sb.ToString();
         }
@@ -58,10 +58,10 @@ namespace SYBELOR
         public static string GetMD5(Stream s)
         {
             byte[] hash_byte;
-            using (MD5CryptoServiceProvider MD5 = new MD5CryptoServiceProvider())
+            using (MD5CryptoServiceProvider md5 = new MD5CryptoServiceProvider())
             {
                 // The hash covers the stream from its current position to its end.
-                hash_byte = MD5.ComputeHash(s);
+                hash_byte = md5.ComputeHash(s);
             }
             return GetMD5String(hash_byte);
         }
@@ -74,9 +74,9 @@ namespace SYBELOR
         public static string GetMD5(byte[] buffer)
         {
             byte[] hash_byte;
-            using (MD5CryptoServiceProvider MD5 = new MD5CryptoServiceProvider())
+            using (MD5CryptoServiceProvider md5 = new MD5CryptoServiceProvider())
             {
-                hash_byte = MD5.ComputeHash(buffer);
+                hash_byte = md5.ComputeHash(buffer);
             }
             return GetMD5String(hash_byte);
         }
@@ -84,9 +84,9 @@ namespace SYBELOR
         public static string GetMD5(byte[] buffer, int offset, int count)
         {
             byte[] hash_byte;
-            using (MD5CryptoServiceProvider MD5 = new MD5CryptoServiceProvider())
+            using (MD5CryptoServiceProvider md5 = new MD5CryptoServiceProvider())
             {
-                hash_byte = MD5.ComputeHash(buffer, offset, count);
+                hash_byte = md5.ComputeHash(buffer, offset, count);
             }
             return GetMD5String(hash_byte);
         }
