@@ -34,19 +34,12 @@ namespace SYBELOR
         /// <param name="path"></param>
         public static string GetMD5(string path)
         {
-            try
+            // FileShare.Read lets the file be hashed while other readers still have it open.
+            // Any failure, such as a missing or locked file, goes to the caller: no text
+            // stands in for the 32-character hash.
+            using (Stream sr = new FileStream(path, FileMode.Open, FileAccess.Read, FileShare.Read))
             {
-                // FileShare.Read lets the file be hashed while other readers still have it open.
-                using (Stream sr = new FileStream(path, FileMode.Open, FileAccess.Read, FileShare.Read))
-                {
-                    return GetMD5(sr);
-                }
-            }
-            catch (Exception)
-            {
-                // Any failure, such as a missing or locked file, goes to the caller: no text
-                // stands in for the 32-character hash.
-                throw;
+                return GetMD5(sr);
             }
         }
 
