@@ -29,7 +29,7 @@ namespace SYBELOR
             bool runone;
 
             // The mutex is named by product name, so a second copy sees runone false and exits.
-            System.Threading.Mutex mutex = new System.Threading.Mutex(true, System.Windows.Forms.Application.ProductName, out runone);
+            System.Threading.Mutex mutex = new System.Threading.Mutex(true, Application.ProductName, out runone);
 
             try
             {
