@@ -39,14 +39,14 @@ namespace SYBELOR
             if (result1 == DialogResult.OK)
             {
                 string sRecvLine="";
-                string remark = "http://" + Data.MISIP + "/mis/pc_desk/save_meeting_action.aspx?tokenusername=" + Data.UserName + "&" +
+                string url = "http://" + Data.MISIP + "/mis/pc_desk/save_meeting_action.aspx?tokenusername=" + Data.UserName + "&" +
                           "hardware=" + Data.CPUSerialNumber + "&" +
                           "act_flag=del_user&act_username=" + Data.UserName + "&meeting_id=" + this.txt_meeting_id.Text.ToString() + "";
                 // A network failure shows the message and returns, so the window stays open and
                 // nothing else changes.
                 try
                 { 
-                    sRecvLine = Data.HttpGet(remark,"");
+                    sRecvLine = Data.HttpGet(url,"");
                 }
                 catch(Exception Err)
                 {
@@ -422,12 +422,12 @@ namespace SYBELOR
             if (result1 == DialogResult.OK)
             {
                 string sRecvLine = "";
-                string remark = "http://" + Data.MISIP + "/mis/pc_desk/save_meeting_action.aspx?tokenusername=" + Data.UserName + "&" +
+                string url = "http://" + Data.MISIP + "/mis/pc_desk/save_meeting_action.aspx?tokenusername=" + Data.UserName + "&" +
                           "hardware=" + Data.CPUSerialNumber + "&" +
                           "act_flag=stop_meeting&act_username=" + Data.UserName + "&meeting_id=" + this.txt_meeting_id.Text.ToString() + "";
                 try
                 {
-                    sRecvLine = Data.HttpGet(remark, "");
+                    sRecvLine = Data.HttpGet(url, "");
                 }
                 catch (Exception Err)
                 {
@@ -454,12 +454,12 @@ namespace SYBELOR
             if (result1 == DialogResult.OK)
             {
                 string sRecvLine = "";
-                string remark = "http://" + Data.MISIP + "/mis/pc_desk/save_meeting_action.aspx?tokenusername=" + Data.UserName + "&" +
+                string url = "http://" + Data.MISIP + "/mis/pc_desk/save_meeting_action.aspx?tokenusername=" + Data.UserName + "&" +
                           "hardware=" + Data.CPUSerialNumber + "&" +
                           "act_flag=enable_meeting&act_username=" + Data.UserName + "&meeting_id=" + this.txt_meeting_id.Text.ToString() + "";
                 try
                 {
-                    sRecvLine = Data.HttpGet(remark, "");
+                    sRecvLine = Data.HttpGet(url, "");
                 }
                 catch (Exception Err)
                 {
@@ -498,12 +498,12 @@ namespace SYBELOR
             if (result1 == DialogResult.OK)
             {
                 string sRecvLine = "";
-                string remark = "http://" + Data.MISIP + "/mis/pc_desk/save_meeting_action.aspx?tokenusername=" + Data.UserName + "&" +
+                string url = "http://" + Data.MISIP + "/mis/pc_desk/save_meeting_action.aspx?tokenusername=" + Data.UserName + "&" +
                           "hardware=" + Data.CPUSerialNumber + "&" +
                           "act_flag=dismiss_meeting&act_username=" + Data.UserName + "&meeting_id=" + this.txt_meeting_id.Text.ToString() + "";
                 try
                 {
-                    sRecvLine = Data.HttpGet(remark, "");
+                    sRecvLine = Data.HttpGet(url, "");
                 }
                 catch (Exception Err)
                 {
@@ -670,11 +670,11 @@ namespace SYBELOR
         private void btn_exit_Click(object sender, EventArgs e)
         {
             
-            string strTmp = "";
+            string inputHtml = "";
             try
             {
                 // If the input element is missing, the window closes without asking.
-                strTmp = webBrowser_send_msg.Document.GetElementById("msg_input").InnerHtml.ToString();
+                inputHtml = webBrowser_send_msg.Document.GetElementById("msg_input").InnerHtml.ToString();
             }
             catch (Exception)
             {
@@ -683,15 +683,15 @@ namespace SYBELOR
             }
 
             // Lowercasing makes the "img" test match any case of the tag.
-            string strTmp2 = strTmp.ToLower();
-            string strTmp3 = Data.ClearHtml(strTmp2);
-            strTmp3 = strTmp3.Replace(" ", "");
-            strTmp3 = strTmp3.Replace("&nbsp;", "");
-            strTmp3 = strTmp3.Replace("<br>", "");
+            string inputHtmlLower = inputHtml.ToLower();
+            string inputText = Data.ClearHtml(inputHtmlLower);
+            inputText = inputText.Replace(" ", "");
+            inputText = inputText.Replace("&nbsp;", "");
+            inputText = inputText.Replace("<br>", "");
             // The full-width space is removed as well, so input holding only such spaces counts as
             // empty.
-            strTmp3 = strTmp3.Replace("　", "");
-            if (strTmp3 == "" && strTmp2.IndexOf("img") == -1)
+            inputText = inputText.Replace("　", "");
+            if (inputText == "" && inputHtmlLower.IndexOf("img") == -1)
             {
                 this.Close();
             }

@@ -67,18 +67,18 @@ namespace SYBELOR
 
                 //多人提醒，插件处理（有的插件通过sendto窗体前的label来发送信息）
                 string[] UserNameArray = txt_sendto_username.Text.ToString().Split('@');
-                string[] MyNameArray = txt_sendto_name.Text.ToString().Split('@');
+                string[] NameArray = txt_sendto_name.Text.ToString().Split('@');
 
-                for (int i = 0; i < MyNameArray.Length; i++)
+                for (int i = 0; i < NameArray.Length; i++)
                 {
-                    if (Data.P2PUserListArray.IndexOf(";" + MyNameArray[i] + ",") > -1 &&
-                        MyNameArray[i] != Data.MyName)
+                    if (Data.P2PUserListArray.IndexOf(";" + NameArray[i] + ",") > -1 &&
+                        NameArray[i] != Data.MyName)
                     {
                         foreach (string EachUser in
                             Data.P2PUserListArray.Split(';'))
                         {
                             string tempstr = EachUser;
-                            if (tempstr.IndexOf(MyNameArray[i] + ",") == 0)
+                            if (tempstr.IndexOf(NameArray[i] + ",") == 0)
                             {
                                 string[] Arraystr = tempstr.Split(',');
                                 //发给服务器信息
@@ -105,7 +105,7 @@ namespace SYBELOR
                         sendName = Data.Left(sendName, sendName.Length - 1);
                     }
 
-                    ac("sendmeeting|" + Data.UserName + "|" +
+                    send_via_main_form("sendmeeting|" + Data.UserName + "|" +
                        txt_meeting_id.Text.ToString() + "|" + sendName + "||");
                 }
                 //服务器指使发送信息结束
@@ -229,9 +229,9 @@ namespace SYBELOR
                                                                                                GetEncoding
                                                                                                (
                                                                                                    "GB2312"));
-                string Response_P20 = Data.PostSaveData(TargetUrl, PostData);
+                string SaveResponse = Data.PostSaveData(TargetUrl, PostData);
 
-                if (Response_P20.IndexOf("send_sucess") > -1)
+                if (SaveResponse.IndexOf("send_sucess") > -1)
                 {
                     rtbSend.Text = "";
                     webBrowser_send_msg.Document.GetElementById("msg_input").InnerHtml = "";
@@ -307,12 +307,12 @@ namespace SYBELOR
                     try
                     {
                         conn.Open();
-                        string sqlconn = "update all_around_value set text_1=?,text_2=? where inner_id=100023";
-                        OleDbCommand dbcomm5new = new OleDbCommand(sqlconn, conn);
-                        dbcomm5new.Parameters.AddWithValue("@text_1", Data.ChatWindowWidth.ToString());
-                        dbcomm5new.Parameters.AddWithValue("@text_2", Data.ChatWindowHeight.ToString());
+                        string sql = "update all_around_value set text_1=?,text_2=? where inner_id=100023";
+                        OleDbCommand cmd = new OleDbCommand(sql, conn);
+                        cmd.Parameters.AddWithValue("@text_1", Data.ChatWindowWidth.ToString());
+                        cmd.Parameters.AddWithValue("@text_2", Data.ChatWindowHeight.ToString());
 
-                        dbcomm5new.ExecuteNonQuery();
+                        cmd.ExecuteNonQuery();
                     }
                     catch (Exception ex)
                     {
@@ -430,8 +430,8 @@ namespace SYBELOR
             }
             //取得会议在线人数的业务end
 
-            TimeSpan Time3 = DateTime.Now - TimerNewMsgDisposingTime;
-            if (TimerNewMsgDisposingFlag == 1 && Time3.TotalSeconds < 60)
+            TimeSpan SinceDisposingStart = DateTime.Now - TimerNewMsgDisposingTime;
+            if (TimerNewMsgDisposingFlag == 1 && SinceDisposingStart.TotalSeconds < 60)
             {
             }
             else
@@ -467,13 +467,13 @@ namespace SYBELOR
                     }
                     if (RecvData.IndexOf("$|$") > -1)
                     {
-                        string[] split11 = RecvData.Split(new string[]
+                        string[] messages = RecvData.Split(new string[]
                                                           {
                                                               "$|$"
                                                           }, StringSplitOptions.None);
                         string LastestID = "";
                         int FromHistoryMsgCount = 0;
-                        foreach (string split22 in split11)
+                        foreach (string split22 in messages)
                         {
                             string everyonemessage = split22;
 
@@ -492,11 +492,11 @@ namespace SYBELOR
                                                                 }, StringSplitOptions.None);
                                 string receivename = s1[0];
                                 string receivenickname = s1[1];
-                                string messagetid = s1[2];
-                                string sendfacespan = "left";
+                                string card_id = s1[2];
+                                string align = "left";
                                 if (s1[0] == Data.UserName)
                                 {
-                                    sendfacespan = "right";
+                                    align = "right";
                                 }
                                 show_min_table_id--;
 
@@ -506,8 +506,8 @@ namespace SYBELOR
                                                         InnerHtml +=
                                         Data.get_format_msg(receivename, receivenickname,
                                                             Convert.ToDateTime(message2[1]),
-                                                            messagetid, Data.Ntext2Html(message2[2]),
-                                                            sendfacespan, show_min_table_id, message2[3],
+                                                            card_id, Data.Ntext2Html(message2[2]),
+                                                            align, show_min_table_id, message2[3],
                                                             "meeting");
                                 }
                                 catch (Exception ex1)
@@ -614,11 +614,11 @@ namespace SYBELOR
                     }
                 }
 
-                TimeSpan LastOnlineTimeTotalSeconds = DateTime.Now - Data.LastRecieveOnlineTime;
-                TimeSpan last_get_newmsgTotalMilliseconds = DateTime.Now - last_get_newmsg;
+                TimeSpan SinceLastOnline = DateTime.Now - Data.LastRecieveOnlineTime;
+                TimeSpan SinceLastGetNewmsg = DateTime.Now - last_get_newmsg;
 
-                if ((LastOnlineTimeTotalSeconds.TotalSeconds > 60 &&
-                     last_get_newmsgTotalMilliseconds.TotalSeconds > 60) ||
+                if ((SinceLastOnline.TotalSeconds > 60 &&
+                     SinceLastGetNewmsg.TotalSeconds > 60) ||
                     (Data.NewMeetingReceiveID.IndexOf(
                                                       "," + txt_meeting_id.Text.ToString() + ",") >
                      -1) || force_read_msg_flag == 1)
@@ -657,11 +657,11 @@ namespace SYBELOR
                             tabControl_main.SelectedTab = tabControl_main.TabPages[0];
                         }
                         string autoRefreshTag = "0";
-                        string[] split11 = RecvData.Split(new string[]
+                        string[] messages = RecvData.Split(new string[]
                                                           {
                                                               "$|$"
                                                           }, StringSplitOptions.None);
-                        foreach (string split22 in split11)
+                        foreach (string split22 in messages)
                         {
                             string everyonemessage = split22;
                             if (everyonemessage == "1")
@@ -682,11 +682,11 @@ namespace SYBELOR
                                                                 }, StringSplitOptions.None);
                                 string receivename = s1[0];
                                 string receivenickname = s1[1];
-                                string messagetid = s1[2];
-                                string sendfacespan = "left";
+                                string card_id = s1[2];
+                                string align = "left";
                                 if (s1[0] == Data.UserName)
                                 {
-                                    sendfacespan = "right";
+                                    align = "right";
                                 }
                                 show_max_table_id++;
 
@@ -696,8 +696,8 @@ namespace SYBELOR
                                                         InnerHtml +=
                                         (Data.get_format_msg(receivename, receivenickname,
                                                              Convert.ToDateTime(message2[1]),
-                                                             messagetid,
-                                                             Data.Ntext2Html(message2[2]), sendfacespan,
+                                                             card_id,
+                                                             Data.Ntext2Html(message2[2]), align,
                                                              show_max_table_id, message2[3], "meeting"));
                                 }
                                 catch (Exception ex1)

@@ -272,9 +272,9 @@ namespace SYBELOR
         private void webBrowser_send_msg_DocumentCompleted(object sender, WebBrowserDocumentCompletedEventArgs e)
         {
             HtmlElement txt_msg = webBrowser_send_msg.Document.GetElementById("msg_input");
-            txt_msg.KeyDown += new HtmlElementEventHandler(link_Click);
+            txt_msg.KeyDown += new HtmlElementEventHandler(txt_msg_KeyDown);
         }
-        private void link_Click(object sender, HtmlElementEventArgs e)
+        private void txt_msg_KeyDown(object sender, HtmlElementEventArgs e)
         {
             if (e.KeyPressedCode == 13 && e.ShiftKeyPressed == false && Data.ChatSubmitKeyFlag == "0")
             {
@@ -290,11 +290,11 @@ namespace SYBELOR
         {
             webBrowser_show_msg.Document.Window.Error += new HtmlElementErrorEventHandler(Window_Error);
             //响应客户端事件
-            HtmlElement txt_msg = webBrowser_show_msg.Document.GetElementById("cmdTag");
+            HtmlElement cmdElement = webBrowser_show_msg.Document.GetElementById("cmdTag");
             //用try..catch..语句捕获js中的异常，避免报错，不过不一定每台PC都支持
             try
             {
-                txt_msg.Click += new HtmlElementEventHandler(cmd_Click);
+                cmdElement.Click += new HtmlElementEventHandler(cmd_Click);
             }
             catch (Exception)
             {
@@ -465,7 +465,7 @@ namespace SYBELOR
                             string username;
                             string chatname;
                             string sendtime;
-                            string sendmsg;
+                            string card_id;
                             string binarry_msg_id = "";
                             int readsum = 0;
                             foreach (string msg in msgarr)
@@ -478,10 +478,10 @@ namespace SYBELOR
                                     align = "left";
                                     username = arr2[0];
                                     chatname = arr2[1];
-                                    sendmsg = arr2[2];
+                                    card_id = arr2[2];
                                     if (arr2[0] == Data.UserName) { align = "right"; }
                                     show_min_table_id--;
-                                    webBrowser_show_msg.Document.GetElementById("msg_list").InnerHtml = Data.get_format_msg(username, chatname, Convert.ToDateTime(arr1[1]), sendmsg, arr1[2], align, show_min_table_id, arr1[3], "meeting") + webBrowser_show_msg.Document.GetElementById("msg_list").InnerHtml;
+                                    webBrowser_show_msg.Document.GetElementById("msg_list").InnerHtml = Data.get_format_msg(username, chatname, Convert.ToDateTime(arr1[1]), card_id, arr1[2], align, show_min_table_id, arr1[3], "meeting") + webBrowser_show_msg.Document.GetElementById("msg_list").InnerHtml;
                                     binarry_msg_id = arr1[3];
                                 }
                             }
