@@ -80,7 +80,7 @@ namespace SYBELOR
             f.Name = "Meeting_info_maintain";
             f.Text = "群会议信息维护";
             f.Width = 400; f.Height = 300;
-            DialogResult result1 = f.ShowDialog();
+            f.ShowDialog();
             f.Dispose();
 
             // Only the creator can change membership there, so only the creator reloads members

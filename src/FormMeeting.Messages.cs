@@ -77,10 +77,9 @@ namespace SYBELOR
                         foreach (string EachUser in
                             Data.P2PUserListArray.Split(';'))
                         {
-                            string tempstr = EachUser;
-                            if (tempstr.IndexOf(NameArray[i] + ",") == 0)
+                            if (EachUser.IndexOf(NameArray[i] + ",") == 0)
                             {
-                                string[] Arraystr = tempstr.Split(',');
+                                string[] Arraystr = EachUser.Split(',');
                                 //发给服务器信息
                                 sendName = sendName.Replace("@" + UserNameArray[i] + "@", "@");
                                 QXin.SendMsg(
@@ -256,7 +255,7 @@ namespace SYBELOR
             MyForm.webBrowser1.Navigate("http://" + Data.MISIP +
                                         "/mis/pc_desk/csharp_onlinemeeting_creat.asp?tokenusername=" +
                                         Data.UserName + "&TokenKey=" + Data.TokenKey(""));
-            DialogResult dr2 = MyForm.ShowDialog();
+            MyForm.ShowDialog();
         }
 
         private void FormMeeting_SizeChanged(object sender, EventArgs e)
@@ -473,9 +472,8 @@ namespace SYBELOR
                                                           }, StringSplitOptions.None);
                         string LastestID = "";
                         int FromHistoryMsgCount = 0;
-                        foreach (string split22 in messages)
+                        foreach (string everyonemessage in messages)
                         {
-                            string everyonemessage = split22;
 
                             if (everyonemessage.IndexOf("$:$") > -1)
                             {
@@ -661,9 +659,8 @@ namespace SYBELOR
                                                           {
                                                               "$|$"
                                                           }, StringSplitOptions.None);
-                        foreach (string split22 in messages)
+                        foreach (string everyonemessage in messages)
                         {
-                            string everyonemessage = split22;
                             if (everyonemessage == "1")
                             {
                                 autoRefreshTag = "1";
@@ -854,7 +851,7 @@ namespace SYBELOR
             MyForm.Text = "群会议信息维护";
             MyForm.Width = 400;
             MyForm.Height = 300;
-            DialogResult dr = MyForm.ShowDialog();
+            MyForm.ShowDialog();
             MyForm.Dispose();
             if (txt_meeting_mainer.Text.ToString() == Data.UserName)
             {
