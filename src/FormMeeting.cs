@@ -466,7 +466,7 @@ namespace SYBELOR
                             string chatname;
                             string sendtime;
                             string card_id;
-                            string binarry_msg_id = "";
+                            string last_msg_id = "";
                             int readsum = 0;
                             foreach (string msg in msgarr)
                             {
@@ -482,14 +482,14 @@ namespace SYBELOR
                                     if (arr2[0] == Data.UserName) { align = "right"; }
                                     show_min_table_id--;
                                     webBrowser_show_msg.Document.GetElementById("msg_list").InnerHtml = Data.get_format_msg(username, chatname, Convert.ToDateTime(arr1[1]), card_id, arr1[2], align, show_min_table_id, arr1[3], "meeting") + webBrowser_show_msg.Document.GetElementById("msg_list").InnerHtml;
-                                    binarry_msg_id = arr1[3];
+                                    last_msg_id = arr1[3];
                                 }
                             }
-                            if (binarry_msg_id != "" && readsum == 10)
+                            if (last_msg_id != "" && readsum == 10)
                             {
                                 string strhistmore = "";
                                 show_min_table_id--;
-                                strhistmore = "<table id=\"" + show_min_table_id + "\" style=\"margin-top:6px;clear:both;\" border=\"0\" cellpadding=\"0\" cellspacing=\"0\" align=\"center\" width=\"99%\" onclick=\"this.style.display='none';cmd('showhistorymeeting|" + binarry_msg_id + "||||');\"><tr height=\"20\"><td align=\"center\"><div style=\"width:65%;font-size:12px;background-color:#DEDEDE;padding:3px;border-radius:6px;color:blue;cursor:pointer;\" align=\"center\">查看更多历史对话信息</div></td></tr></table>";
+                                strhistmore = "<table id=\"" + show_min_table_id + "\" style=\"margin-top:6px;clear:both;\" border=\"0\" cellpadding=\"0\" cellspacing=\"0\" align=\"center\" width=\"99%\" onclick=\"this.style.display='none';cmd('showhistorymeeting|" + last_msg_id + "||||');\"><tr height=\"20\"><td align=\"center\"><div style=\"width:65%;font-size:12px;background-color:#DEDEDE;padding:3px;border-radius:6px;color:blue;cursor:pointer;\" align=\"center\">查看更多历史对话信息</div></td></tr></table>";
                                 try
                                 {
                                     webBrowser_show_msg.Document.GetElementById("msg_list").InnerHtml = strhistmore + webBrowser_show_msg.Document.GetElementById("msg_list").InnerHtml;
