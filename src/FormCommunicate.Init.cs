@@ -100,7 +100,7 @@ namespace SYBELOR
         }
 
         //把消息服务器指令交给主窗体发送
-        private void bu(string str)
+        private void send_to_msg_server(string str)
         {
             if (empty != null)
             {
@@ -342,7 +342,7 @@ namespace SYBELOR
                 }
                 else if (Data.NewMsgCloseJITAlert == "0")
                 {
-                    bu("sendmsg|" + Data.UserName + "|" + txt_sendto_username.Text.ToString() + "|||");
+                    send_to_msg_server("sendmsg|" + Data.UserName + "|" + txt_sendto_username.Text.ToString() + "|||");
                 }
             }
             else

@@ -128,38 +128,38 @@ namespace SYBELOR
                 string str_end = "----- 无历史对话信息 -----";
                 if (data.IndexOf("$|$") > -1)
                 {
-                    string[] locked = data.Split(new string[] { "$|$" }, StringSplitOptions.None);
+                    string[] msgs = data.Split(new string[] { "$|$" }, StringSplitOptions.None);
                     string min_show_table_id = "";
                     int ten_loop = 0;
-                    foreach (string val in locked)
+                    foreach (string val in msgs)
                     {
                         if (val.IndexOf("$:$") > -1)
                         {
                             ten_loop++;
                             str_end = "----- 以上为历史对话信息 -----";
-                            string[] locked2 = val.Split(new string[] { "$:$" }, StringSplitOptions.None);
+                            string[] fields = val.Split(new string[] { "$:$" }, StringSplitOptions.None);
                             string this_txt_align = "left";
-                            string this_username = this.txt_sendto_name.Text.ToString();
-                            string this_show_name = this.txt_sendto_username.Text.ToString();
+                            string this_name = this.txt_sendto_name.Text.ToString();
+                            string this_username = this.txt_sendto_username.Text.ToString();
                             string this_card_id = txt_sendto_inner_id.Text.ToString();
-                            if (locked2[0] == Data.UserName)
+                            if (fields[0] == Data.UserName)
                             {
                                 this_txt_align = "right";
-                                this_username = Data.MyName;
-                                this_show_name = Data.UserName;
+                                this_name = Data.MyName;
+                                this_username = Data.UserName;
                                 this_card_id = Data.MyCardID;
                             }
                             //新消息列表ID自动减
                             show_min_table_id--;
                             try
                             {
-                                webBrowser_show_msg.Document.GetElementById("msg_list").InnerHtml += Data.get_format_msg(this_show_name, this_username, Convert.ToDateTime(locked2[1]), this_card_id, Data.Ntext2Html(locked2[2]), this_txt_align, show_min_table_id, locked2[3], "msg");
+                                webBrowser_show_msg.Document.GetElementById("msg_list").InnerHtml += Data.get_format_msg(this_username, this_name, Convert.ToDateTime(fields[1]), this_card_id, Data.Ntext2Html(fields[2]), this_txt_align, show_min_table_id, fields[3], "msg");
                             }
                             catch (Exception)
                             { }
                             if (min_show_table_id == "")
                             {
-                                min_show_table_id = locked2[3];
+                                min_show_table_id = fields[3];
                             }
                         }
                     }
@@ -331,8 +331,8 @@ namespace SYBELOR
                         this.tabControl_main.SelectedTab = this.tabControl_main.TabPages[0];
                     }
                     string reload_new_h_list = "0";
-                    string[] locked = data.Split(new string[] { "$|$" }, StringSplitOptions.None);
-                    foreach (string val in locked)
+                    string[] msgs = data.Split(new string[] { "$|$" }, StringSplitOptions.None);
+                    foreach (string val in msgs)
                     {
                         if (val == "1")
                         {
@@ -340,23 +340,23 @@ namespace SYBELOR
                         }
                         if (val.IndexOf("$:$") > -1)
                         {
-                            string[] locked2 = val.Split(new string[] { "$:$" }, StringSplitOptions.None);
+                            string[] fields = val.Split(new string[] { "$:$" }, StringSplitOptions.None);
                             string this_txt_align = "left";
-                            string this_username = this.txt_sendto_name.Text.ToString();
-                            string this_show_name = this.txt_sendto_username.Text.ToString();
+                            string this_name = this.txt_sendto_name.Text.ToString();
+                            string this_username = this.txt_sendto_username.Text.ToString();
                             string this_card_id = txt_sendto_inner_id.Text.ToString();
-                            if (locked2[0] == Data.UserName)
+                            if (fields[0] == Data.UserName)
                             {
                                 this_txt_align = "right";
-                                this_username = Data.MyName;
-                                this_show_name = Data.UserName;
+                                this_name = Data.MyName;
+                                this_username = Data.UserName;
                                 this_card_id = Data.MyCardID;
                             }
                             //新消息列表ID自动加
                             show_max_table_id++;
                             try
                             {
-                                webBrowser_show_msg.Document.GetElementById("msg_list").InnerHtml += Data.get_format_msg(this_show_name, this_username, Convert.ToDateTime(locked2[1]), this_card_id, Data.Ntext2Html(locked2[2]), this_txt_align, show_max_table_id, locked2[3], "msg");
+                                webBrowser_show_msg.Document.GetElementById("msg_list").InnerHtml += Data.get_format_msg(this_username, this_name, Convert.ToDateTime(fields[1]), this_card_id, Data.Ntext2Html(fields[2]), this_txt_align, show_max_table_id, fields[3], "msg");
 
                             }
                             catch (Exception)
@@ -482,7 +482,7 @@ namespace SYBELOR
                     //自动弹消息提示
                     if (UserSendTo.PCName.IndexOf("|") > -1 && hadSend == 0 && Data.NewMsgCloseJITAlert == "0")
                     {
-                        bu("sendmsg|" + Data.UserName + "|" + txt_sendto_username.Text.ToString() + "|||");
+                        send_to_msg_server("sendmsg|" + Data.UserName + "|" + txt_sendto_username.Text.ToString() + "|||");
                     }
 
 

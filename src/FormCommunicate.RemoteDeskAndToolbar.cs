@@ -251,12 +251,12 @@ namespace SYBELOR
             string allchar = "abcdefghijklmnopqrstuvwxyz0123456789ABCDEFGHIJKLMNOPQRSTUVWXYZ";
             int iRandNum;
 
-            using (System.Security.Cryptography.RNGCryptoServiceProvider z = new System.Security.Cryptography.RNGCryptoServiceProvider())
+            using (System.Security.Cryptography.RNGCryptoServiceProvider rng = new System.Security.Cryptography.RNGCryptoServiceProvider())
             {
                 byte[] rndBytes = new byte[4];
                 for (int i = 0; i < pwdLength; i++)
                 {
-                    z.GetBytes(rndBytes);
+                    rng.GetBytes(rndBytes);
                     // 2^32 mod 62 picks an index from 0 to 61. Each character comes from a fresh
                     // 4-byte draw from the crypto generator, so 8 draws give an 8-character
                     // password.
