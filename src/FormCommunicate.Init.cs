@@ -375,7 +375,7 @@ namespace SYBELOR
 
         private void msg_input_KeyDown(object sender, HtmlElementEventArgs e)
         {
-            if (e.KeyPressedCode == 13 && ((Data.ChatSubmitKeyFlag == "0" && !e.ShiftKeyPressed && !e.CtrlKeyPressed) || (Data.ChatSubmitKeyFlag == "1" && e.CtrlKeyPressed)))
+            if (e.KeyPressedCode == (int)Keys.Enter && ((Data.ChatSubmitKeyFlag == "0" && !e.ShiftKeyPressed && !e.CtrlKeyPressed) || (Data.ChatSubmitKeyFlag == "1" && e.CtrlKeyPressed)))
             {
                 e.ReturnValue = false;
                 btSend_Click(sender, e);

@@ -44,7 +44,7 @@ namespace SYBELOR
                     send_p2p_file_str = "";
                     send_p2p_file_clear_str = "";
                     //提交成功保存
-                    string Postresult = Data.PostSaveData(mystr, content);
+                    Data.PostSaveData(mystr, content);
                 }
                 catch (Exception ex)
                 {
@@ -61,7 +61,7 @@ namespace SYBELOR
                     //先清空数据，防止再次发送
                     recieve_p2p_file_str = "";
                     //提交成功保存
-                    string Postresult = Data.PostSaveData(mystr, content);
+                    Data.PostSaveData(mystr, content);
                 }
                 catch (Exception ex)
                 {
@@ -103,14 +103,12 @@ namespace SYBELOR
                 {
                 }
             }
-            if ((this.get_10read_msg_flag == 0))
+            if (this.get_10read_msg_flag == 0)
             {
                 this.get_10read_msg_flag = 1;
                 string HttpPostData = "";
                 string data = "";
                 string str = "http://" + Data.MISIP + "/mis/pc_desk/get_10read_msg_content.aspx" + "?maxid=" + "&sendname=" + this.txt_sendto_username.Text.ToString() + "&tokenusername=" + Data.UserName + "&hardware=" + Data.CPUSerialNumber;
-
-                HttpPostData = "";
                 try
                 {
                     data = Data.HttpGet(str, HttpPostData);
@@ -312,7 +310,6 @@ namespace SYBELOR
                 string mystr = "http://" + Data.MISIP + "/mis/pc_desk/get_unread_msg_content.aspx" + "?sendname=" + txt_sendto_username.Text.ToString() + "&tokenusername=" + Data.UserName + "&hardware=" + Data.CPUSerialNumber;
                 string HttpPostData = "";
                 string data = "";
-                HttpPostData = "";
                 try
                 {
                     data = Data.HttpGet(mystr, HttpPostData);
@@ -406,7 +403,6 @@ namespace SYBELOR
             }
             //正在向服务器发送文件时，禁止删除按钮
             btn_add_offline_file.Enabled = false;
-            btn_send_server_file.Enabled = false;
             btn_send_server_file.Enabled = false;
             progressBar_send_server_file.Visible = true;
             lblState.Visible = true;
@@ -559,9 +555,9 @@ namespace SYBELOR
                 request.ContentLength = bodylength;
                 this.Invoke(new MethodInvoker(delegate
                 {
-                    ((ProgressBar)progressBar).Maximum = int.MaxValue;
-                    ((ProgressBar)progressBar).Minimum = 0;
-                    ((ProgressBar)progressBar).Value = 0;
+                    progressBar.Maximum = int.MaxValue;
+                    progressBar.Minimum = 0;
+                    progressBar.Value = 0;
                 }));
 
 
@@ -572,7 +568,7 @@ namespace SYBELOR
 
 
                 dt = DateTime.Now;
-                int size = _BinaryReader.Read(buffer, 0, bufferLength); ;
+                int size = _BinaryReader.Read(buffer, 0, bufferLength);
                 Stream postStream = request.GetRequestStream();
                 postStream.Write(postHeaderBytes, 0, postHeaderBytes.Length);
 
@@ -582,7 +578,7 @@ namespace SYBELOR
                     lTotalLength += size;
                     this.Invoke(new MethodInvoker(delegate
                     {
-                        ((ProgressBar)progressBar).Value = (int)(lTotalLength * (int.MaxValue / bodylength));
+                        progressBar.Value = (int)(lTotalLength * (int.MaxValue / bodylength));
                         ts = DateTime.Now - dt;
 
                         if (ts.TotalSeconds > 0.001)

@@ -120,18 +120,15 @@ namespace SYBELOR
                     // stored as the binary Password value.
                     byte[] vncbuffer = HexStringToByteArray(strPass);
 
-                    RegistryKey registryKey_setting_HKEY_CURRENT_USER_SOFTWARE_ORL;
-                    RegistryKey registryKey_setting_HKEY_CURRENT_USER_SOFTWARE_ORL_VNCHOOKS;
-                    RegistryKey registryKey_setting_HKEY_CURRENT_USER_SOFTWARE_ORL_WINVNC3;
                     RegistryKey new_Registry_reg;
                     try
                     {
                         // CreateSubKey makes any missing parent keys and opens existing ones.
                         // After these calls the WinVNC3 key exists for the writable OpenSubKey
                         // below.
-                        registryKey_setting_HKEY_CURRENT_USER_SOFTWARE_ORL = reg_hkcu.CreateSubKey("SOFTWARE\\ORL");
-                        registryKey_setting_HKEY_CURRENT_USER_SOFTWARE_ORL_VNCHOOKS = reg_hkcu.CreateSubKey("SOFTWARE\\ORL\\VNCHooks");
-                        registryKey_setting_HKEY_CURRENT_USER_SOFTWARE_ORL_WINVNC3 = reg_hkcu.CreateSubKey("SOFTWARE\\ORL\\WinVNC3");
+                        reg_hkcu.CreateSubKey("SOFTWARE\\ORL");
+                        reg_hkcu.CreateSubKey("SOFTWARE\\ORL\\VNCHooks");
+                        reg_hkcu.CreateSubKey("SOFTWARE\\ORL\\WinVNC3");
                         // The second argument, true, opens the key for writing; without it
                         // SetValue would throw.
                         new_Registry_reg = Registry.CurrentUser.OpenSubKey(@"SOFTWARE\ORL\WinVNC3", true);
