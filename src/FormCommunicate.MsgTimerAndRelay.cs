@@ -44,7 +44,7 @@ namespace SYBELOR
                     send_p2p_file_str = "";
                     send_p2p_file_clear_str = "";
                     //提交成功保存
-                    string Postresult = Data.PostSaveData(mystr, content);
+                    Data.PostSaveData(mystr, content);
                 }
                 catch (Exception ex)
                 {
@@ -61,7 +61,7 @@ namespace SYBELOR
                     //先清空数据，防止再次发送
                     recieve_p2p_file_str = "";
                     //提交成功保存
-                    string Postresult = Data.PostSaveData(mystr, content);
+                    Data.PostSaveData(mystr, content);
                 }
                 catch (Exception ex)
                 {
@@ -103,14 +103,12 @@ namespace SYBELOR
                 {
                 }
             }
-            if ((this.get_10read_msg_flag == 0))
+            if (this.get_10read_msg_flag == 0)
             {
                 this.get_10read_msg_flag = 1;
                 string HttpPostData = "";
                 string data = "";
                 string str = "http://" + Data.MISIP + "/mis/pc_desk/get_10read_msg_content.aspx" + "?maxid=" + "&sendname=" + this.txt_sendto_username.Text.ToString() + "&tokenusername=" + Data.UserName + "&hardware=" + Data.CPUSerialNumber;
-
-                HttpPostData = "";
                 try
                 {
                     data = Data.HttpGet(str, HttpPostData);
@@ -128,38 +126,38 @@ namespace SYBELOR
                 string str_end = "----- 无历史对话信息 -----";
                 if (data.IndexOf("$|$") > -1)
                 {
-                    string[] locked = data.Split(new string[] { "$|$" }, StringSplitOptions.None);
+                    string[] msgs = data.Split(new string[] { "$|$" }, StringSplitOptions.None);
                     string min_show_table_id = "";
                     int ten_loop = 0;
-                    foreach (string val in locked)
+                    foreach (string val in msgs)
                     {
                         if (val.IndexOf("$:$") > -1)
                         {
                             ten_loop++;
                             str_end = "----- 以上为历史对话信息 -----";
-                            string[] locked2 = val.Split(new string[] { "$:$" }, StringSplitOptions.None);
+                            string[] fields = val.Split(new string[] { "$:$" }, StringSplitOptions.None);
                             string this_txt_align = "left";
-                            string this_username = this.txt_sendto_name.Text.ToString();
-                            string this_show_name = this.txt_sendto_username.Text.ToString();
+                            string this_name = this.txt_sendto_name.Text.ToString();
+                            string this_username = this.txt_sendto_username.Text.ToString();
                             string this_card_id = txt_sendto_inner_id.Text.ToString();
-                            if (locked2[0] == Data.UserName)
+                            if (fields[0] == Data.UserName)
                             {
                                 this_txt_align = "right";
-                                this_username = Data.MyName;
-                                this_show_name = Data.UserName;
+                                this_name = Data.MyName;
+                                this_username = Data.UserName;
                                 this_card_id = Data.MyCardID;
                             }
                             //新消息列表ID自动减
                             show_min_table_id--;
                             try
                             {
-                                webBrowser_show_msg.Document.GetElementById("msg_list").InnerHtml += Data.get_format_msg(this_show_name, this_username, Convert.ToDateTime(locked2[1]), this_card_id, Data.Ntext2Html(locked2[2]), this_txt_align, show_min_table_id, locked2[3], "msg");
+                                webBrowser_show_msg.Document.GetElementById("msg_list").InnerHtml += Data.get_format_msg(this_username, this_name, Convert.ToDateTime(fields[1]), this_card_id, Data.Ntext2Html(fields[2]), this_txt_align, show_min_table_id, fields[3], "msg");
                             }
                             catch (Exception)
                             { }
                             if (min_show_table_id == "")
                             {
-                                min_show_table_id = locked2[3];
+                                min_show_table_id = fields[3];
                             }
                         }
                     }
@@ -312,7 +310,6 @@ namespace SYBELOR
                 string mystr = "http://" + Data.MISIP + "/mis/pc_desk/get_unread_msg_content.aspx" + "?sendname=" + txt_sendto_username.Text.ToString() + "&tokenusername=" + Data.UserName + "&hardware=" + Data.CPUSerialNumber;
                 string HttpPostData = "";
                 string data = "";
-                HttpPostData = "";
                 try
                 {
                     data = Data.HttpGet(mystr, HttpPostData);
@@ -331,8 +328,8 @@ namespace SYBELOR
                         this.tabControl_main.SelectedTab = this.tabControl_main.TabPages[0];
                     }
                     string reload_new_h_list = "0";
-                    string[] locked = data.Split(new string[] { "$|$" }, StringSplitOptions.None);
-                    foreach (string val in locked)
+                    string[] msgs = data.Split(new string[] { "$|$" }, StringSplitOptions.None);
+                    foreach (string val in msgs)
                     {
                         if (val == "1")
                         {
@@ -340,23 +337,23 @@ namespace SYBELOR
                         }
                         if (val.IndexOf("$:$") > -1)
                         {
-                            string[] locked2 = val.Split(new string[] { "$:$" }, StringSplitOptions.None);
+                            string[] fields = val.Split(new string[] { "$:$" }, StringSplitOptions.None);
                             string this_txt_align = "left";
-                            string this_username = this.txt_sendto_name.Text.ToString();
-                            string this_show_name = this.txt_sendto_username.Text.ToString();
+                            string this_name = this.txt_sendto_name.Text.ToString();
+                            string this_username = this.txt_sendto_username.Text.ToString();
                             string this_card_id = txt_sendto_inner_id.Text.ToString();
-                            if (locked2[0] == Data.UserName)
+                            if (fields[0] == Data.UserName)
                             {
                                 this_txt_align = "right";
-                                this_username = Data.MyName;
-                                this_show_name = Data.UserName;
+                                this_name = Data.MyName;
+                                this_username = Data.UserName;
                                 this_card_id = Data.MyCardID;
                             }
                             //新消息列表ID自动加
                             show_max_table_id++;
                             try
                             {
-                                webBrowser_show_msg.Document.GetElementById("msg_list").InnerHtml += Data.get_format_msg(this_show_name, this_username, Convert.ToDateTime(locked2[1]), this_card_id, Data.Ntext2Html(locked2[2]), this_txt_align, show_max_table_id, locked2[3], "msg");
+                                webBrowser_show_msg.Document.GetElementById("msg_list").InnerHtml += Data.get_format_msg(this_username, this_name, Convert.ToDateTime(fields[1]), this_card_id, Data.Ntext2Html(fields[2]), this_txt_align, show_max_table_id, fields[3], "msg");
 
                             }
                             catch (Exception)
@@ -406,7 +403,6 @@ namespace SYBELOR
             }
             //正在向服务器发送文件时，禁止删除按钮
             btn_add_offline_file.Enabled = false;
-            btn_send_server_file.Enabled = false;
             btn_send_server_file.Enabled = false;
             progressBar_send_server_file.Visible = true;
             lblState.Visible = true;
@@ -482,7 +478,7 @@ namespace SYBELOR
                     //自动弹消息提示
                     if (UserSendTo.PCName.IndexOf("|") > -1 && hadSend == 0 && Data.NewMsgCloseJITAlert == "0")
                     {
-                        bu("sendmsg|" + Data.UserName + "|" + txt_sendto_username.Text.ToString() + "|||");
+                        send_to_msg_server("sendmsg|" + Data.UserName + "|" + txt_sendto_username.Text.ToString() + "|||");
                     }
 
 
@@ -559,9 +555,9 @@ namespace SYBELOR
                 request.ContentLength = bodylength;
                 this.Invoke(new MethodInvoker(delegate
                 {
-                    ((ProgressBar)progressBar).Maximum = int.MaxValue;
-                    ((ProgressBar)progressBar).Minimum = 0;
-                    ((ProgressBar)progressBar).Value = 0;
+                    progressBar.Maximum = int.MaxValue;
+                    progressBar.Minimum = 0;
+                    progressBar.Value = 0;
                 }));
 
 
@@ -572,7 +568,7 @@ namespace SYBELOR
 
 
                 dt = DateTime.Now;
-                int size = _BinaryReader.Read(buffer, 0, bufferLength); ;
+                int size = _BinaryReader.Read(buffer, 0, bufferLength);
                 Stream postStream = request.GetRequestStream();
                 postStream.Write(postHeaderBytes, 0, postHeaderBytes.Length);
 
@@ -582,7 +578,7 @@ namespace SYBELOR
                     lTotalLength += size;
                     this.Invoke(new MethodInvoker(delegate
                     {
-                        ((ProgressBar)progressBar).Value = (int)(lTotalLength * (int.MaxValue / bodylength));
+                        progressBar.Value = (int)(lTotalLength * (int.MaxValue / bodylength));
                         ts = DateTime.Now - dt;
 
                         if (ts.TotalSeconds > 0.001)

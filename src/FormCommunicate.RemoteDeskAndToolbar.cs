@@ -120,18 +120,15 @@ namespace SYBELOR
                     // stored as the binary Password value.
                     byte[] vncbuffer = HexStringToByteArray(strPass);
 
-                    RegistryKey registryKey_setting_HKEY_CURRENT_USER_SOFTWARE_ORL;
-                    RegistryKey registryKey_setting_HKEY_CURRENT_USER_SOFTWARE_ORL_VNCHOOKS;
-                    RegistryKey registryKey_setting_HKEY_CURRENT_USER_SOFTWARE_ORL_WINVNC3;
                     RegistryKey new_Registry_reg;
                     try
                     {
                         // CreateSubKey makes any missing parent keys and opens existing ones.
                         // After these calls the WinVNC3 key exists for the writable OpenSubKey
                         // below.
-                        registryKey_setting_HKEY_CURRENT_USER_SOFTWARE_ORL = reg_hkcu.CreateSubKey("SOFTWARE\\ORL");
-                        registryKey_setting_HKEY_CURRENT_USER_SOFTWARE_ORL_VNCHOOKS = reg_hkcu.CreateSubKey("SOFTWARE\\ORL\\VNCHooks");
-                        registryKey_setting_HKEY_CURRENT_USER_SOFTWARE_ORL_WINVNC3 = reg_hkcu.CreateSubKey("SOFTWARE\\ORL\\WinVNC3");
+                        reg_hkcu.CreateSubKey("SOFTWARE\\ORL");
+                        reg_hkcu.CreateSubKey("SOFTWARE\\ORL\\VNCHooks");
+                        reg_hkcu.CreateSubKey("SOFTWARE\\ORL\\WinVNC3");
                         // The second argument, true, opens the key for writing; without it
                         // SetValue would throw.
                         new_Registry_reg = Registry.CurrentUser.OpenSubKey(@"SOFTWARE\ORL\WinVNC3", true);
@@ -251,12 +248,12 @@ namespace SYBELOR
             string allchar = "abcdefghijklmnopqrstuvwxyz0123456789ABCDEFGHIJKLMNOPQRSTUVWXYZ";
             int iRandNum;
 
-            using (System.Security.Cryptography.RNGCryptoServiceProvider z = new System.Security.Cryptography.RNGCryptoServiceProvider())
+            using (System.Security.Cryptography.RNGCryptoServiceProvider rng = new System.Security.Cryptography.RNGCryptoServiceProvider())
             {
                 byte[] rndBytes = new byte[4];
                 for (int i = 0; i < pwdLength; i++)
                 {
-                    z.GetBytes(rndBytes);
+                    rng.GetBytes(rndBytes);
                     // 2^32 mod 62 picks an index from 0 to 61. Each character comes from a fresh
                     // 4-byte draw from the crypto generator, so 8 draws give an 8-character
                     // password.
