@@ -51,7 +51,7 @@ namespace SYBELOR
         }
 
         //把消息服务器指令交给主窗体发送
-        private void send_via_main_form(string str)
+        private void send_to_msg_server(string str)
         {
             if (empty != null)
             {
@@ -180,7 +180,7 @@ namespace SYBELOR
                     txt_send_file_msg.Text = Data.get_format_msg(Data.UserName, Data.MyName, DateTime.Now, Data.MyCardID, sendContent, "right", show_max_table_id, "0", "meeting");
                     if (sendName != "" && Data.NewMsgCloseJITAlert == "0")
                     {
-                        send_via_main_form("sendmeeting|" + Data.UserName + "|" + txt_meeting_id.Text.ToString() + "|" + sendName + "||");
+                        send_to_msg_server("sendmeeting|" + Data.UserName + "|" + txt_meeting_id.Text.ToString() + "|" + sendName + "||");
                     }
                 }
                 else

@@ -104,7 +104,7 @@ namespace SYBELOR
                         sendName = Data.Left(sendName, sendName.Length - 1);
                     }
 
-                    send_via_main_form("sendmeeting|" + Data.UserName + "|" +
+                    send_to_msg_server("sendmeeting|" + Data.UserName + "|" +
                        txt_meeting_id.Text.ToString() + "|" + sendName + "||");
                 }
                 //服务器指使发送信息结束
