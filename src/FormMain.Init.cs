@@ -62,7 +62,7 @@ namespace SYBELOR
         private DateTime LastMouseDoubleClickTime = DateTime.Now;
         private bool shark = false;               //托盘图标闪烁
         private bool NewMsgshark = false;         //新消息标签闪烁
-        private bool s1 = false;                  //已停靠在屏幕边缘
+        private bool docked = false;              //已停靠在屏幕边缘
         private Size sLastSize;
         private bool monitor_off_flag = false;
 
@@ -1139,7 +1139,7 @@ namespace SYBELOR
             this.Name = "FormMain";
             this.Text = "SYBELOR";
             this.SysBottomClick += new CCWin.CCSkinMain.SysBottomEventHandler(this.FormMain_SysBottomClick);
-            this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.Form1_FormClosing);
+            this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.FormMain_FormClosing);
             this.Load += new System.EventHandler(this.FormMain_Load);
             this.SizeChanged += new System.EventHandler(this.FormMain_SizeChanged);
             this.Move += new System.EventHandler(this.FormMain_Move);

@@ -30,7 +30,7 @@ namespace SYBELOR
             string sMeetingID;
             bool isFrmOpen;
             string[] ss2;
-            string CSWMPVolume;
+            string MsgAction;
             string TrueName;
             string PCName;
             string UserPCIP;
@@ -472,7 +472,7 @@ namespace SYBELOR
                             {
                                 ss2 = strResult_http.Split('|');
 
-                                CSWMPVolume = ss2[0];
+                                MsgAction = ss2[0];
                                 TrueName = ss2[1];
                                 PCName = ss2[3];
                                 UserPCIP = ss2[4];
@@ -481,11 +481,11 @@ namespace SYBELOR
 
                                 #endregion
 
-                                string vxstr = UserPCIP + "|" + UserWMPFile + "|" + UserName + "|" + PCName;
-                                if (CSWMPVolume == "sendmsg")
+                                string msgInfo = UserPCIP + "|" + UserWMPFile + "|" + UserName + "|" + PCName;
+                                if (MsgAction == "sendmsg")
                                 {
                                     //消息发送窗口
-                                    SendToMsgUser(UserName, TrueName, vxstr, MyIP, 1);
+                                    SendToMsgUser(UserName, TrueName, msgInfo, MyIP, 1);
                                 }
                             }
                         }
@@ -682,10 +682,10 @@ namespace SYBELOR
                 }
                 if (Data.Window_Background_Image.IndexOf("system|") > -1)
                 {
-                    string[] teg = Data.Window_Background_Image.Split('|');
+                    string[] parts = Data.Window_Background_Image.Split('|');
                     foreach (Form frm in Application.OpenForms)
                     {
-                        frm.BackgroundImage = Properties.Resources.ResourceManager.GetObject(teg[1]) as Image;
+                        frm.BackgroundImage = Properties.Resources.ResourceManager.GetObject(parts[1]) as Image;
                     }
                 }
                 if (Data.Window_Background_Image.IndexOf(":") > -1)
@@ -706,9 +706,8 @@ namespace SYBELOR
                 try
                 {
                     conn.Open();
-                    string sURL = "";
-                    sURL = "update all_around_value set text_1=? where inner_id=100031";
-                    OleDbCommand cmd = new OleDbCommand(sURL, conn);
+                    string sql = "update all_around_value set text_1=? where inner_id=100031";
+                    OleDbCommand cmd = new OleDbCommand(sql, conn);
                     cmd.Parameters.AddWithValue("@text_1", Data.Window_Background_Image);
                     cmd.ExecuteNonQuery();
                 }

@@ -116,11 +116,11 @@ namespace SYBELOR
             string action = parts[0];
             string targetName = parts[1];
             string targetId = parts[2];
-            string arg3 = parts[3];
-            string arg4 = parts[4];
-            string arg5 = parts[5];
+            string pcName = parts[3];
+            string pcIp = parts[4];
+            string wmpFile = parts[5];
             string localIp = "127.0.0.1";
-            string msgInfo = arg4 + "|" + arg5 + "|" + targetId + "|" + arg3;
+            string msgInfo = pcIp + "|" + wmpFile + "|" + targetId + "|" + pcName;
 
             if (action == "sendmsg")
             {

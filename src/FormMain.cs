@@ -149,12 +149,12 @@ namespace SYBELOR
                                 string recvmsg = MsgPack.sMsg.ToString();
                                 string from_name = recvmsg.Split('|')[1];
                                 Data.NewMsgReceiveUserName = Data.NewMsgReceiveUserName.Replace("," + from_name + ",", ",") + from_name + ",";
-                                string userF = "Chat|" + from_name;
+                                string windowTag = "Chat|" + from_name;
                                 foreach (Form form_modify in Application.OpenForms)
                                 {
                                     if (form_modify.Name.ToString().IndexOf("FormCommunicate") > -1)
                                     {
-                                        if (form_modify.Tag.ToString().IndexOf(userF) > -1)
+                                        if (form_modify.Tag.ToString().IndexOf(windowTag) > -1)
                                         {
                                             ((FormCommunicate)form_modify).flash_window_start("");
                                             ((FormCommunicate)form_modify).force_read_msg_flag = 1;
@@ -168,14 +168,14 @@ namespace SYBELOR
                             if (MsgPack.sMsg.ToString().IndexOf("sendnewmeeting|") > -1)
                             {
                                 string recvmsg = MsgPack.sMsg.ToString();
-                                string from_name = recvmsg.Split('|')[2] + ",";
-                                Data.NewMeetingReceiveID = Data.NewMeetingReceiveID.Replace("," + from_name, ",") + from_name;
-                                string userF = "Meeting|" + recvmsg.Split('|')[2];
+                                string meeting_id = recvmsg.Split('|')[2] + ",";
+                                Data.NewMeetingReceiveID = Data.NewMeetingReceiveID.Replace("," + meeting_id, ",") + meeting_id;
+                                string windowTag = "Meeting|" + recvmsg.Split('|')[2];
                                 foreach (Form form_modify in Application.OpenForms)
                                 {
                                     if (form_modify.Name.ToString().IndexOf("FormMeeting") > -1)
                                     {
-                                        if (form_modify.Tag.ToString().IndexOf(userF) > -1)
+                                        if (form_modify.Tag.ToString().IndexOf(windowTag) > -1)
                                         {
                                             ((FormMeeting)form_modify).flash_window_start("");
                                             ((FormMeeting)form_modify).force_read_msg_flag = 1;
@@ -191,16 +191,16 @@ namespace SYBELOR
                         { }
                         if (User1.FormCommun != null && User1.FormCommun.Visible)
                         {
-                            int when_ad = 0;
+                            int system_notice = 0;
                             if (MsgPack.IPMsgCommand == IPMsgType.IPMSG_SENDMSG)
                             {
                                 if (MsgPack.sMsg.ToString().IndexOf("系统提示：") > -1)
                                 {
-                                    when_ad = 1;
+                                    system_notice = 1;
                                     return;
                                 }
                             }
-                            if (when_ad == 0)
+                            if (system_notice == 0)
                             {
                                 User1.CallShowRecvEvent(MsgPack);
                                 if (User1.PCName.ToString().IndexOf("|") > -1)
@@ -310,7 +310,7 @@ namespace SYBELOR
             }
         }
 
-        private void Form1_FormClosing(object sender, FormClosingEventArgs e)
+        private void FormMain_FormClosing(object sender, FormClosingEventArgs e)
         {
             if (Data.ExitConfirm == 1)
             {
@@ -320,9 +320,9 @@ namespace SYBELOR
             }
             else
             {
-                FormExit formtest1 = new FormExit();
-                DialogResult resultLeft = formtest1.ShowDialog();
-                if (resultLeft == DialogResult.Cancel)
+                FormExit exitForm = new FormExit();
+                DialogResult choice = exitForm.ShowDialog();
+                if (choice == DialogResult.Cancel)
                 {
                     if (QXin != null)
                     {
@@ -334,7 +334,7 @@ namespace SYBELOR
                     Process.GetCurrentProcess().Kill();
                     Environment.Exit(0);
                 }
-                else if (resultLeft == DialogResult.Ignore)
+                else if (choice == DialogResult.Ignore)
                 {
                     e.Cancel = true;
                 }
@@ -419,28 +419,28 @@ namespace SYBELOR
 
         private void FormMain_Move(object sender, EventArgs e)
         {
-            if (this.Location.X < 0 && s1 == false && this.Location.X != -32000)
+            if (this.Location.X < 0 && docked == false && this.Location.X != -32000)
             {
-                s1 = true;
+                docked = true;
                 sLastSize = this.Size;
                 this.Size = new Size(277, Screen.PrimaryScreen.WorkingArea.Height);
                 this.Location = new Point(-268, 0);
             }
-            else if (this.Location.X <= Screen.PrimaryScreen.WorkingArea.Width - 277 && this.Location.X > 0 && s1 == true)
+            else if (this.Location.X <= Screen.PrimaryScreen.WorkingArea.Width - 277 && this.Location.X > 0 && docked == true)
             {
-                s1 = false;
+                docked = false;
                 this.Size = sLastSize;
             }
-            if (this.Location.X > Screen.PrimaryScreen.WorkingArea.Width - 277 && s1 == false && this.Location.X != -32000)
+            if (this.Location.X > Screen.PrimaryScreen.WorkingArea.Width - 277 && docked == false && this.Location.X != -32000)
             {
-                s1 = true;
+                docked = true;
                 sLastSize = this.Size;
                 this.Size = new Size(277, Screen.PrimaryScreen.WorkingArea.Height);
                 this.Location = new Point(Screen.PrimaryScreen.WorkingArea.Width - 9, 0);
             }
-            else if (this.Location.X >= 277 && this.Location.X < Screen.PrimaryScreen.WorkingArea.Width - 277 && s1 == true)
+            else if (this.Location.X >= 277 && this.Location.X < Screen.PrimaryScreen.WorkingArea.Width - 277 && docked == true)
             {
-                s1 = false;
+                docked = false;
                 this.Size = sLastSize;
             }
         }
