@@ -124,7 +124,7 @@ namespace SYBELOR
                     isFrmOpen = false;
                     foreach (Form frm in Application.OpenForms)
                     {
-                        if (frm.Name.ToString() == "AcceptRemoteDesk")
+                        if (frm.Name == "AcceptRemoteDesk")
                         {
                             frm.Activate();
                             frm.Show();
@@ -156,7 +156,7 @@ namespace SYBELOR
                     isFrmOpen = false;
                     foreach (Form frm in Application.OpenForms)
                     {
-                        if (frm.Name.ToString() == "InviteMeControlDesk")
+                        if (frm.Name == "InviteMeControlDesk")
                         {
                             frm.Activate();
                             frm.Show();
@@ -188,7 +188,7 @@ namespace SYBELOR
 
                     foreach (Form frm in Application.OpenForms)
                     {
-                        if (frm.Text.ToString().IndexOf("请求远程桌面") > -1)
+                        if (frm.Text.IndexOf("请求远程桌面") > -1)
                         {
                             frm.Close();
                             break;
@@ -197,7 +197,7 @@ namespace SYBELOR
 
                     foreach (Form frm in Application.OpenForms)
                     {
-                        if (frm.Name.ToString() == "VncSharpForm")
+                        if (frm.Name == "VncSharpForm")
                         {
                             if (frm.Tag.ToString() == IP)
                             {
@@ -218,7 +218,7 @@ namespace SYBELOR
                     Data.RequestRemoteDeskStat = 0;
                     foreach (Form frm in Application.OpenForms)
                     {
-                        if (frm.Text.ToString().IndexOf("请求远程桌面") > -1)
+                        if (frm.Text.IndexOf("请求远程桌面") > -1)
                         {
                             frm.Close();
                             break;
@@ -234,7 +234,7 @@ namespace SYBELOR
                     kill_vnc_close_flag = 0;
                     foreach (Form frm in Application.OpenForms)
                     {
-                        if (frm.Name.ToString() == "AcceptRemoteDesk")
+                        if (frm.Name == "AcceptRemoteDesk")
                         {
                             KillProcess("WinVNC");
                             frm.Close();
@@ -379,13 +379,13 @@ namespace SYBELOR
                     }
 
 
-                    if (tabControl1.SelectedTab.Text.ToString() == "群会议")
+                    if (tabControl1.SelectedTab.Text == "群会议")
                     {
                         string listURL = "http://" + Data.MISIP + "/mis/pc_desk/csharp_onlinemeeting_list.asp?" + "tokenusername=" + Data.UserName + "&tokenkey=" + Data.TokenKey("");
                         webBrowser_meeting_list.Navigate(listURL);
                     }
 
-                    if (tabControl1.SelectedTab.Text.ToString() == "桌面")
+                    if (tabControl1.SelectedTab.Text == "桌面")
                     {
                         if (DeskICOStatus!="1" && DeskICOStatus!="2")
                         {
@@ -403,7 +403,7 @@ namespace SYBELOR
                     }
 
                     
-                    if (tabControl1.SelectedTab.Text.ToString() == "新消息")
+                    if (tabControl1.SelectedTab.Text == "新消息")
                     {
                         string listURL = "http://" + Data.MISIP + "/mis/pc_desk/csharpnewmsgcontrol.asp?" + "tokenusername=" + Data.UserName + "&tokenkey=" + Data.TokenKey("");
                         webBrowser_new_msg.Navigate(listURL);
@@ -428,7 +428,7 @@ namespace SYBELOR
 
                     if (MIS_server_status == "offline")
                     {
-                        MIS_server_status = Get_Ping_IP(textBox_ServerIp.Text.ToString());
+                        MIS_server_status = Get_Ping_IP(textBox_ServerIp.Text);
                     }
                     if (MIS_server_status == "offline")
                     {
@@ -501,7 +501,7 @@ namespace SYBELOR
                 {
                     if (MIS_server_status == "offline")
                     {
-                        MIS_server_status = Get_Ping_IP(textBox_ServerIp.Text.ToString());
+                        MIS_server_status = Get_Ping_IP(textBox_ServerIp.Text);
                     }
                     if (MIS_server_status == "offline")
                     {
@@ -536,7 +536,7 @@ namespace SYBELOR
                 {
                     if (MIS_server_status == "offline")
                     {
-                        MIS_server_status = Get_Ping_IP(textBox_ServerIp.Text.ToString());
+                        MIS_server_status = Get_Ping_IP(textBox_ServerIp.Text);
                     }
                     if (MIS_server_status == "offline")
                     {
@@ -545,14 +545,14 @@ namespace SYBELOR
                     TimeSpan ts2 = DateTime.Now - Data.LastReportOnlineTime;
                     ts3 = DateTime.Now - Data.LastRecieveOnlineTime;
                     ts4 = DateTime.Now - Data.LastCreateConnectTime;
-                    if (ts2.TotalSeconds > 8 && ts3.TotalSeconds < 35 && textBox_ServerIp.Text.ToString() != "" && textBox_IpAdress_Port.Text.ToString() != "")
+                    if (ts2.TotalSeconds > 8 && ts3.TotalSeconds < 35 && textBox_ServerIp.Text != "" && textBox_IpAdress_Port.Text != "")
                     {
                         SendString("online|" + Data.MyName + "|" + Data.UserName + "|" + DateTime.Now.ToString("yyyyMMddHHmmss") + "||");
                         Data.LastReportOnlineTime = DateTime.Now;
                     }
                     
                     #region //程序出现异常，无法向服务器发送连接请求
-                    if (ts3.TotalSeconds > 60 && ts4.TotalSeconds > 60 && textBox_ServerIp.Text.ToString() != "" && textBox_IpAdress_Port.Text.ToString() != "")
+                    if (ts3.TotalSeconds > 60 && ts4.TotalSeconds > 60 && textBox_ServerIp.Text != "" && textBox_IpAdress_Port.Text != "")
                     {
                         button_Start_Listen_Click(sender, e);
                     } 
@@ -723,7 +723,7 @@ namespace SYBELOR
 
         private void SendToMeetingId(string temp_username, string temp_name, int from_flag)
         {
-            string MIS_status = Get_Ping_IP(textBox_ServerIp.Text.ToString());
+            string MIS_status = Get_Ping_IP(textBox_ServerIp.Text);
             if (MIS_status != "offline")
             {
                 string sTag = "Meeting|" + temp_username;
@@ -735,7 +735,7 @@ namespace SYBELOR
                 bool isFrmOpen = false;
                 foreach (Form frm in Application.OpenForms)
                 {
-                    if (frm.Name.ToString().IndexOf("FormMeeting") > -1)
+                    if (frm.Name.IndexOf("FormMeeting") > -1)
                     {
                         if (frm.Tag.ToString().IndexOf(sTag) > -1)
                         {
@@ -779,7 +779,7 @@ namespace SYBELOR
 
         private void SendToMsgUser(string temp_username, string temp_name, string temp_pcname, string temp_ip, int from_flag)
         {
-            string MIS_status = Get_Ping_IP(textBox_ServerIp.Text.ToString());
+            string MIS_status = Get_Ping_IP(textBox_ServerIp.Text);
             if (MIS_status != "offline")
             {
                 string sTag = "Chat|" + temp_username;
@@ -787,7 +787,7 @@ namespace SYBELOR
                 bool isFrmOpen = false;
                 foreach (Form frm in Application.OpenForms)
                 {
-                    if (frm.Name.ToString().IndexOf("FormCommunicate") > -1)
+                    if (frm.Name.IndexOf("FormCommunicate") > -1)
                     {
                         if (frm.Tag.ToString().IndexOf(sTag) > -1)
                         {

@@ -47,7 +47,7 @@ namespace SYBELOR
 
         private void btn_Swicth_Moudle_Click(object sender, EventArgs e)
         {
-            string status = Get_Ping_IP(textBox_ServerIp.Text.ToString());
+            string status = Get_Ping_IP(textBox_ServerIp.Text);
             if (status != "offline")
             {
                 MenuSwitchMoulde.Show(this.Left + this.Width - 156, this.Top + btn_Swicth_Moudle.Bottom);
@@ -88,7 +88,7 @@ namespace SYBELOR
             }
             string cmdText = "";
             string cmdFlag = "";
-            string tabText = tabControl1.SelectedTab.Text.ToString();
+            string tabText = tabControl1.SelectedTab.Text;
             if (tabText.IndexOf("桌面") > -1)
             {
                 cmdText = webBrowser_desk.Document.GetElementById("cmdTag").GetAttribute("value");
@@ -249,7 +249,7 @@ namespace SYBELOR
         //快捷记事
         private void btn_fast_record_Click(object sender, EventArgs e)
         {
-            string status = Get_Ping_IP(textBox_ServerIp.Text.ToString());
+            string status = Get_Ping_IP(textBox_ServerIp.Text);
             if (status == "offline")
             {
                 return;
@@ -278,7 +278,7 @@ namespace SYBELOR
             //定时关机
             if (Data.TimingCloseMyPC == "1")
             {
-                string closeTimeText = now.Year.ToString() + "-" + Data.Right("0" + now.Month.ToString(), 2).ToString() + "-" + Data.Right("0" + now.Day.ToString(), 2).ToString() + " " + Data.TimingCloseMyPCTime;
+                string closeTimeText = now.Year.ToString() + "-" + Data.Right("0" + now.Month.ToString(), 2) + "-" + Data.Right("0" + now.Day.ToString(), 2) + " " + Data.TimingCloseMyPCTime;
                 DateTime closeTime = DateTime.Parse(closeTimeText);
                 if (now >= closeTime)
                 {
@@ -473,7 +473,7 @@ namespace SYBELOR
         //通话管理
         private void btn_info_Click(object sender, EventArgs e)
         {
-            string status = Get_Ping_IP(textBox_ServerIp.Text.ToString());
+            string status = Get_Ping_IP(textBox_ServerIp.Text);
             if (status == "offline")
             {
                 return;
@@ -577,7 +577,7 @@ namespace SYBELOR
                 }
                 foreach (Form form in Application.OpenForms)
                 {
-                    if (form.Name.ToString() == "FormMeeting")
+                    if (form.Name == "FormMeeting")
                     {
                         form.Visible = true;
                         form.Activate();
@@ -586,7 +586,7 @@ namespace SYBELOR
                 }
                 foreach (Form form in Application.OpenForms)
                 {
-                    if (form.Name.ToString() == "FormCommunicate")
+                    if (form.Name == "FormCommunicate")
                     {
                         form.Visible = true;
                         form.Activate();
@@ -610,7 +610,7 @@ namespace SYBELOR
             if (StaWaitUsers.Count != 0)
             {
                 QXinUserUI waitUser = StaWaitUsers.Pop();
-                waitUser.FormCommun = new FormCommunicate(QXin, (QXinUser)waitUser, waitUser.InitMsgs.ToArray());
+                waitUser.FormCommun = new FormCommunicate(QXin, waitUser, waitUser.InitMsgs.ToArray());
                 waitUser.FormCommun.empty += new FormCommunicate.Form2Handle(SendString);
                 string chatTag = "";
                 if (waitUser.PCName.IndexOf("|") > -1)

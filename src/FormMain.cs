@@ -68,19 +68,19 @@ namespace SYBELOR
                             QXin.SendMsg("系统提醒：对方已下线，无法接收到您的信息！请采用其他方式联系对方。", IPFrom);
                             return;
                         }
-                        if (Data.AcceptIPMsg != "1" && User1.PCName.ToString().IndexOf("|") <= -1)
+                        if (Data.AcceptIPMsg != "1" && User1.PCName.IndexOf("|") <= -1)
                         {
                             QXin.SendMsg("系统提醒：对方已经设置为不兼容飞鸽传书，无法接收您发送的信息！请采用其他方式联系对方。", IPFrom);
                             return;
                         }
                         if (MsgPack.IPMsgCommand == IPMsgType.IPMSG_SENDMSG)
                         {
-                            if (Data.NewMsgAutoAlertWindowShake == "1" && MsgPack.sMsg.ToString().IndexOf("系统提示：您被对方震动提醒了一下！") > -1)
+                            if (Data.NewMsgAutoAlertWindowShake == "1" && MsgPack.sMsg.IndexOf("系统提示：您被对方震动提醒了一下！") > -1)
                             {
                                 QXin.SendMsg("系统提醒：对方已经设置禁用窗口抖动，无法接收您发送的抖动！", IPFrom);
                                 return;
                             }
-                            if (MsgPack.sMsg.ToString().IndexOf("系统提示：您被对方震动提醒了一下！") > -1 && User1.PCName.ToString().IndexOf("|") > -1)
+                            if (MsgPack.sMsg.IndexOf("系统提示：您被对方震动提醒了一下！") > -1 && User1.PCName.IndexOf("|") > -1)
                             {
                                 string shakeUser = User1.PCName.Split('|')[2];
                                 Data.NewMsgShakeUserName = Data.NewMsgShakeUserName.Replace("," + shakeUser + ",", ",") + shakeUser + ",";
@@ -92,26 +92,26 @@ namespace SYBELOR
                         }
                         try
                         {
-                            if (MsgPack.sMsg.ToString().IndexOf("vnconline|") > -1)
+                            if (MsgPack.sMsg.IndexOf("vnconline|") > -1)
                             {
                                 Data.VNCOnlineTime = DateTime.Now;
                                 return;
                             }
-                            if (MsgPack.sMsg.ToString().IndexOf("vncclose|") > -1)
+                            if (MsgPack.sMsg.IndexOf("vncclose|") > -1)
                             {
                                 kill_vnc_close_flag = 1;
                                 return;
                             }
-                            if (MsgPack.sMsg.ToString().IndexOf("RequestRemoteDesk|") > -1)
+                            if (MsgPack.sMsg.IndexOf("RequestRemoteDesk|") > -1)
                             {
-                                string recvmsg = MsgPack.sMsg.ToString();
+                                string recvmsg = MsgPack.sMsg;
                                 this.RequestRemoteDesk_flag = 1;
                                 Data.RequestRemoteDesk = IPFrom + "|" + recvmsg;
                                 return;
                             }
-                            if (MsgPack.sMsg.ToString().IndexOf("InviteRemoteDesk|") > -1)
+                            if (MsgPack.sMsg.IndexOf("InviteRemoteDesk|") > -1)
                             {
-                                string recvmsg = MsgPack.sMsg.ToString();
+                                string recvmsg = MsgPack.sMsg;
                                 string from_name = recvmsg.Split('|')[3];
                                 string flag = recvmsg.Split('|')[4];
                                 string from_addr = IPFrom;
@@ -119,19 +119,19 @@ namespace SYBELOR
                                 Data.AcceptRemoteDesk = from_name+"|"+ from_addr+"|"+ flag;
                                 return;
                             }
-                            if (MsgPack.sMsg.ToString().IndexOf("AlreadyControlDesk|") > -1)
+                            if (MsgPack.sMsg.IndexOf("AlreadyControlDesk|") > -1)
                             {
                                 Data.AlreadyControlDeskFlag = 1;
                                 return;
                             }
-                            if (MsgPack.sMsg.ToString().IndexOf("AlreadyRejectDesk|") > -1)
+                            if (MsgPack.sMsg.IndexOf("AlreadyRejectDesk|") > -1)
                             {
                                 Data.AlreadyControlDeskFlag = 4;
                                 return;
                             }
-                            if (MsgPack.sMsg.ToString().IndexOf("AcceptRemoteDesk|") > -1)
+                            if (MsgPack.sMsg.IndexOf("AcceptRemoteDesk|") > -1)
                             {
-                                string recvmsg = MsgPack.sMsg.ToString();
+                                string recvmsg = MsgPack.sMsg;
                                 string from_name = recvmsg.Split('|')[2];
                                 string flag = recvmsg.Split('|')[3];
                                 string from_addr = IPFrom;
@@ -139,20 +139,20 @@ namespace SYBELOR
                                 Data.RequestAcceptRemoteDeskStr = from_name + "|" + from_addr + "|" + flag;
                                 return;
                             }
-                            if (MsgPack.sMsg.ToString().IndexOf("RejectRemoteDesk|") > -1)
+                            if (MsgPack.sMsg.IndexOf("RejectRemoteDesk|") > -1)
                             {
                                 Data.RequestRemoteDeskStat = 4;
                                 return;
                             }
-                            if (MsgPack.sMsg.ToString().IndexOf("sendnewmsg|") > -1)
+                            if (MsgPack.sMsg.IndexOf("sendnewmsg|") > -1)
                             {
-                                string recvmsg = MsgPack.sMsg.ToString();
+                                string recvmsg = MsgPack.sMsg;
                                 string from_name = recvmsg.Split('|')[1];
                                 Data.NewMsgReceiveUserName = Data.NewMsgReceiveUserName.Replace("," + from_name + ",", ",") + from_name + ",";
                                 string windowTag = "Chat|" + from_name;
                                 foreach (Form form_modify in Application.OpenForms)
                                 {
-                                    if (form_modify.Name.ToString().IndexOf("FormCommunicate") > -1)
+                                    if (form_modify.Name.IndexOf("FormCommunicate") > -1)
                                     {
                                         if (form_modify.Tag.ToString().IndexOf(windowTag) > -1)
                                         {
@@ -165,15 +165,15 @@ namespace SYBELOR
                                 this.Invoke(new MethodInvoker(Notifytimer.Start));
                                 return;
                             }
-                            if (MsgPack.sMsg.ToString().IndexOf("sendnewmeeting|") > -1)
+                            if (MsgPack.sMsg.IndexOf("sendnewmeeting|") > -1)
                             {
-                                string recvmsg = MsgPack.sMsg.ToString();
+                                string recvmsg = MsgPack.sMsg;
                                 string meeting_id = recvmsg.Split('|')[2] + ",";
                                 Data.NewMeetingReceiveID = Data.NewMeetingReceiveID.Replace("," + meeting_id, ",") + meeting_id;
                                 string windowTag = "Meeting|" + recvmsg.Split('|')[2];
                                 foreach (Form form_modify in Application.OpenForms)
                                 {
-                                    if (form_modify.Name.ToString().IndexOf("FormMeeting") > -1)
+                                    if (form_modify.Name.IndexOf("FormMeeting") > -1)
                                     {
                                         if (form_modify.Tag.ToString().IndexOf(windowTag) > -1)
                                         {
@@ -194,7 +194,7 @@ namespace SYBELOR
                             int system_notice = 0;
                             if (MsgPack.IPMsgCommand == IPMsgType.IPMSG_SENDMSG)
                             {
-                                if (MsgPack.sMsg.ToString().IndexOf("系统提示：") > -1)
+                                if (MsgPack.sMsg.IndexOf("系统提示：") > -1)
                                 {
                                     system_notice = 1;
                                     return;
@@ -203,9 +203,9 @@ namespace SYBELOR
                             if (system_notice == 0)
                             {
                                 User1.CallShowRecvEvent(MsgPack);
-                                if (User1.PCName.ToString().IndexOf("|") > -1)
+                                if (User1.PCName.IndexOf("|") > -1)
                                 {
-                                    Data.NewMsgFlashUserName = Data.NewMsgFlashUserName + User1.PCName.ToString().Split('|')[2] + ",";
+                                    Data.NewMsgFlashUserName = Data.NewMsgFlashUserName + User1.PCName.Split('|')[2] + ",";
                                 }
                                 else
                                 {
@@ -222,13 +222,13 @@ namespace SYBELOR
                             else if (MsgPack.IPMsgCommand == IPMsgType.IPMSG_SENDMSG)
                             {
 
-                                if (MsgPack.sMsg.ToString().IndexOf("系统提示：") < 0)
+                                if (MsgPack.sMsg.IndexOf("系统提示：") < 0)
                                 {
                                     this.Invoke(new MethodInvoker(delegate { this.notifyIcon.ShowBalloonTip(15000, "收到" + User1.Name + "的信息", MsgPack.sMsg, ToolTipIcon.None); }));
                                     string dep = "";
-                                    if (User1.PCName.ToString().IndexOf("|") > -1)
+                                    if (User1.PCName.IndexOf("|") > -1)
                                     {
-                                        string[] strinfo = User1.PCName.ToString().Split('|');
+                                        string[] strinfo = User1.PCName.Split('|');
                                         dep = strinfo[3];
                                     }
                                     string strFormat = Data.get_format_msg("", User1.Name, DateTime.Now, dep, MsgPack.sMsg.Split('\0')[0].Replace("\n", "<br>"), "left", 1, "0", "msg");
@@ -357,7 +357,7 @@ namespace SYBELOR
             }
             else
             {
-                ((QXinUserUI)e.Node.Tag).FormCommun = new FormCommunicate(QXin, ((QXinUser)((QXinUserUI)e.Node.Tag)));
+                ((QXinUserUI)e.Node.Tag).FormCommun = new FormCommunicate(QXin, (QXinUserUI)e.Node.Tag);
                 ((QXinUserUI)e.Node.Tag).FormCommun.empty += this.SendString;
                 string[] chatParts = ((QXinUserUI)e.Node.Tag).PCName.Split('|');
                 ((QXinUserUI)e.Node.Tag).FormCommun.Tag = "Chat|" + (chatParts.Length > 2 ? chatParts[2] : "");  //写入表单标志
