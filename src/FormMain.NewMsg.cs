@@ -137,7 +137,6 @@ namespace SYBELOR
                         AcceptRemoteDesk arDesk = new AcceptRemoteDesk(QXin);
                         arDesk.Tag = IP + "|" + sMeetingID;
                         arDesk.Text = UserName + " - 请求控制您的电脑";
-                        isFrmOpen = false;
                         arDesk.Show();
                     }
                 
@@ -169,7 +168,6 @@ namespace SYBELOR
                         InviteMeControlDesk frm = new InviteMeControlDesk(QXin);
                         frm.Tag = UserName + "|" + IP;
                         frm.Text = "邀请控制远程桌面 - " + UserName;
-                        isFrmOpen = false;
                         frm.Show();
                     }
 
