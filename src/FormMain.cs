@@ -484,8 +484,8 @@ namespace SYBELOR
             }
             if (!flag)
             {
-                AboutBox setup = new AboutBox();
-                setup.Show();
+                AboutBox about = new AboutBox();
+                about.Show();
             }
         }
 
