@@ -30,7 +30,7 @@ namespace SYBELOR
             string sMeetingID;
             bool isFrmOpen;
             string[] ss2;
-            string CSWMPVolume;
+            string MsgAction;
             string TrueName;
             string PCName;
             string UserPCIP;
@@ -124,7 +124,7 @@ namespace SYBELOR
                     isFrmOpen = false;
                     foreach (Form frm in Application.OpenForms)
                     {
-                        if (frm.Name.ToString() == "AcceptRemoteDesk")
+                        if (frm.Name == "AcceptRemoteDesk")
                         {
                             frm.Activate();
                             frm.Show();
@@ -137,7 +137,6 @@ namespace SYBELOR
                         AcceptRemoteDesk arDesk = new AcceptRemoteDesk(QXin);
                         arDesk.Tag = IP + "|" + sMeetingID;
                         arDesk.Text = UserName + " - 请求控制您的电脑";
-                        isFrmOpen = false;
                         arDesk.Show();
                     }
                 
@@ -156,7 +155,7 @@ namespace SYBELOR
                     isFrmOpen = false;
                     foreach (Form frm in Application.OpenForms)
                     {
-                        if (frm.Name.ToString() == "InviteMeControlDesk")
+                        if (frm.Name == "InviteMeControlDesk")
                         {
                             frm.Activate();
                             frm.Show();
@@ -169,7 +168,6 @@ namespace SYBELOR
                         InviteMeControlDesk frm = new InviteMeControlDesk(QXin);
                         frm.Tag = UserName + "|" + IP;
                         frm.Text = "邀请控制远程桌面 - " + UserName;
-                        isFrmOpen = false;
                         frm.Show();
                     }
 
@@ -188,7 +186,7 @@ namespace SYBELOR
 
                     foreach (Form frm in Application.OpenForms)
                     {
-                        if (frm.Text.ToString().IndexOf("请求远程桌面") > -1)
+                        if (frm.Text.IndexOf("请求远程桌面") > -1)
                         {
                             frm.Close();
                             break;
@@ -197,7 +195,7 @@ namespace SYBELOR
 
                     foreach (Form frm in Application.OpenForms)
                     {
-                        if (frm.Name.ToString() == "VncSharpForm")
+                        if (frm.Name == "VncSharpForm")
                         {
                             if (frm.Tag.ToString() == IP)
                             {
@@ -218,7 +216,7 @@ namespace SYBELOR
                     Data.RequestRemoteDeskStat = 0;
                     foreach (Form frm in Application.OpenForms)
                     {
-                        if (frm.Text.ToString().IndexOf("请求远程桌面") > -1)
+                        if (frm.Text.IndexOf("请求远程桌面") > -1)
                         {
                             frm.Close();
                             break;
@@ -234,7 +232,7 @@ namespace SYBELOR
                     kill_vnc_close_flag = 0;
                     foreach (Form frm in Application.OpenForms)
                     {
-                        if (frm.Name.ToString() == "AcceptRemoteDesk")
+                        if (frm.Name == "AcceptRemoteDesk")
                         {
                             KillProcess("WinVNC");
                             frm.Close();
@@ -379,13 +377,13 @@ namespace SYBELOR
                     }
 
 
-                    if (tabControl1.SelectedTab.Text.ToString() == "群会议")
+                    if (tabControl1.SelectedTab.Text == "群会议")
                     {
                         string listURL = "http://" + Data.MISIP + "/mis/pc_desk/csharp_onlinemeeting_list.asp?" + "tokenusername=" + Data.UserName + "&tokenkey=" + Data.TokenKey("");
                         webBrowser_meeting_list.Navigate(listURL);
                     }
 
-                    if (tabControl1.SelectedTab.Text.ToString() == "桌面")
+                    if (tabControl1.SelectedTab.Text == "桌面")
                     {
                         if (DeskICOStatus!="1" && DeskICOStatus!="2")
                         {
@@ -403,7 +401,7 @@ namespace SYBELOR
                     }
 
                     
-                    if (tabControl1.SelectedTab.Text.ToString() == "新消息")
+                    if (tabControl1.SelectedTab.Text == "新消息")
                     {
                         string listURL = "http://" + Data.MISIP + "/mis/pc_desk/csharpnewmsgcontrol.asp?" + "tokenusername=" + Data.UserName + "&tokenkey=" + Data.TokenKey("");
                         webBrowser_new_msg.Navigate(listURL);
@@ -428,7 +426,7 @@ namespace SYBELOR
 
                     if (MIS_server_status == "offline")
                     {
-                        MIS_server_status = Get_Ping_IP(textBox_ServerIp.Text.ToString());
+                        MIS_server_status = Get_Ping_IP(textBox_ServerIp.Text);
                     }
                     if (MIS_server_status == "offline")
                     {
@@ -472,7 +470,7 @@ namespace SYBELOR
                             {
                                 ss2 = strResult_http.Split('|');
 
-                                CSWMPVolume = ss2[0];
+                                MsgAction = ss2[0];
                                 TrueName = ss2[1];
                                 PCName = ss2[3];
                                 UserPCIP = ss2[4];
@@ -481,11 +479,11 @@ namespace SYBELOR
 
                                 #endregion
 
-                                string vxstr = UserPCIP + "|" + UserWMPFile + "|" + UserName + "|" + PCName;
-                                if (CSWMPVolume == "sendmsg")
+                                string msgInfo = UserPCIP + "|" + UserWMPFile + "|" + UserName + "|" + PCName;
+                                if (MsgAction == "sendmsg")
                                 {
                                     //消息发送窗口
-                                    SendToMsgUser(UserName, TrueName, vxstr, MyIP, 1);
+                                    SendToMsgUser(UserName, TrueName, msgInfo, MyIP, 1);
                                 }
                             }
                         }
@@ -501,7 +499,7 @@ namespace SYBELOR
                 {
                     if (MIS_server_status == "offline")
                     {
-                        MIS_server_status = Get_Ping_IP(textBox_ServerIp.Text.ToString());
+                        MIS_server_status = Get_Ping_IP(textBox_ServerIp.Text);
                     }
                     if (MIS_server_status == "offline")
                     {
@@ -536,7 +534,7 @@ namespace SYBELOR
                 {
                     if (MIS_server_status == "offline")
                     {
-                        MIS_server_status = Get_Ping_IP(textBox_ServerIp.Text.ToString());
+                        MIS_server_status = Get_Ping_IP(textBox_ServerIp.Text);
                     }
                     if (MIS_server_status == "offline")
                     {
@@ -545,14 +543,14 @@ namespace SYBELOR
                     TimeSpan ts2 = DateTime.Now - Data.LastReportOnlineTime;
                     ts3 = DateTime.Now - Data.LastRecieveOnlineTime;
                     ts4 = DateTime.Now - Data.LastCreateConnectTime;
-                    if (ts2.TotalSeconds > 8 && ts3.TotalSeconds < 35 && textBox_ServerIp.Text.ToString() != "" && textBox_IpAdress_Port.Text.ToString() != "")
+                    if (ts2.TotalSeconds > 8 && ts3.TotalSeconds < 35 && textBox_ServerIp.Text != "" && textBox_IpAdress_Port.Text != "")
                     {
                         SendString("online|" + Data.MyName + "|" + Data.UserName + "|" + DateTime.Now.ToString("yyyyMMddHHmmss") + "||");
                         Data.LastReportOnlineTime = DateTime.Now;
                     }
                     
                     #region //程序出现异常，无法向服务器发送连接请求
-                    if (ts3.TotalSeconds > 60 && ts4.TotalSeconds > 60 && textBox_ServerIp.Text.ToString() != "" && textBox_IpAdress_Port.Text.ToString() != "")
+                    if (ts3.TotalSeconds > 60 && ts4.TotalSeconds > 60 && textBox_ServerIp.Text != "" && textBox_IpAdress_Port.Text != "")
                     {
                         button_Start_Listen_Click(sender, e);
                     } 
@@ -682,10 +680,10 @@ namespace SYBELOR
                 }
                 if (Data.Window_Background_Image.IndexOf("system|") > -1)
                 {
-                    string[] teg = Data.Window_Background_Image.Split('|');
+                    string[] parts = Data.Window_Background_Image.Split('|');
                     foreach (Form frm in Application.OpenForms)
                     {
-                        frm.BackgroundImage = Properties.Resources.ResourceManager.GetObject(teg[1]) as Image;
+                        frm.BackgroundImage = Properties.Resources.ResourceManager.GetObject(parts[1]) as Image;
                     }
                 }
                 if (Data.Window_Background_Image.IndexOf(":") > -1)
@@ -706,9 +704,8 @@ namespace SYBELOR
                 try
                 {
                     conn.Open();
-                    string sURL = "";
-                    sURL = "update all_around_value set text_1=? where inner_id=100031";
-                    OleDbCommand cmd = new OleDbCommand(sURL, conn);
+                    string sql = "update all_around_value set text_1=? where inner_id=100031";
+                    OleDbCommand cmd = new OleDbCommand(sql, conn);
                     cmd.Parameters.AddWithValue("@text_1", Data.Window_Background_Image);
                     cmd.ExecuteNonQuery();
                 }
@@ -724,7 +721,7 @@ namespace SYBELOR
 
         private void SendToMeetingId(string temp_username, string temp_name, int from_flag)
         {
-            string MIS_status = Get_Ping_IP(textBox_ServerIp.Text.ToString());
+            string MIS_status = Get_Ping_IP(textBox_ServerIp.Text);
             if (MIS_status != "offline")
             {
                 string sTag = "Meeting|" + temp_username;
@@ -736,7 +733,7 @@ namespace SYBELOR
                 bool isFrmOpen = false;
                 foreach (Form frm in Application.OpenForms)
                 {
-                    if (frm.Name.ToString().IndexOf("FormMeeting") > -1)
+                    if (frm.Name.IndexOf("FormMeeting") > -1)
                     {
                         if (frm.Tag.ToString().IndexOf(sTag) > -1)
                         {
@@ -780,7 +777,7 @@ namespace SYBELOR
 
         private void SendToMsgUser(string temp_username, string temp_name, string temp_pcname, string temp_ip, int from_flag)
         {
-            string MIS_status = Get_Ping_IP(textBox_ServerIp.Text.ToString());
+            string MIS_status = Get_Ping_IP(textBox_ServerIp.Text);
             if (MIS_status != "offline")
             {
                 string sTag = "Chat|" + temp_username;
@@ -788,7 +785,7 @@ namespace SYBELOR
                 bool isFrmOpen = false;
                 foreach (Form frm in Application.OpenForms)
                 {
-                    if (frm.Name.ToString().IndexOf("FormCommunicate") > -1)
+                    if (frm.Name.IndexOf("FormCommunicate") > -1)
                     {
                         if (frm.Tag.ToString().IndexOf(sTag) > -1)
                         {
