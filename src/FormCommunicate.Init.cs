@@ -35,7 +35,7 @@ namespace SYBELOR
         private int this_left_num = 0;
         private int shake_num = 0;
 
-        public event Form2Handle empty;
+        public event Form2Handle MsgServerCommand;
 
         [DllImport("user32.dll")]
         public static extern bool FlashWindow(IntPtr hWnd, bool bInvert);
@@ -102,9 +102,9 @@ namespace SYBELOR
         //把消息服务器指令交给主窗体发送
         private void send_to_msg_server(string str)
         {
-            if (empty != null)
+            if (MsgServerCommand != null)
             {
-                empty(str);
+                MsgServerCommand(str);
             }
         }
 

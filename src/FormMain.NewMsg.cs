@@ -770,7 +770,7 @@ namespace SYBELOR
                     }
                     frmMeeting.Activate();
                     frmMeeting.Focus();
-                    frmMeeting.empty += new FormMeeting.Form2Handle(SendString);
+                    frmMeeting.MsgServerCommand += new FormMeeting.Form2Handle(SendString);
                 }
             }
         }
@@ -828,7 +828,7 @@ namespace SYBELOR
                             }
                             userUI.FormCommun.Activate();
                             userUI.FormCommun.Focus();
-                            userUI.FormCommun.empty += new FormCommunicate.Form2Handle(SendString);
+                            userUI.FormCommun.MsgServerCommand += new FormCommunicate.Form2Handle(SendString);
                         }
                     }
 
@@ -863,7 +863,7 @@ namespace SYBELOR
                         }
                         newUserUI.FormCommun.Activate();
                         newUserUI.FormCommun.Focus();
-                        newUserUI.FormCommun.empty += new FormCommunicate.Form2Handle(SendString);
+                        newUserUI.FormCommun.MsgServerCommand += new FormCommunicate.Form2Handle(SendString);
                     }
                 }
             }

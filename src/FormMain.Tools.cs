@@ -611,7 +611,7 @@ namespace SYBELOR
             {
                 QXinUserUI waitUser = StaWaitUsers.Pop();
                 waitUser.FormCommun = new FormCommunicate(QXin, waitUser, waitUser.InitMsgs.ToArray());
-                waitUser.FormCommun.empty += new FormCommunicate.Form2Handle(SendString);
+                waitUser.FormCommun.MsgServerCommand += new FormCommunicate.Form2Handle(SendString);
                 string chatTag = "";
                 if (waitUser.PCName.IndexOf("|") > -1)
                 {

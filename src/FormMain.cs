@@ -358,7 +358,7 @@ namespace SYBELOR
             else
             {
                 ((QXinUserUI)e.Node.Tag).FormCommun = new FormCommunicate(QXin, (QXinUserUI)e.Node.Tag);
-                ((QXinUserUI)e.Node.Tag).FormCommun.empty += this.SendString;
+                ((QXinUserUI)e.Node.Tag).FormCommun.MsgServerCommand += this.SendString;
                 string[] chatParts = ((QXinUserUI)e.Node.Tag).PCName.Split('|');
                 ((QXinUserUI)e.Node.Tag).FormCommun.Tag = "Chat|" + (chatParts.Length > 2 ? chatParts[2] : "");  //写入表单标志
 

@@ -39,7 +39,7 @@ namespace SYBELOR
         private string meeting_online_users = "0";
         private string meeting_total_users = "0";
 
-        public event Form2Handle empty;
+        public event Form2Handle MsgServerCommand;
 
         [DllImport("user32.dll")]
         public static extern bool FlashWindow(IntPtr hWnd, bool bInvert);
@@ -53,9 +53,9 @@ namespace SYBELOR
         //把消息服务器指令交给主窗体发送
         private void send_to_msg_server(string str)
         {
-            if (empty != null)
+            if (MsgServerCommand != null)
             {
-                empty(str);
+                MsgServerCommand(str);
             }
         }
 

@@ -146,7 +146,7 @@ public class ChatTests : IDisposable
         using (FormCommunicate chat = Chat(me, "李四", LisiPc, "127.0.0.2"))
         {
             List<string> lines = new List<string>();
-            chat.empty += s => lines.Add(s);
+            chat.MsgServerCommand += s => lines.Add(s);
             Assert.Equal(1, Call(chat, "send_msg", "明天<br>开会 <img src=\"http://" + server.MISIP + "/files/a.png\">", "明天开会"));
             Assert.Equal("sendnewmsg|zhangsan||||", Next(toPeer, IPMsgType.IPMSG_SENDMSG).sMsg.TrimEnd('\0'));
             Assert.Contains("明天<br>开会 <img src=\"/files/a.png\">", UnreadByLisi());
@@ -166,7 +166,7 @@ public class ChatTests : IDisposable
         List<string> lines = new List<string>();
         using (FormCommunicate chat = Chat(me, "李四", "127.0.0.1||lisi|技术部", "127.0.0.1"))
         {
-            chat.empty += s => lines.Add(s);
+            chat.MsgServerCommand += s => lines.Add(s);
             Assert.Equal(1, Call(chat, "send_msg", "在吗", "在吗"));
             Assert.Equal(new[] { "sendmsg|zhangsan|lisi|||" }, lines);
             Data.NewMsgCloseJITAlert = "1";
@@ -176,7 +176,7 @@ public class ChatTests : IDisposable
         Data.NewMsgCloseJITAlert = "0";
         using (FormCommunicate chat = Chat(me, "某人", "127.0.0.2||nobody|无", "127.0.0.2"))
         {
-            chat.empty += s => lines.Add(s);
+            chat.MsgServerCommand += s => lines.Add(s);
             Assert.Equal(0, Call(chat, "send_msg", "在吗", "在吗"));
             Assert.Null(Next(toPeer, IPMsgType.IPMSG_SENDMSG, 1000));
             Assert.Single(lines);

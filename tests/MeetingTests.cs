@@ -79,7 +79,7 @@ public class MeetingTests : IDisposable
         ((Timer)Get(fm, "timer_new_msg_disposing")).Enabled = false;
         foreach (FieldInfo f in typeof(FormMeeting).GetFields(BF).Where(x => x.FieldType == typeof(WebBrowser))) BrowserPage.Hook((WebBrowser)f.GetValue(fm));
         fm.Show();
-        fm.empty += s => lines.Add(s);
+        fm.MsgServerCommand += s => lines.Add(s);
         return fm;
     }
 
