@@ -4,10 +4,6 @@ namespace SYBELOR
     using System;
     using System.ComponentModel;
     using System.Drawing;
-    using System.Drawing.Drawing2D;
-    using System.Drawing.Imaging;
-    using System.Runtime.CompilerServices;
-    using System.Web;
     using System.Windows.Forms;
 
     public class FormPersonInf : BaseForm
@@ -69,9 +65,9 @@ namespace SYBELOR
             this.panel_person_info.Controls.Add(this.btn_edit_person_info);
             this.panel_person_info.Controls.Add(this.webBrowser_Person_Info);
             this.panel_person_info.Dock = DockStyle.Fill;
-            this.panel_person_info.Location = new Point(4, 0x1c);
+            this.panel_person_info.Location = new Point(4, 28);
             this.panel_person_info.Name = "panel_person_info";
-            this.panel_person_info.Size = new Size(0x207, 0x16d);
+            this.panel_person_info.Size = new Size(519, 365);
             this.panel_person_info.TabIndex = 1;
             this.btn_change_person_head.BackColor = Color.Transparent;
             this.btn_change_person_head.ControlState = CCWin.SkinClass.ControlState.Normal;
@@ -80,12 +76,12 @@ namespace SYBELOR
             this.btn_change_person_head.DrawType = DrawStyle.Img;
             this.btn_change_person_head.Image = (Image) manager1.GetObject("btn_change_person_head.Image");
             this.btn_change_person_head.ImageAlign = ContentAlignment.MiddleLeft;
-            this.btn_change_person_head.ImageSize = new Size(0x10, 0x10);
-            this.btn_change_person_head.Location = new Point(0x112, 0x14b);
+            this.btn_change_person_head.ImageSize = new Size(16, 16);
+            this.btn_change_person_head.Location = new Point(274, 331);
             this.btn_change_person_head.MouseBack = (Image) manager1.GetObject("btn_change_person_head.MouseBack");
             this.btn_change_person_head.Name = "btn_change_person_head";
             this.btn_change_person_head.NormlBack = (Image) manager1.GetObject("btn_change_person_head.NormlBack");
-            this.btn_change_person_head.Size = new Size(80, 0x1c);
+            this.btn_change_person_head.Size = new Size(80, 28);
             this.btn_change_person_head.TabIndex = 2;
             this.btn_change_person_head.Text = "更换头像";
             this.btn_change_person_head.TextAlign = ContentAlignment.MiddleRight;
@@ -99,12 +95,12 @@ namespace SYBELOR
             this.btn_edit_person_info.DrawType = DrawStyle.Img;
             this.btn_edit_person_info.Image = (Image) manager1.GetObject("btn_edit_person_info.Image");
             this.btn_edit_person_info.ImageAlign = ContentAlignment.MiddleLeft;
-            this.btn_edit_person_info.ImageSize = new Size(0x10, 0x10);
-            this.btn_edit_person_info.Location = new Point(0xa2, 0x14b);
+            this.btn_edit_person_info.ImageSize = new Size(16, 16);
+            this.btn_edit_person_info.Location = new Point(162, 331);
             this.btn_edit_person_info.MouseBack = (Image) manager1.GetObject("btn_edit_person_info.MouseBack");
             this.btn_edit_person_info.Name = "btn_edit_person_info";
             this.btn_edit_person_info.NormlBack = (Image) manager1.GetObject("btn_edit_person_info.NormlBack");
-            this.btn_edit_person_info.Size = new Size(80, 0x1c);
+            this.btn_edit_person_info.Size = new Size(80, 28);
             this.btn_edit_person_info.TabIndex = 1;
             this.btn_edit_person_info.Text = "编辑信息";
             this.btn_edit_person_info.TextAlign = ContentAlignment.MiddleRight;
@@ -116,12 +112,12 @@ namespace SYBELOR
             this.webBrowser_Person_Info.MinimumSize = new Size(20, 20);
             this.webBrowser_Person_Info.Name = "webBrowser_Person_Info";
             this.webBrowser_Person_Info.ScrollBarsEnabled = false;
-            this.webBrowser_Person_Info.Size = new Size(0x207, 0x146);
+            this.webBrowser_Person_Info.Size = new Size(519, 326);
             this.webBrowser_Person_Info.TabIndex = 0;
             this.webBrowser_Person_Info.WebBrowserShortcutsEnabled = false;
             base.AutoScaleDimensions = new SizeF(6f, 12f);
             base.AutoScaleMode = AutoScaleMode.Font;
-            base.ClientSize = new Size(0x20f, 0x18d);
+            base.ClientSize = new Size(527, 397);
             base.Controls.Add(this.panel_person_info);
             base.Icon = (Icon) manager1.GetObject("$this.Icon");
             base.MinimizeBox = true;
