@@ -23,12 +23,12 @@ namespace SYBELOR
         {
             // Hidden before the modal dialog so only the picture dialog is on screen.
             this.Visible = false;
-            FormHeadPictrue pictrue1 = new FormHeadPictrue();
-            pictrue1.Tag = "";
-            DialogResult result1 = pictrue1.ShowDialog();
-            pictrue1.Dispose();
+            FormHeadPictrue headPicture = new FormHeadPictrue();
+            headPicture.Tag = "";
+            DialogResult result = headPicture.ShowDialog();
+            headPicture.Dispose();
             // Any result but Retry closes this form; on Retry it stays open but hidden.
-            if (result1 != DialogResult.Retry)
+            if (result != DialogResult.Retry)
             {
                 base.Close();
             }
@@ -52,7 +52,7 @@ namespace SYBELOR
 
         private void InitializeComponent()
         {
-            ComponentResourceManager manager1 = new ComponentResourceManager(typeof(FormPersonInf));
+            ComponentResourceManager resources = new ComponentResourceManager(typeof(FormPersonInf));
             this.panel_person_info = new Panel();
             this.btn_change_person_head = new SkinButton();
             this.btn_edit_person_info = new SkinButton();
@@ -72,15 +72,15 @@ namespace SYBELOR
             this.btn_change_person_head.BackColor = Color.Transparent;
             this.btn_change_person_head.ControlState = CCWin.SkinClass.ControlState.Normal;
             this.btn_change_person_head.Cursor = Cursors.Hand;
-            this.btn_change_person_head.DownBack = (Image) manager1.GetObject("btn_change_person_head.DownBack");
+            this.btn_change_person_head.DownBack = (Image) resources.GetObject("btn_change_person_head.DownBack");
             this.btn_change_person_head.DrawType = DrawStyle.Img;
-            this.btn_change_person_head.Image = (Image) manager1.GetObject("btn_change_person_head.Image");
+            this.btn_change_person_head.Image = (Image) resources.GetObject("btn_change_person_head.Image");
             this.btn_change_person_head.ImageAlign = ContentAlignment.MiddleLeft;
             this.btn_change_person_head.ImageSize = new Size(16, 16);
             this.btn_change_person_head.Location = new Point(274, 331);
-            this.btn_change_person_head.MouseBack = (Image) manager1.GetObject("btn_change_person_head.MouseBack");
+            this.btn_change_person_head.MouseBack = (Image) resources.GetObject("btn_change_person_head.MouseBack");
             this.btn_change_person_head.Name = "btn_change_person_head";
-            this.btn_change_person_head.NormlBack = (Image) manager1.GetObject("btn_change_person_head.NormlBack");
+            this.btn_change_person_head.NormlBack = (Image) resources.GetObject("btn_change_person_head.NormlBack");
             this.btn_change_person_head.Size = new Size(80, 28);
             this.btn_change_person_head.TabIndex = 2;
             this.btn_change_person_head.Text = "更换头像";
@@ -91,15 +91,15 @@ namespace SYBELOR
             this.btn_edit_person_info.BackColor = Color.Transparent;
             this.btn_edit_person_info.ControlState = CCWin.SkinClass.ControlState.Normal;
             this.btn_edit_person_info.Cursor = Cursors.Hand;
-            this.btn_edit_person_info.DownBack = (Image) manager1.GetObject("btn_edit_person_info.DownBack");
+            this.btn_edit_person_info.DownBack = (Image) resources.GetObject("btn_edit_person_info.DownBack");
             this.btn_edit_person_info.DrawType = DrawStyle.Img;
-            this.btn_edit_person_info.Image = (Image) manager1.GetObject("btn_edit_person_info.Image");
+            this.btn_edit_person_info.Image = (Image) resources.GetObject("btn_edit_person_info.Image");
             this.btn_edit_person_info.ImageAlign = ContentAlignment.MiddleLeft;
             this.btn_edit_person_info.ImageSize = new Size(16, 16);
             this.btn_edit_person_info.Location = new Point(162, 331);
-            this.btn_edit_person_info.MouseBack = (Image) manager1.GetObject("btn_edit_person_info.MouseBack");
+            this.btn_edit_person_info.MouseBack = (Image) resources.GetObject("btn_edit_person_info.MouseBack");
             this.btn_edit_person_info.Name = "btn_edit_person_info";
-            this.btn_edit_person_info.NormlBack = (Image) manager1.GetObject("btn_edit_person_info.NormlBack");
+            this.btn_edit_person_info.NormlBack = (Image) resources.GetObject("btn_edit_person_info.NormlBack");
             this.btn_edit_person_info.Size = new Size(80, 28);
             this.btn_edit_person_info.TabIndex = 1;
             this.btn_edit_person_info.Text = "编辑信息";
@@ -119,7 +119,7 @@ namespace SYBELOR
             base.AutoScaleMode = AutoScaleMode.Font;
             base.ClientSize = new Size(527, 397);
             base.Controls.Add(this.panel_person_info);
-            base.Icon = (Icon) manager1.GetObject("$this.Icon");
+            base.Icon = (Icon) resources.GetObject("$this.Icon");
             base.MinimizeBox = true;
             base.Name = "FormPersonInf";
             base.StartPosition = FormStartPosition.Manual;
