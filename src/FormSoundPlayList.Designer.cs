@@ -36,7 +36,7 @@ namespace SYBELOR
             this.MenuOpenCurPath = new System.Windows.Forms.ToolStripMenuItem();
             this.MenuStopMusic = new System.Windows.Forms.ToolStripMenuItem();
             this.panel1 = new System.Windows.Forms.Panel();
-            this.btn_music_play = new System.Windows.Forms.TextBox();
+            this.txt_play_state = new System.Windows.Forms.TextBox();
             this.skinButton3 = new CCWin.SkinControl.SkinButton();
             this.btn_del_all_lines = new CCWin.SkinControl.SkinButton();
             this.btn_del_current_line = new CCWin.SkinControl.SkinButton();
@@ -129,7 +129,7 @@ namespace SYBELOR
             // 
             this.panel1.BackColor = System.Drawing.Color.WhiteSmoke;
             this.panel1.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
-            this.panel1.Controls.Add(this.btn_music_play);
+            this.panel1.Controls.Add(this.txt_play_state);
             this.panel1.Controls.Add(this.skinButton3);
             this.panel1.Controls.Add(this.btn_del_all_lines);
             this.panel1.Controls.Add(this.btn_del_current_line);
@@ -143,14 +143,14 @@ namespace SYBELOR
             this.panel1.Size = new System.Drawing.Size(592, 368);
             this.panel1.TabIndex = 0;
             // 
-            // btn_music_play
+            // txt_play_state
             // 
-            this.btn_music_play.Location = new System.Drawing.Point(301, 208);
-            this.btn_music_play.Name = "btn_music_play";
-            this.btn_music_play.Size = new System.Drawing.Size(54, 21);
-            this.btn_music_play.TabIndex = 63;
-            this.btn_music_play.Text = "停止";
-            this.btn_music_play.Visible = false;
+            this.txt_play_state.Location = new System.Drawing.Point(301, 208);
+            this.txt_play_state.Name = "txt_play_state";
+            this.txt_play_state.Size = new System.Drawing.Size(54, 21);
+            this.txt_play_state.TabIndex = 63;
+            this.txt_play_state.Text = "停止";
+            this.txt_play_state.Visible = false;
             // 
             // skinButton3
             // 
@@ -351,7 +351,7 @@ namespace SYBELOR
         private System.Windows.Forms.ToolStripMenuItem MenuOpenCurLine;
         private System.Windows.Forms.ToolStripMenuItem MenuOpenCurPath;
         private System.Windows.Forms.ColumnHeader columnHeader3;        
-        private System.Windows.Forms.TextBox btn_music_play;
+        private System.Windows.Forms.TextBox txt_play_state;
         private AxWMPLib.AxWindowsMediaPlayer axWindowsMediaPlayer1;
         private System.Windows.Forms.ToolStripMenuItem MenuStopMusic;        
     }

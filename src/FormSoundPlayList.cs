@@ -114,10 +114,10 @@ namespace SYBELOR
         private void btn_save_file_path_Click(object sender, EventArgs e)
         {
 
-            // btn_music_play is a hidden text box used only as a playback flag. PlayStateChange
+            // txt_play_state is a hidden text box used only as a playback flag. PlayStateChange
             // sets it to "播放" while playing, and the stop paths set it back to "停止". Every edit
             // action checks it so the list is not changed while the player runs.
-            if (btn_music_play.Text.ToString() == "播放")
+            if (txt_play_state.Text.ToString() == "播放")
             {
                 MessageBox.Show("正在播放中，禁止进行其他操作，请先停止播放！", "系统提示", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                 return;
@@ -195,7 +195,7 @@ namespace SYBELOR
         private void MenuDelCurLine_Click(object sender, EventArgs e)
         {
 
-            if (btn_music_play.Text.ToString() == "播放")
+            if (txt_play_state.Text.ToString() == "播放")
             {
                 MessageBox.Show("正在播放中，禁止进行其他操作，请先停止播放！", "系统提示", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                 return;
@@ -299,7 +299,7 @@ namespace SYBELOR
         private void MenuOpenCurLine_Click(object sender, EventArgs e)
         {
 
-            if (btn_music_play.Text.ToString() == "播放")
+            if (txt_play_state.Text.ToString() == "播放")
             {
                 MessageBox.Show("正在播放中，禁止进行其他操作，请先停止播放！", "系统提示", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                 return;
@@ -324,16 +324,16 @@ namespace SYBELOR
             {
                 index = listViewMusic.SelectedItems[0].Index;
 
-                string tmpstr = listViewMusic.Items[index].Tag.ToString();
+                string path = listViewMusic.Items[index].Tag.ToString();
 
                 // The count passed is the path length minus the file name and one separator. For
                 // C:\Music\a.mp3 that is 14 - 6 = 8, the length of C:\Music.
-                string tmp = Data.Left(tmpstr, tmpstr.Length - (listViewMusic.Items[index].SubItems[1].Text.Length + 1));
+                string folder = Data.Left(path, path.Length - (listViewMusic.Items[index].SubItems[1].Text.Length + 1));
 
 
                 try
                 {
-                    System.Diagnostics.Process.Start("explorer.exe", "\"" + tmp + "\"");
+                    System.Diagnostics.Process.Start("explorer.exe", "\"" + folder + "\"");
                 }
                 catch (Exception ex)
                 {
@@ -358,7 +358,7 @@ namespace SYBELOR
         private void btn_del_all_lines_Click(object sender, EventArgs e)
         {
 
-            if (btn_music_play.Text.ToString() == "播放")
+            if (txt_play_state.Text.ToString() == "播放")
             {
                 MessageBox.Show("正在播放中，禁止进行其他操作，请先停止播放！", "系统提示", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                 return;
@@ -450,7 +450,7 @@ namespace SYBELOR
 
                 
 
-                btn_music_play.Text = "播放";
+                txt_play_state.Text = "播放";
 
                 //播放时禁用某些按钮
                 btn_save_file_path.Enabled = false;
@@ -522,7 +522,7 @@ namespace SYBELOR
                     myiitem.Selected = false;
                 }
 
-                btn_music_play.Text = "停止";
+                txt_play_state.Text = "停止";
 
                 btn_save_file_path.Enabled = true;
                 btn_del_current_line.Enabled = true;
@@ -558,7 +558,7 @@ namespace SYBELOR
                     myiitem.Selected = false;
                 }
 
-                btn_music_play.Text = "停止";
+                txt_play_state.Text = "停止";
 
                 btn_save_file_path.Enabled = true;
                 btn_del_current_line.Enabled = true;
