@@ -24,8 +24,8 @@ namespace SYBELOR
         private IContainer components = null;
         //当前消息类型，默认聊天
         private string Current_Tag = "chat";
-        //当前消息总条数
-        private int newmsg_num = 0;
+        //timer_refresh_msg 已走的次数
+        private int refresh_ticks = 0;
         
         //是否关闭
         bool isClose = false;
@@ -408,7 +408,7 @@ namespace SYBELOR
                     Data.NewMsg_Chat = "";
                     // Resetting the count restarts the 1.5 s delay in timer_refresh_msg_Tick, even
                     // if that timer is already running.
-                    newmsg_num = 0;
+                    refresh_ticks = 0;
                     this.timer_refresh_msg.Start();
                     btn_next_Click(null, null);
                 }
@@ -417,7 +417,7 @@ namespace SYBELOR
                 {
                     Data.NewMsg_meeting_Alert = "1";
                     Data.NewMsg_meeting = "";
-                    newmsg_num = 0;
+                    refresh_ticks = 0;
                     this.timer_refresh_msg.Start();
                     btn_next_Click(null, null);
                 }
@@ -664,7 +664,7 @@ namespace SYBELOR
             Data.NewMsg_meeting = "";
             Data.NewMsg_Email = "";
             Data.NewMsg_Notice = "";
-            newmsg_num = 0;
+            refresh_ticks = 0;
             this.timer_refresh_msg.Start();
         }
 
@@ -700,14 +700,14 @@ namespace SYBELOR
         {
             // Starting from 0, the ticks at 500 and 1000 ms raise the count to 1 and 2. The flag
             // is therefore set on the third tick, about 1.5 s after Start.
-            if (newmsg_num > 1)
+            if (refresh_ticks > 1)
             {
                 this.timer_refresh_msg.Stop();
                 Data.update_window_tab_flag = 1;
             }
             else
             {
-                newmsg_num = newmsg_num + 1;
+                refresh_ticks = refresh_ticks + 1;
             }
         }
 
