@@ -77,7 +77,7 @@ namespace SYBELOR
             // The stored key comes from the clicked control's name, so renaming a tile changes
             // what is saved. For example, "skinLabel07" becomes "system|pic07" and "skinback03"
             // becomes "system|back03". The "system|" prefix marks a built-in choice.
-            Data.Window_Background_Image = "system|" + ((Control)sender).Name.ToString().Replace("skinLabel", "pic");
+            Data.Window_Background_Image = "system|" + ((Control)sender).Name.Replace("skinLabel", "pic");
             // A name matches only one of the two prefixes, so only one Replace ever changes
             // anything.
             Data.Window_Background_Image = Data.Window_Background_Image.Replace("skinback", "back");
@@ -94,12 +94,12 @@ namespace SYBELOR
         /// </summary>
         private void cs_MouseEnter(object sender, EventArgs e)
         {
-            string mouse = ((Control)sender).Name.ToString();
+            string name = ((Control)sender).Name;
             // The hovered tile is found by name among skinPanel1's children. Every control wired
             // to this handler is a Label there, so the cast holds.
             foreach (Control con in this.skinPanel1.Controls)
             {
-                if (con.Name.ToString() == mouse)
+                if (con.Name == name)
                 {
                     Label lab = (Label)con;
                     lab.BorderStyle = BorderStyle.FixedSingle;
@@ -117,10 +117,10 @@ namespace SYBELOR
             // on leave. Mono re-creates the label's window when its border changes and reports a
             // leave while the pointer is still on it; that one is ignored.
             if (((Control)sender).ClientRectangle.Contains(((Control)sender).PointToClient(Control.MousePosition))) return;
-            string mouse = ((Control)sender).Name.ToString();
+            string name = ((Control)sender).Name;
             foreach (Control con in this.skinPanel1.Controls)
             {
-                if (con.Name.ToString() == mouse)
+                if (con.Name == name)
                 {
                     Label lab = (Label)con;
                     lab.BorderStyle = BorderStyle.None;
