@@ -117,7 +117,7 @@ namespace SYBELOR
             // txt_play_state is a hidden text box used only as a playback flag. PlayStateChange
             // sets it to "播放" while playing, and the stop paths set it back to "停止". Every edit
             // action checks it so the list is not changed while the player runs.
-            if (txt_play_state.Text.ToString() == "播放")
+            if (txt_play_state.Text == "播放")
             {
                 MessageBox.Show("正在播放中，禁止进行其他操作，请先停止播放！", "系统提示", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                 return;
@@ -149,7 +149,7 @@ namespace SYBELOR
                         // A file counts as a duplicate only if its full path matches a row's Tag
                         // exactly, by ordinal string comparison. The same file reached through a
                         // different spelling of its path is added again.
-                        if ((lvi.Tag.ToString() ==  finfo.FullName.ToString() &&
+                        if ((lvi.Tag.ToString() ==  finfo.FullName &&
                             lvi.Tag.ToString()!="") )
                         {
                             flag = 1;
@@ -185,7 +185,7 @@ namespace SYBELOR
 
                 }
 
-                ModifyMusicListSort("");
+                ModifyMusicListSort();
 
 
             }
@@ -195,7 +195,7 @@ namespace SYBELOR
         private void MenuDelCurLine_Click(object sender, EventArgs e)
         {
 
-            if (txt_play_state.Text.ToString() == "播放")
+            if (txt_play_state.Text == "播放")
             {
                 MessageBox.Show("正在播放中，禁止进行其他操作，请先停止播放！", "系统提示", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                 return;
@@ -212,7 +212,7 @@ namespace SYBELOR
 
             }
 
-            ModifyMusicListSort("");
+            ModifyMusicListSort();
 
         }
 
@@ -221,7 +221,7 @@ namespace SYBELOR
         /// playlist and rewrites music_list from it, in display order. Every add or remove must end
         /// with this call, or the database and playlist fall behind the screen.
         /// </summary>
-        private void ModifyMusicListSort(string str)
+        private void ModifyMusicListSort()
         {
 
             //刷新歌曲列表
@@ -270,9 +270,9 @@ namespace SYBELOR
                     // AddWithValue calls must stay in column order.
                     sql = "insert into music_list (file_name,file_path,file_size) values (?,?,?)";
                     comm = new OleDbCommand(sql, conn);
-                    comm.Parameters.AddWithValue("@file_name", myitem.SubItems[1].Text.ToString());
+                    comm.Parameters.AddWithValue("@file_name", myitem.SubItems[1].Text);
                     comm.Parameters.AddWithValue("@file_path", myitem.Tag.ToString());
-                    comm.Parameters.AddWithValue("@file_size", myitem.SubItems[2].Text.ToString());
+                    comm.Parameters.AddWithValue("@file_size", myitem.SubItems[2].Text);
                     comm.ExecuteNonQuery();
 
                 }
@@ -299,7 +299,7 @@ namespace SYBELOR
         private void MenuOpenCurLine_Click(object sender, EventArgs e)
         {
 
-            if (txt_play_state.Text.ToString() == "播放")
+            if (txt_play_state.Text == "播放")
             {
                 MessageBox.Show("正在播放中，禁止进行其他操作，请先停止播放！", "系统提示", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                 return;
@@ -358,7 +358,7 @@ namespace SYBELOR
         private void btn_del_all_lines_Click(object sender, EventArgs e)
         {
 
-            if (txt_play_state.Text.ToString() == "播放")
+            if (txt_play_state.Text == "播放")
             {
                 MessageBox.Show("正在播放中，禁止进行其他操作，请先停止播放！", "系统提示", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                 return;
