@@ -63,7 +63,7 @@ namespace SYBELOR
                 myReader = myCmd.ExecuteReader();
                 while (myReader.Read())
                 {
-                    int k = 0;
+                    int placed = 0;
                     tab_num = myReader.GetValue(0).ToString();
                     string file_name = myReader.GetValue(1).ToString();
                     // The stored text goes through Ntext2Html on load and Html2Ntext on save, so
@@ -84,18 +84,18 @@ namespace SYBELOR
                     tx1.Size = new System.Drawing.Size(728, 436);
                     tx1.KeyUp += new System.Windows.Forms.KeyEventHandler(txtNote_KeyUp);   //文本框响应事件
                     tx1.KeyDown += new System.Windows.Forms.KeyEventHandler(frmNote_KeyDown);   //文本框响应事件
-                    // k lets a row fill at most one slot. A row whose tab_num is none of txtNote0
+                    // placed lets a row fill at most one slot. A row whose tab_num is none of txtNote0
                     // to txtNote9 still gets a tab, but no slot holds its box.
-                    if ((tab_num == "txtNote0") && (k == 0)) { tab_num0 = "txtNote0"; oldString0 = oldString; txt_obj0 = tx1; k = 1; }
-                    if ((tab_num == "txtNote1") && (k == 0)) { tab_num1 = "txtNote1"; oldString1 = oldString; txt_obj1 = tx1; k = 1; }
-                    if ((tab_num == "txtNote2") && (k == 0)) { tab_num2 = "txtNote2"; oldString2 = oldString; txt_obj2 = tx1; k = 1; }
-                    if ((tab_num == "txtNote3") && (k == 0)) { tab_num3 = "txtNote3"; oldString3 = oldString; txt_obj3 = tx1; k = 1; }
-                    if ((tab_num == "txtNote4") && (k == 0)) { tab_num4 = "txtNote4"; oldString4 = oldString; txt_obj4 = tx1; k = 1; }
-                    if ((tab_num == "txtNote5") && (k == 0)) { tab_num5 = "txtNote5"; oldString5 = oldString; txt_obj5 = tx1; k = 1; }
-                    if ((tab_num == "txtNote6") && (k == 0)) { tab_num6 = "txtNote6"; oldString6 = oldString; txt_obj6 = tx1; k = 1; }
-                    if ((tab_num == "txtNote7") && (k == 0)) { tab_num7 = "txtNote7"; oldString7 = oldString; txt_obj7 = tx1; k = 1; }
-                    if ((tab_num == "txtNote8") && (k == 0)) { tab_num8 = "txtNote8"; oldString8 = oldString; txt_obj8 = tx1; k = 1; }
-                    if ((tab_num == "txtNote9") && (k == 0)) { tab_num9 = "txtNote9"; oldString9 = oldString; txt_obj9 = tx1; k = 1; }
+                    if ((tab_num == "txtNote0") && (placed == 0)) { tab_num0 = "txtNote0"; oldString0 = oldString; txt_obj0 = tx1; placed = 1; }
+                    if ((tab_num == "txtNote1") && (placed == 0)) { tab_num1 = "txtNote1"; oldString1 = oldString; txt_obj1 = tx1; placed = 1; }
+                    if ((tab_num == "txtNote2") && (placed == 0)) { tab_num2 = "txtNote2"; oldString2 = oldString; txt_obj2 = tx1; placed = 1; }
+                    if ((tab_num == "txtNote3") && (placed == 0)) { tab_num3 = "txtNote3"; oldString3 = oldString; txt_obj3 = tx1; placed = 1; }
+                    if ((tab_num == "txtNote4") && (placed == 0)) { tab_num4 = "txtNote4"; oldString4 = oldString; txt_obj4 = tx1; placed = 1; }
+                    if ((tab_num == "txtNote5") && (placed == 0)) { tab_num5 = "txtNote5"; oldString5 = oldString; txt_obj5 = tx1; placed = 1; }
+                    if ((tab_num == "txtNote6") && (placed == 0)) { tab_num6 = "txtNote6"; oldString6 = oldString; txt_obj6 = tx1; placed = 1; }
+                    if ((tab_num == "txtNote7") && (placed == 0)) { tab_num7 = "txtNote7"; oldString7 = oldString; txt_obj7 = tx1; placed = 1; }
+                    if ((tab_num == "txtNote8") && (placed == 0)) { tab_num8 = "txtNote8"; oldString8 = oldString; txt_obj8 = tx1; placed = 1; }
+                    if ((tab_num == "txtNote9") && (placed == 0)) { tab_num9 = "txtNote9"; oldString9 = oldString; txt_obj9 = tx1; placed = 1; }
 
                     //动态生成TabPage
                     TabPage tb0 = new TabPage();
@@ -138,21 +138,21 @@ namespace SYBELOR
             
             //获得当前页面的索引号
             tab_num = textBox1.Text.ToString();
-            int flag = 0, AllowSave = 0, k0 = 0, k1 = 0, k2 = 0, k3 = 0, k4 = 0, k5 = 0, k6 = 0, k7 = 0, k8 = 0, k9 = 0;
+            int flag = 0, AllowSave = 0, changed0 = 0, changed1 = 0, changed2 = 0, changed3 = 0, changed4 = 0, changed5 = 0, changed6 = 0, changed7 = 0, changed8 = 0, changed9 = 0;
             string str = "", str0 = "", str1 = "", str2 = "", str3 = "", str4 = "", str5 = "", str6 = "", str7 = "", str8 = "", str9 = "";
             // In "one" mode only the slot whose key matches textBox1 is read, and flag stops after
             // the first match. In "all" mode every slot is read. A slot is written only when its
             // text differs from the text last loaded or saved.
-            if (((tab_num == "txtNote0") && (flag == 0)) || (SaveFlag == "all")) { str = ((TextBox)txt_obj0).Text.ToString(); if (oldString0 != str) { AllowSave = 1; k0 = 1; } oldString0 = str; str0 = str; flag = 1; }
-            if (((tab_num == "txtNote1") && (flag == 0)) || (SaveFlag == "all")) { str = ((TextBox)txt_obj1).Text.ToString(); if (oldString1 != str) { AllowSave = 1; k1 = 1; } oldString1 = str; str1 = str; flag = 1; }
-            if (((tab_num == "txtNote2") && (flag == 0)) || (SaveFlag == "all")) { str = ((TextBox)txt_obj2).Text.ToString(); if (oldString2 != str) { AllowSave = 1; k2 = 1; } oldString2 = str; str2 = str; flag = 1; }
-            if (((tab_num == "txtNote3") && (flag == 0)) || (SaveFlag == "all")) { str = ((TextBox)txt_obj3).Text.ToString(); if (oldString3 != str) { AllowSave = 1; k3 = 1; } oldString3 = str; str3 = str; flag = 1; }
-            if (((tab_num == "txtNote4") && (flag == 0)) || (SaveFlag == "all")) { str = ((TextBox)txt_obj4).Text.ToString(); if (oldString4 != str) { AllowSave = 1; k4 = 1; } oldString4 = str; str4 = str; flag = 1; }
-            if (((tab_num == "txtNote5") && (flag == 0)) || (SaveFlag == "all")) { str = ((TextBox)txt_obj5).Text.ToString(); if (oldString5 != str) { AllowSave = 1; k5 = 1; } oldString5 = str; str5 = str; flag = 1; }
-            if (((tab_num == "txtNote6") && (flag == 0)) || (SaveFlag == "all")) { str = ((TextBox)txt_obj6).Text.ToString(); if (oldString6 != str) { AllowSave = 1; k6 = 1; } oldString6 = str; str6 = str; flag = 1; }
-            if (((tab_num == "txtNote7") && (flag == 0)) || (SaveFlag == "all")) { str = ((TextBox)txt_obj7).Text.ToString(); if (oldString7 != str) { AllowSave = 1; k7 = 1; } oldString7 = str; str7 = str; flag = 1; }
-            if (((tab_num == "txtNote8") && (flag == 0)) || (SaveFlag == "all")) { str = ((TextBox)txt_obj8).Text.ToString(); if (oldString8 != str) { AllowSave = 1; k8 = 1; } oldString8 = str; str8 = str; flag = 1; }
-            if (((tab_num == "txtNote9") && (flag == 0)) || (SaveFlag == "all")) { str = ((TextBox)txt_obj9).Text.ToString(); if (oldString9 != str) { AllowSave = 1; k9 = 1; } oldString9 = str; str9 = str; flag = 1; }
+            if (((tab_num == "txtNote0") && (flag == 0)) || (SaveFlag == "all")) { str = ((TextBox)txt_obj0).Text.ToString(); if (oldString0 != str) { AllowSave = 1; changed0 = 1; } oldString0 = str; str0 = str; flag = 1; }
+            if (((tab_num == "txtNote1") && (flag == 0)) || (SaveFlag == "all")) { str = ((TextBox)txt_obj1).Text.ToString(); if (oldString1 != str) { AllowSave = 1; changed1 = 1; } oldString1 = str; str1 = str; flag = 1; }
+            if (((tab_num == "txtNote2") && (flag == 0)) || (SaveFlag == "all")) { str = ((TextBox)txt_obj2).Text.ToString(); if (oldString2 != str) { AllowSave = 1; changed2 = 1; } oldString2 = str; str2 = str; flag = 1; }
+            if (((tab_num == "txtNote3") && (flag == 0)) || (SaveFlag == "all")) { str = ((TextBox)txt_obj3).Text.ToString(); if (oldString3 != str) { AllowSave = 1; changed3 = 1; } oldString3 = str; str3 = str; flag = 1; }
+            if (((tab_num == "txtNote4") && (flag == 0)) || (SaveFlag == "all")) { str = ((TextBox)txt_obj4).Text.ToString(); if (oldString4 != str) { AllowSave = 1; changed4 = 1; } oldString4 = str; str4 = str; flag = 1; }
+            if (((tab_num == "txtNote5") && (flag == 0)) || (SaveFlag == "all")) { str = ((TextBox)txt_obj5).Text.ToString(); if (oldString5 != str) { AllowSave = 1; changed5 = 1; } oldString5 = str; str5 = str; flag = 1; }
+            if (((tab_num == "txtNote6") && (flag == 0)) || (SaveFlag == "all")) { str = ((TextBox)txt_obj6).Text.ToString(); if (oldString6 != str) { AllowSave = 1; changed6 = 1; } oldString6 = str; str6 = str; flag = 1; }
+            if (((tab_num == "txtNote7") && (flag == 0)) || (SaveFlag == "all")) { str = ((TextBox)txt_obj7).Text.ToString(); if (oldString7 != str) { AllowSave = 1; changed7 = 1; } oldString7 = str; str7 = str; flag = 1; }
+            if (((tab_num == "txtNote8") && (flag == 0)) || (SaveFlag == "all")) { str = ((TextBox)txt_obj8).Text.ToString(); if (oldString8 != str) { AllowSave = 1; changed8 = 1; } oldString8 = str; str8 = str; flag = 1; }
+            if (((tab_num == "txtNote9") && (flag == 0)) || (SaveFlag == "all")) { str = ((TextBox)txt_obj9).Text.ToString(); if (oldString9 != str) { AllowSave = 1; changed9 = 1; } oldString9 = str; str9 = str; flag = 1; }
 
             // The connection is opened only when at least one slot changed.
             if (AllowSave == 1)
@@ -166,61 +166,61 @@ namespace SYBELOR
                     string input_time = DateTime.Now.ToString("G");
                     OleDbCommand myCmd;
 
-                    if (k0 == 1)
+                    if (changed0 == 1)
                     {
                         strCmd = "update memo_file set file_content='" + Data.Html2Ntext(str0) + "',input_time='" + input_time + "' where tab_num='txtNote0'";
                         myCmd = new OleDbCommand(strCmd, conn);
                         myCmd.ExecuteNonQuery();
                     }
-                    if (k1 == 1)
+                    if (changed1 == 1)
                     {
                         strCmd = "update memo_file set file_content='" + Data.Html2Ntext(str1) + "',input_time='" + input_time + "' where tab_num='txtNote1'";
                         myCmd = new OleDbCommand(strCmd, conn);
                         myCmd.ExecuteNonQuery();
                     }
-                    if (k2 == 1)
+                    if (changed2 == 1)
                     {
                         strCmd = "update memo_file set file_content='" + Data.Html2Ntext(str2) + "',input_time='" + input_time + "' where tab_num='txtNote2'";
                         myCmd = new OleDbCommand(strCmd, conn);
                         myCmd.ExecuteNonQuery();
                     }
-                    if (k3 == 1)
+                    if (changed3 == 1)
                     {
                         strCmd = "update memo_file set file_content='" + Data.Html2Ntext(str3) + "',input_time='" + input_time + "' where tab_num='txtNote3'";
                         myCmd = new OleDbCommand(strCmd, conn);
                         myCmd.ExecuteNonQuery();
                     }
-                    if (k4 == 1)
+                    if (changed4 == 1)
                     {
                         strCmd = "update memo_file set file_content='" + Data.Html2Ntext(str4) + "',input_time='" + input_time + "' where tab_num='txtNote4'";
                         myCmd = new OleDbCommand(strCmd, conn);
                         myCmd.ExecuteNonQuery();
                     }
-                    if (k5 == 1)
+                    if (changed5 == 1)
                     {
                         strCmd = "update memo_file set file_content='" + Data.Html2Ntext(str5) + "',input_time='" + input_time + "' where tab_num='txtNote5'";
                         myCmd = new OleDbCommand(strCmd, conn);
                         myCmd.ExecuteNonQuery();
                     }
-                    if (k6 == 1)
+                    if (changed6 == 1)
                     {
                         strCmd = "update memo_file set file_content='" + Data.Html2Ntext(str6) + "',input_time='" + input_time + "' where tab_num='txtNote6'";
                         myCmd = new OleDbCommand(strCmd, conn);
                         myCmd.ExecuteNonQuery();
                     }
-                    if (k7 == 1)
+                    if (changed7 == 1)
                     {
                         strCmd = "update memo_file set file_content='" + Data.Html2Ntext(str7) + "',input_time='" + input_time + "' where tab_num='txtNote7'";
                         myCmd = new OleDbCommand(strCmd, conn);
                         myCmd.ExecuteNonQuery();
                     }
-                    if (k8 == 1)
+                    if (changed8 == 1)
                     {
                         strCmd = "update memo_file set file_content='" + Data.Html2Ntext(str8) + "',input_time='" + input_time + "' where tab_num='txtNote8'";
                         myCmd = new OleDbCommand(strCmd, conn);
                         myCmd.ExecuteNonQuery();
                     }
-                    if (k9 == 1)
+                    if (changed9 == 1)
                     {
                         strCmd = "update memo_file set file_content='" + Data.Html2Ntext(str9) + "',input_time='" + input_time + "' where tab_num='txtNote9'";
                         myCmd = new OleDbCommand(strCmd, conn);
